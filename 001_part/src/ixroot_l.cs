@@ -1,0 +1,26 @@
+class ixroot_l
+{
+    static void Main(string[] arg_sxi)
+    {
+
+        string s_func="";
+        System.Diagnostics.Process p=new System.Diagnostics.Process();
+
+        int n;
+
+        // Every argument after the first, each followed by a space: {"x","a","b"} gives "a b ".
+        for (n=1; arg_sxi.Length > n; ++n) s_func=s_func + arg_sxi[n] + " ";
+        System.Console.WriteLine("I?ROOT??.EXE " + ((arg_sxi.Length==0) ? "" : arg_sxi[0]) + " " + s_func);
+        try
+        {
+           // With no arguments the empty file name throws, and only its message is printed.
+           p=System.Diagnostics.Process.Start(((arg_sxi.Length==0) ? "" : arg_sxi[0]),s_func);
+           p.WaitForExit();
+        }
+        catch(System.Exception e)
+        {
+           System.Console.WriteLine(e.Message);
+        }
+
+    }
+}

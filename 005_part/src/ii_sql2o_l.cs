@@ -1,0 +1,481 @@
+using System;
+using System.Data;
+using System.Collections;
+using Oracle.DataAccess.Client;
+
+/// <summary>
+/// Runs one SQL text at a time on an Oracle connection kept open across calls. The connection is
+/// reopened only when the user id or the restore database changes, and explicit BEGIN TRAN, COMMIT
+/// and ROLLBACK texts are handled here instead of being sent to the server.
+/// </summary>
+public class ii_sql2o_l
+{
+ private SqlContext      sql2_z_n    ;
+ private SessionContext   sql2_z_mt_n ;
+
+ /// <summary>
+ /// Set to SQL2_ON once the connection has been opened. close_v sets it back to SQL2_OFF, so the
+ /// next call opens the connection again.
+ /// </summary>
+ private int sql2_sw_sql = 0;
+ /// <summary>
+ /// Holds 1 while Transaction_n is active. A second BEGIN TRAN is ignored until a commit or
+ /// rollback clears it.
+ /// </summary>
+ private int sql2_sw_transaction = 0;
+ private int sql2_column;
+ private int sql2_sw_file;
+ private string sql2_out_s;
+ private int SQL2_OFF = 0;
+ private int SQL2_ON  = 1;
+
+ private string sql2_user_id_s = "";
+ private string sql2_restore_db_s = "";
+ private string sql2_connection1_s = "";
+ private string sql2_connection2_s = "";
+ /// <summary>
+ /// Reader type names that are read with GetDateTime. The list covers names that other providers
+ /// report as well as Oracle's.
+ /// </summary>
+ private string []dbtype_sx = { "date", "date_time", "timestamp", "timestamp with time zone", "timestamptz", "DATE", "DATETIME", "TIMESTAMP", "DBTYPE_DATE", "DBTYPE_DBDATE", "DBTYPE_DBTIME", "DBTYPE_DBTIMESTAMP", "DBTYPE_FILETIME" };
+ private int sql2_rc = 0;
+ private string exception_s = "";
+ private string sql_trace_s = "" ;
+
+ private OracleConnection   Connection_n;
+ private OracleCommand      Command_n;
+ private OracleTransaction  Transaction_n;
+ private IDataReader        DataReader_n;
+ private ii_write_l         sql2_write_n;
+
+ public ii_sql2o_l(SqlContext z_ni, SessionContext z_mt_ni)
+ {
+  sql2_z_n    = z_ni    ;
+  sql2_z_mt_n = z_mt_ni ;
+
+  sql2_write_n = new ii_write_l(sql2_z_n);
+
+  Connection_n = new OracleConnection();
+
+  // The flag was just set to SQL2_OFF by its initializer, so this close is never taken in the
+  // constructor.
+  if (SQL2_OFF != sql2_sw_sql)
+   close_v(sql2_z_n.COMMIT);
+  sql2_connection1_s = "Server="+sql2_z_n.server_name_s+";";
+  // This replaces the Server= string built on the line above. The service name is the lower-cased
+  // instance, and the port is fixed at 1521.
+  sql2_connection1_s = "Data Source=(DESCRIPTION = (ADDRESS_LIST = (ADDRESS = (PROTOCOL = TCP)" +
+                                                                          "(HOST = "+sql2_z_n.server_name_s+")(PORT = 1521))) " +
+                                                              "(CONNECT_DATA = " +
+                                                                            "(SERVER = DEDICATED) " +
+                                                                            "(SERVICE_NAME = " +
+                                                                  sql2_z_n.lower_s(sql2_z_n.instance_s) +
+                                                                  ")));Connect Timeout="+sql2_z_n.timeout_connect+";";
+  sql2_sw_sql = SQL2_OFF;
+ }
+
+ public int ExecuteSql(ArrayList data_ai, string command_si, string user_id_si, string passwd_si,
+                                 string sql_si, string file_si, string add_si, string encode_si,
+                                 string login_si)
+ {
+  int rc;
+  string connection_s;
+  string sql_s;
+  string column_s;
+  int i;
+  int j;
+  int PREPARE  = 0;
+  int FETCH    = 1;
+  int COLCOUNT = 2;
+  int move_i;
+  int column_cnt2 = 0;
+
+  sql2_rc = 0;
+  sql2_z_n.db_cancel = -1;
+  sql2_z_n.db_error_s = "";
+  sql2_z_n.db_i_error_s = "";
+  try
+  {
+   if (sql2_z_n.equal_b(command_si,"SQL"))
+    sql2_z_n.clear_v(data_ai);
+
+   //-----------------------------------------------------User Change--------
+   if ((SQL2_OFF != sql2_sw_sql) && (!sql2_z_n.equal_b(user_id_si,sql2_user_id_s) || ( sql2_z_n.equal_b(sql2_z_n.db_c,'I','D') && !sql2_z_n.equal_b(sql2_z_mt_n.restore_db_s,sql2_restore_db_s))))
+    close_v(sql2_z_n.COMMIT,"(CHANGE USER)");
+   //------------------------------------------------------------------------      
+   sql_trace_s = sql_si+(sql2_z_n.equal_b(login_si,"") ? "" : "???"+add_si);
+   sql2_user_id_s = user_id_si;
+   //get restore_db----------------------------
+   if (sql2_z_n.equal_b(sql2_z_n.db_c,'I','D'))
+   {
+    sql2_restore_db_s    = sql2_z_mt_n.restore_db_s;
+    // The session's restore_db_s is used once and then cleared. The value is kept here so the next
+    // call can compare against it.
+    sql2_z_mt_n.restore_db_s = "";
+   }
+   //------------------------------------------
+   sql2_z_mt_n.trace_v(0,":sql(" +
+                        (sql2_z_n.equal_b(sql2_restore_db_s,"") ? "" : "[RESTORE_DB="+sql2_restore_db_s+"]") + sql2_user_id_s + ")"+
+                        sql_trace_s);
+   //------login is not connected---------------
+   if (!sql2_z_n.equal_b(login_si,"") && sql2_z_n.equal_b(sql2_z_n.db_c,'I'))
+   {
+    if ('W' == sql2_z_n.os_c)
+    {
+     rc = sql2_z_n.command(sql_si + sql2_z_mt_n.password_s(login_si) + add_si);
+     return rc;
+    }
+    else
+    {
+     sql2_z_n.command(sql_si);
+     rc = sql2_z_n.command2(add_si,sql2_z_mt_n.password_s(login_si));
+     return rc;
+    }
+   }
+   //-----------------------------------------------------------------------------
+   connection_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
+   if (SQL2_OFF == sql2_sw_sql)
+   {
+    sql2_sw_sql = SQL2_ON;
+    // Credentials are added only when the connection is opened. A reused connection keeps the user
+    // it was opened with.
+    connection_s = connection_s + "User ID="+sql2_user_id_s+";"+"Password="+passwd_si+";";
+    exception_s = "ConnectionString";
+    Connection_n.ConnectionString = connection_s;
+    exception_s = "Open()";
+    Connection_n.Open();
+    exception_s = "CreateComand()";
+    Command_n = Connection_n.CreateCommand();
+    Command_n.CommandTimeout = sql2_z_n.timeout_sql;
+    // LONG columns are fetched in 4000-byte chunks.
+    Command_n.InitialLONGFetchSize = 4000;
+   }
+
+   //--file open----------------------------------
+   if (sql2_z_n.starts_with_b(command_si,"FILE"))
+   {
+    sql2_sw_file = SQL2_ON;
+    if (!sql2_write_n.open_b(file_si,add_si,encode_si))
+    {
+     rc = error(sql_si);
+     return rc;
+    }
+   }
+   else
+    sql2_sw_file = SQL2_OFF;
+
+   //--sql separate-------------------------------
+   sql_s = sql2_z_n.upper_s(sql_si);
+
+   //--begin transaction---------------------------
+   if (sql2_z_n.starts_with_b(sql_s,"BEGIN "))
+   {
+    // The scan skips spaces after "BEGIN " so that "BEGIN   TRAN" also matches. If the text is all
+    // spaces, i ends at the length and the substring is empty.
+    for (i = 6; sql2_z_n.length(sql_si) > i; i = i + 1)
+     if (' ' != sql2_z_n.get_c(sql_si,i))
+      break;
+    if (sql2_z_n.starts_with_b(sql2_z_n.substring_s(sql_s,i),"TRAN"))
+    {
+     if (0 == sql2_sw_transaction)
+     {
+      sql2_z_mt_n.trace_v(0,":#####(BEGIN TRANSACTION)#####:");
+      exception_s = "BeginTransaction()";
+      Transaction_n = Connection_n.BeginTransaction();
+      Command_n.Transaction = Transaction_n;
+      sql2_sw_transaction = 1;
+     }
+     rc = fin();
+     return rc;
+    }
+   }
+   //--commit--------------------------------------
+   if (sql2_z_n.starts_with_b(sql_s,"COMMIT "))
+   {
+    if (0 != transaction(sql2_z_n.COMMIT,""))
+    {
+     rc = error(sql_si);
+     return rc;
+    }
+    rc = fin();
+    return rc;
+   }
+   //--rollback--------------------------------------
+   if (sql2_z_n.starts_with_b(sql_s,"ROLLBACK "))
+   {
+    if (0 != transaction(sql2_z_n.ROLLBACK,""))
+    {
+     rc = error(sql_si);
+     return rc;
+    }
+    rc = fin();
+    return rc;
+   }
+
+   sql2_z_n.sql_old_s = sql2_z_n.sql_s;
+   sql2_z_n.sql_s     = sql_si;
+
+   //--sql-----------------------------------------
+   Command_n.CommandText = sql_si + (sql2_z_n.equal_b(login_si,"") ? "" : (sql2_z_mt_n.password_s(login_si) + add_si));
+   Command_n.Connection  = Connection_n;
+   exception_s = "ExecuteReader()";
+   DataReader_n = Command_n.ExecuteReader();
+   sql2_z_n.db_record_cnt = sql2_z_n.db_affected_cnt = sql2_z_n.db_column_cnt = 0;
+   sql2_z_n.db_error_s = "";
+   sql2_z_n.db_i_error_s = "";
+   //----move---------------------
+   for (i = PREPARE; ; )
+   {
+    if (i == PREPARE)
+    {
+     sql2_z_n.db_column_cnt = DataReader_n.FieldCount ;
+     // Every result set after the first must have the same column count as the first. Otherwise
+     // rows in data_ai or the CSV file would be misaligned.
+     if (0 == column_cnt2)
+      column_cnt2 = sql2_z_n.db_column_cnt;
+     else
+      if (column_cnt2 != sql2_z_n.db_column_cnt)
+      {
+       sql2_z_n.err_s = "column count error (" + column_cnt2 + "!=" + sql2_z_n.db_column_cnt + ")";
+       rc = error(sql_si);
+       return rc;
+      }
+     exception_s = "getGetName(...)";
+     //------------------------------------
+     sql2_z_n.db_cancel = -1;
+     // A column named Z_CANCEL, in any case, is reported through db_cancel. It stays -1 if there
+     // is no such column.
+     for (j = 0; j < sql2_z_n.db_column_cnt; j = j + 1)
+      if (sql2_z_n.equal_b(sql2_z_n.upper_s(DataReader_n.GetName(j)),"Z_CANCEL"))
+       sql2_z_n.db_cancel = j;
+     // RecordsAffected is negative for plain SELECTs. Negative values are counted as 0 so they do
+     // not lower the sum.
+     sql2_z_n.db_affected_cnt += ((0>DataReader_n.RecordsAffected) ? 0 : DataReader_n.RecordsAffected);
+
+    }
+
+    //----read----------------------------------
+    exception_s = "Read()";
+    if (i <= FETCH)
+    {
+     // A sql_limit of 0 means no limit. With a limit of 100, reading stops after the 100th row.
+     // fin() resets the limit to 0 for the next call.
+     if (0 != sql2_z_n.sql_limit && sql2_z_n.sql_limit <= sql2_z_n.db_record_cnt)
+     {
+      rc = fin();
+      return rc;
+     }
+     if (!DataReader_n.Read())
+     {
+      exception_s = "NextResult()";
+      // When the current set runs out, the next result set is read, starting again at PREPARE.
+      if (DataReader_n.NextResult())
+      {
+        i = PREPARE;
+        continue;
+      }
+      else
+      {
+       rc = fin();
+       return rc;
+      }
+     }
+     sql2_z_n.db_record_cnt++;
+     sql2_column = 0;
+     sql2_out_s = "";
+    }
+    //----get & write--------------------------
+    if (sql2_column >= sql2_z_n.db_column_cnt)
+    {
+     i = FETCH;
+     continue;
+    }
+
+    if (DataReader_n.IsDBNull(sql2_column))
+    {
+     column_s = "";
+    }
+    else if (-1 != sql2_z_n.index(dbtype_sx,DataReader_n.GetDataTypeName(sql2_column)))
+    {
+     column_s = sql2_z_n.date_time_s(DataReader_n.GetDateTime(sql2_column),0);
+     // For the type name "DATE", only the first 8 characters of the formatted value are kept.
+     if (sql2_z_n.equal_b(DataReader_n.GetDataTypeName(sql2_column), "DATE"))
+      column_s = sql2_z_n.substring_s(column_s,0,8);
+    }
+    else
+    {
+     column_s = sql2_z_n.trim_end_s(DataReader_n.GetValue(sql2_column).ToString());
+     // A binary value's ToString is its type name. In that case the value becomes each byte's
+     // decimal value, joined with no separator; bytes 1, 255 give "1255".
+     if (sql2_z_n.equal_b(column_s,"System.Byte[]"))
+     {
+      column_s = "";
+      byte []byte_ax = (byte [])DataReader_n.GetValue(sql2_column);
+      for (move_i = 0; move_i < sql2_z_n.length(byte_ax); move_i = move_i + 1)
+      {
+       column_s = column_s + sql2_z_n.to_string_s((Int32)byte_ax[move_i]);
+      }
+     }
+    }
+
+    sql2_column++;
+    if (SQL2_OFF == sql2_sw_file)
+    {
+     sql2_z_n.add_v(data_ai,column_s);
+     i = COLCOUNT;
+    }
+    else
+    {
+     CsvFieldBuffer wbuf = new CsvFieldBuffer();
+     sql2_out_s += sql2_z_n.csv_out_s(wbuf,column_s,file_si);
+     // wbuf.s is the separator that csv_out_s set. It is added after every column except the last,
+     // and the line is written once the last column is added.
+     if (sql2_column != sql2_z_n.db_column_cnt)
+      sql2_out_s += wbuf.s;
+     else
+     {
+      if (!sql2_write_n.write_b(sql2_out_s))
+      {
+       rc = error(sql_si);
+       return rc;
+      }
+     }
+     i = COLCOUNT;
+    }
+   }
+  }
+  catch(OracleException e)
+  {
+      // Oracle errors are decoded into db_error_s and db_i_error_s. Any other error is reported
+      // with the step that was running, taken from exception_s.
+      sql_error(e);
+      rc = error(sql_trace_s);
+  }
+  catch(Exception e)
+  {
+   sql2_z_n.err_s = exception_s + ":" + sql2_z_n.message_s(e);
+   rc = error(sql_trace_s);
+  }
+
+  return rc;
+
+ }
+
+ private int error_set(string sql_si)
+ {
+  sql2_z_n.db_error_s = ""+sql2_z_n.db_c+"?";
+  sql2_z_n.db_i_error_s = "ERROR";
+  return error(sql_si);
+ }
+
+ private int error(string sql_si)
+ {
+  // Marks the call as failed. The SQL text is kept in err3_s only when sw_cgi is 0.
+  sql2_rc = sql2_z_n.SW_ERROR;
+  if (0 == sql2_z_n.sw_cgi)
+   sql2_z_n.err3_s = sql_si;
+  else
+   sql2_z_n.err3_s = "";
+  return fin();
+ }
+
+ /// <summary>
+ /// Every exit path passes through here. It closes the output file, clears the row limit and closes
+ /// the reader, and its return value is the call's result code.
+ /// </summary>
+ private int fin()
+ {
+  sql2_write_n.write_close_v();
+  sql2_z_n.sql_limit = 0;
+  try{ DataReader_n.Close(); } catch(Exception){}
+
+  return sql2_rc;
+ }
+
+ private void sql_error(OracleException e_ni)
+ {
+  int start_i;
+  int end_i;
+
+  sql2_z_n.err_s = "";
+  sql2_z_n.db_i_error_s = "ERROR";
+  //--oracle----------------------------------------
+  sql2_z_n.err_s = e_ni.Message;
+  sql2_z_n.db_error_s = ""+sql2_z_n.db_c+'0';
+  if (!sql2_z_n.starts_with_b(e_ni.Message,"ORA-"))
+   return;
+  // The leading zeros of the ORA number are skipped. "ORA-00955: ..." gives "O955" when db_c is
+  // 'O'. If no non-digit follows the digits, db_error_s stays as db_c followed by '0'.
+  for (start_i = 4; ; start_i = start_i + 1)
+  {
+   if (e_ni.Message.Length <= start_i)
+    return;
+   if ('0' != e_ni.Message[start_i])
+    break;
+  }
+  for (end_i = start_i; ; end_i = end_i + 1)
+  {
+   if (e_ni.Message.Length <= end_i)
+    return;
+   if ('0' > e_ni.Message[end_i] || '9' < e_ni.Message[end_i])
+    break;
+  }
+  sql2_z_n.db_error_s = ""+sql2_z_n.db_c+sql2_z_n.substring_s(e_ni.Message,start_i,end_i-start_i);
+  if (sql2_z_n.equal_b(sql2_z_n.db_error_s, "O955","O1543","O1920"))
+   sql2_z_n.db_i_error_s = "EXIST" ; else
+  if (sql2_z_n.equal_b(sql2_z_n.db_error_s, "O942","O959","O1418","O1918","O2443","O4043","O4080"))
+   sql2_z_n.db_i_error_s = "NOT_EXIST"; else
+  if (sql2_z_n.equal_b(sql2_z_n.db_error_s, "O1"))
+   sql2_z_n.db_i_error_s = "DUPLICATE_KEY";
+ }
+
+ public int transaction(int commit_ii,string s_i)
+ {
+  int rc = 0;
+
+  if (sql2_z_n.NOT_TRANSACTION == commit_ii)
+   return 0;
+  // Transaction errors are swallowed, and the flag is cleared either way. So this method always
+  // returns 0, and the error branches of the callers are never taken.
+  if (1 == sql2_sw_transaction)
+  {
+   try
+   {
+    if (sql2_z_n.COMMIT == commit_ii)
+    {
+     sql2_z_mt_n.trace_v(0,":#####(COMMIT TRANSACTION)"+s_i+"#####:");
+     Transaction_n.Commit();
+    }
+    else
+    {
+     sql2_z_mt_n.trace_v(0,":#####(ROLLBACK TRANSACTION)"+s_i+"#####:");
+     Transaction_n.Rollback();
+    }
+   }
+   catch(Exception){}
+   sql2_sw_transaction = 0;
+  }
+
+  return rc;
+ }
+
+ public void close_v(int commit_ii)
+ {
+  close_v(commit_ii,"");
+ }
+
+ /// <summary>
+ /// The transaction ends before the connection closes, using commit_ii.
+ /// </summary>
+ public void close_v(int commit_ii,string s_i)
+ {
+  transaction(commit_ii,s_i);
+
+  if (SQL2_OFF != sql2_sw_sql)
+  {
+   try {Connection_n.Close();} catch(Exception) {}
+  }
+  sql2_sw_sql = SQL2_OFF;
+ }
+
+}
