@@ -23,8 +23,8 @@ private IDbConnection Connection_n;
 private IDbCommand Command_n;
 private IDbTransaction Transaction_n;
 private IDataReader DataReader_n;
-private SqlContext sql2_z_n;
-private SessionContext sql2_z_mt_n;
+private ii_z_l sql2_z_n;
+private ii_z_mt_l sql2_z_mt_n;
 private ii_write_l sql2_write_n;
 private string[] dbtype_sx = {"date","date_time","timestamp","timestamp with time zone","timestamptz",
               "DATE","DATETIME","TIMESTAMP",
@@ -32,7 +32,7 @@ private string[] dbtype_sx = {"date","date_time","timestamp","timestamp with tim
 private int sql2_rc = 0;
 private string exception_s = "";
 private string sql_trace_s = "";
-public ii_sql2d_l(SqlContext z_ni, SessionContext z_mt_ni)
+public ii_sql2d_l(ii_z_l z_ni, ii_z_mt_l z_mt_ni)
 {
 sql2_z_n      = z_ni;
 sql2_z_mt_n   = z_mt_ni;
@@ -224,7 +224,7 @@ for ( ; ; ) {
 		sql2_z_n.add_v(data_ai,     cell_s);
 		sw_run = SETX;
 	} else {
-		CsvFieldBuffer zz      =     new CsvFieldBuffer();
+		ii_zz_l zz      =     new ii_zz_l();
 		sql2_out_s                           += sql2_z_n.csv_out_s(zz, cell_s, file_si);
 		// The separator is appended between fields, and a full row is written at the last column.
 		if (sql2_column != sql2_z_n.db_column_cnt)

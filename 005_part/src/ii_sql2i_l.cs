@@ -8,7 +8,7 @@ using System.Collections;
 /// BEGIN/COMMIT/ROLLBACK text, and returns rows either into a flat list or as CSV lines in a file.
 /// </summary>
 public class ii_sql2i_l {
-	private SqlContext sql2_z_n; private SessionContext sql2_z_mt_n;
+	private ii_z_l sql2_z_n; private ii_z_mt_l sql2_z_mt_n;
 	private int sql2_sw_sql			= 0;
 	private int sql2_sw_transaction = 0;
 	private int sql2_column			= 0;
@@ -30,7 +30,7 @@ public class ii_sql2i_l {
 	private string exception_s	= "";
 	private string sql_trace_s	= "";
 	//==========================================================
-	public ii_sql2i_l(SqlContext z_ni, SessionContext z_mt_ni) {
+	public ii_sql2i_l(ii_z_l z_ni, ii_z_mt_l z_mt_ni) {
 		sql2_z_n	= z_ni;
 		sql2_z_mt_n	= z_mt_ni;
 		sql2_write_n	= new ii_write_l(sql2_z_n);
@@ -223,7 +223,7 @@ public class ii_sql2i_l {
 					i_disp = disp_column;
 					continue;
 				}
-				CsvFieldBuffer	zz_ni = new CsvFieldBuffer();
+				ii_zz_l	zz_ni = new ii_zz_l();
 				sql2_out_s = sql2_out_s + sql2_z_n.csv_out_s(zz_ni,s1,file_si);
 				if (sql2_column == sql2_z_n.db_column_cnt) {
 					if (!sql2_write_n.write_b(sql2_out_s)) return error(sql_si);

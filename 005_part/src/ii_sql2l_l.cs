@@ -13,8 +13,8 @@ public class ii_sql2l_l{
  IDbTransaction          Transaction_n;
  IDataReader             DataReader_n ;
  ii_write_l              sql2_write_n ;
- SqlContext              sql2_z_n ;
- SessionContext          sql2_z_mt_n ;
+ ii_z_l              sql2_z_n ;
+ ii_z_mt_l          sql2_z_mt_n ;
  int                     sql2_column ;
  int                     sql2_sw_sql = 0 ;
  int                     sql2_sw_transaction = 0 ;
@@ -37,7 +37,7 @@ public class ii_sql2l_l{
  String              exception_s = "";
  string              sql_trace_s = "" ;
 
-public ii_sql2l_l(SqlContext z_ni,SessionContext z_mt_ni){
+public ii_sql2l_l(ii_z_l z_ni,ii_z_mt_l z_mt_ni){
  sql2_z_n    = z_ni ;
  sql2_z_mt_n = z_mt_ni ;
  sql2_write_n = new ii_write_l(sql2_z_n);
@@ -251,7 +251,7 @@ public ii_sql2l_l(SqlContext z_ni,SessionContext z_mt_ni){
 					 // A new CsvFieldBuffer per field. Its s is appended as the separator after
 					 // every field but the last, and the full line is written only once the row's
 					 // last column is done.
-					 CsvFieldBuffer csv_zz = new CsvFieldBuffer(); 
+					 ii_zz_l csv_zz = new ii_zz_l(); 
 					 sql2_out_s += sql2_z_n.csv_out_s(csv_zz,temp,file_si) ;
 					 if ( sql2_column!=sql2_z_n.db_column_cnt )
 						sql2_out_s += csv_zz.s ;

@@ -10,8 +10,8 @@ using Oracle.DataAccess.Client;
 /// </summary>
 public class ii_sql2o_l
 {
- private SqlContext      sql2_z_n    ;
- private SessionContext   sql2_z_mt_n ;
+ private ii_z_l      sql2_z_n    ;
+ private ii_z_mt_l   sql2_z_mt_n ;
 
  /// <summary>
  /// Set to SQL2_ON once the connection has been opened. close_v sets it back to SQL2_OFF, so the
@@ -48,7 +48,7 @@ public class ii_sql2o_l
  private IDataReader        DataReader_n;
  private ii_write_l         sql2_write_n;
 
- public ii_sql2o_l(SqlContext z_ni, SessionContext z_mt_ni)
+ public ii_sql2o_l(ii_z_l z_ni, ii_z_mt_l z_mt_ni)
  {
   sql2_z_n    = z_ni    ;
   sql2_z_mt_n = z_mt_ni ;
@@ -326,7 +326,7 @@ public class ii_sql2o_l
     }
     else
     {
-     CsvFieldBuffer wbuf = new CsvFieldBuffer();
+     ii_zz_l wbuf = new ii_zz_l();
      sql2_out_s += sql2_z_n.csv_out_s(wbuf,column_s,file_si);
      // wbuf.s is the separator that csv_out_s set. It is added after every column except the last,
      // and the line is written once the last column is added.

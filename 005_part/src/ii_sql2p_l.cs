@@ -9,8 +9,8 @@ using Npgsql;
 /// </summary>
 public class ii_sql2p_l
 {
- private SqlContext             sql2_z_n    ;
- private SessionContext          sql2_z_mt_n ;
+ private ii_z_l             sql2_z_n    ;
+ private ii_z_mt_l          sql2_z_mt_n ;
 
  /// <summary>
  /// Set to SQL2_ON once the connection is open, and cleared by close_v to force a reconnect.
@@ -38,7 +38,7 @@ public class ii_sql2p_l
  private IDataReader        DataReader_n;
  private ii_write_l         sql2_write_n;
 
- public ii_sql2p_l(SqlContext z_ni, SessionContext z_mt_ni)
+ public ii_sql2p_l(ii_z_l z_ni, ii_z_mt_l z_mt_ni)
  {
   sql2_z_n    = z_ni     ;
   sql2_z_mt_n = z_mt_ni  ;
@@ -299,7 +299,7 @@ public class ii_sql2p_l
     }
     else
     {
-     CsvFieldBuffer wbuf = new CsvFieldBuffer();
+     ii_zz_l wbuf = new ii_zz_l();
      sql2_out_s += sql2_z_n.csv_out_s(wbuf,column_s,file_si);
      // The separator is added between columns only, and the line is written after the last column.
      if (sql2_column != sql2_z_n.db_column_cnt)

@@ -8,7 +8,7 @@ using System.Data.Odbc;
 /// CSV file through its own writer.
 /// </summary>
 public class ii_sql2x_l {
-  public ii_sql2x_l(SqlContext z_ni, SessionContext z_mt_ni) {
+  public ii_sql2x_l(ii_z_l z_ni, ii_z_mt_l z_mt_ni) {
     sql2_z_n = z_ni;
     sql2_z_mt_n = z_mt_ni;
     sql2_write_n = new ii_write_l(sql2_z_n);
@@ -31,8 +31,8 @@ public class ii_sql2x_l {
   private IDbCommand Command_n;
   private IDbTransaction Transaction_n;
   private IDataReader DataReader_n;
-  private SqlContext  sql2_z_n;
-  private SessionContext  sql2_z_mt_n;
+  private ii_z_l  sql2_z_n;
+  private ii_z_mt_l  sql2_z_mt_n;
   private int sql2_column, sql2_sw_file;
   private string sql2_out_s;
 
@@ -258,7 +258,7 @@ public class ii_sql2x_l {
           continue;
         }
 
-        CsvFieldBuffer zz       = new CsvFieldBuffer();
+        ii_zz_l zz       = new ii_zz_l();
         sql2_out_s      += sql2_z_n.csv_out_s(zz,hant1_get_s,file_si);
         // zz.s, filled by csv_out_s, separates fields. The line is written only after the last
         // column.

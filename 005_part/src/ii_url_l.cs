@@ -10,13 +10,13 @@ public class ii_url_l {
   /// <summary>
   /// URL主処理クラス初期処理
   /// </summary>
-  public ii_url_l(SqlContext z_ni,SessionContext z_mt_ni) {
+  public ii_url_l(ii_z_l z_ni,ii_z_mt_l z_mt_ni) {
     url_z_n    = z_ni;
     url_z_mt_n = z_mt_ni;
   }
 
-  private SqlContext  url_z_n;
-  private SessionContext  url_z_mt_n;
+  private ii_z_l  url_z_n;
+  private ii_z_mt_l  url_z_mt_n;
 /// <summary>
 /// 指定したURLを取り出して、指定したファイルへ保管する
 /// </summary>
@@ -26,7 +26,7 @@ public class ii_url_l {
 /// <param name="parameter_si">請求時パラメータ</param>
 /// <param name="get_post_si">GET又はPOST</param>
 /// <returns>URL機能からの応答　0正常　1異常 1異常の場合　SqlContext.err_sに理由をセットしている</returns>
- public int DownloadFile(string file_si,string proxy_si,string url_si,string parameter_si,string get_post_si) {
+ public int url(string file_si,string proxy_si,string url_si,string parameter_si,string get_post_si) {
    // With no file name given, the last URL segment is used. "INDEX.HTML" is used when that segment
    // is empty or holds a query string.
    if (url_z_n.equal_b(file_si,"")) {

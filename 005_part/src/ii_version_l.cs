@@ -9,7 +9,7 @@ public class ii_version_l {
   /// Acts only on exactly two arguments, both "VERSION" in any case. It returns true even if the
   /// file cannot be opened.
   /// </summary>
-  public static bool version_b(string[] arg_sxi, SqlContext z_ni) {
+  public static bool version_b(string[] arg_sxi, ii_z_l z_ni) {
     if (2 != z_ni.count(arg_sxi)) return false;
 
     if (!z_ni.equal_b(z_ni.upper_s(arg_sxi[0]),"VERSION") ||

@@ -6,7 +6,7 @@ using System.Text;
 /// 単純なファイル出力を行うクラス
 /// </summary>
 public class ii_write_l {
-  public ii_write_l(SqlContext z_ni) {
+  public ii_write_l(ii_z_l z_ni) {
     write_z_n = z_ni;
   }
   private readonly string
@@ -14,7 +14,7 @@ public class ii_write_l {
   private readonly string
   WINDOWS_RECORD_END_S = "\r\n";
   private string record_end_s;
-  private SqlContext write_z_n;
+  private ii_z_l write_z_n;
 
   /// <summary>
   /// 出力ファイル名

@@ -4,7 +4,7 @@ using System.Collections;
 /// XMLとJSONの変対クラス
 /// </summary>
 public class ii_xml_json_l {
-  private SqlContext z_n;
+  private ii_z_l z_n;
 
   /// <summary>
   /// 取り出した値を保管する配列
@@ -63,7 +63,7 @@ public class ii_xml_json_l {
   /// <param name="z_ni">SqlContext</param>
   /// <param name="s_si">処理対象文字列</param>
   /// <param name="xml_json_begin_ii">0----XML以外　1----XML</param>
-  public ii_xml_json_l(SqlContext z_ni,string s_si,int xml_json_begin_ii) {
+  public ii_xml_json_l(ii_z_l z_ni,string s_si,int xml_json_begin_ii) {
     z_n            = z_ni;
     xml_json_s     = s_si;
     xml_json_begin = xml_json_begin_ii;
@@ -284,8 +284,7 @@ public class ii_xml_json_l {
   private void key2_v() {
     key2_s = replace_s(key2_s);
     for(name2_cnt=z_n.count(xml_json_name_a)-1;-1 < name2_cnt;name2_cnt--) {
-      // This compares key_s, which key_b has already cleared, not key2_s.
-      if (z_n.equal_b(z_n.upper_s(key_s),(string)z_n.get_n(xml_json_name_a,name2_cnt))) {
+      if (z_n.equal_b(z_n.upper_s(key2_s),(string)z_n.get_n(xml_json_name_a,name2_cnt))) {
         break;
       }
     }

@@ -2261,7 +2261,7 @@ public partial class ii_program_l
 		else if (goto_no==AL_MARK)
 			z_n.err_s="bad mark \""+z_n.get_c(sx[0],i)+"\"";
 		else if (goto_no==AL_FILLER)
-			z_n.err_s="not numeric or < 1 filler \""+z_n.trim_s(sx[1])+"\"";
+			z_n.err_s="not numeric or < 1 filler \""+z_n.trim_s(sx[2])+"\"";
 		if (AL_END<=goto_no)
 		{
 			if (z_n.equal_b(drow_sw_s,""))

@@ -16,25 +16,25 @@ public partial class ii_program_l {
     /// Runs the COLOR section only while in a DATA, SQL or START section; any other kind gets 0.
     /// </summary>
     public int section_color () {
-        if (! RuntimeNode.equal_b(now_kind_s,"DATA","SQL","START"))   return 0;
+        if (! z_n.equal_b(now_kind_s,"DATA","SQL","START"))   return 0;
         string save_now_kind_s = now_kind_s;
-        string save_real_test_s = RuntimeNode.real_test_s;
-        string save_sw_trace_s  = RuntimeNode.sw_trace_s;
+        string save_real_test_s = z_n.real_test_s;
+        string save_sw_trace_s  = z_n.sw_trace_s;
         // Tracing is off during the COLOR section. now_kind_s, real_test_s and sw_trace_s are
         // restored afterwards so the caller's section resumes unchanged.
         now_kind_s  = "COLOR";
-        RuntimeNode.sw_trace_s = "0";
-        int ii = section_n.section("COLOR",(ii_data_l)RuntimeNode.get_n(EtcList,COLOR),0);
+        z_n.sw_trace_s = "0";
+        int ii = section_n.section("COLOR",(ii_data_l)z_n.get_n(etc_a,COLOR),0);
         now_kind_s = save_now_kind_s;
-        RuntimeNode.real_test_s = save_real_test_s;
-        RuntimeNode.sw_trace_s  = save_sw_trace_s;
+        z_n.real_test_s = save_real_test_s;
+        z_n.sw_trace_s  = save_sw_trace_s;
         return ii;
     }
     /// <summary>
     /// Rows above scroll_y_line_top are fixed and not shifted. A row that lands above that line
     /// after the vertical offset is scrolled out, so false means not visible.
     /// </summary>
-    public bool scroll_set_b(ValueHolder x_ni,ValueHolder y_ni) {
+    public bool scroll_set_b(ii_zz_l x_ni,ii_zz_l y_ni) {
         if (1==sw_y_scroll) {
             if (y_ni.i < scroll_y_line_top) {return true;}
             y_ni.i -= scroll_y_offset;
@@ -51,53 +51,53 @@ public partial class ii_program_l {
     /// One row per computer and name. Its two columns are left in sql_a for set_keep_b to test.
     /// </summary>
     public int get_keep (string name_si) {
-        return DatabaseHostNode.sql_n.sql_dbo_zzzz_real_test(
+        return z_mt_n.sql_n.sql_dbo_zzzz_real_test(
                "SELECT SYSTEM_KEEP,Z_CANCEL FROM "
-               + DatabaseHostNode.sql_n.m_real_dbo_zzzzzz_s()
+               + z_mt_n.sql_n.m_real_dbo_zzzzzz_s()
                + "_KEEP_TABLE WHERE SYSTEM_COMPUTER="
-               + DatabaseHostNode.sql_char_s(RuntimeNode.computer_s)
+               + z_mt_n.sql_char_s(z_n.computer_s)
                + " AND SYSTEM_NAME="
-               + DatabaseHostNode.sql_nchar_s(name_si)
+               + z_mt_n.sql_nchar_s(name_si)
                );
     }
     public bool set_keep_b (string name_si,string data_si) {
         // Limits are measured with form_length: 30 for the name, 80 for the value.
-        if (RuntimeNode.form_length(name_si) > 30) {
-            RuntimeNode.err_s = "over (from length(NAME)>30) (!"+name_si+")";
+        if (z_n.form_length(name_si) > 30) {
+            z_n.err_s = "over (from length(NAME)>30) (!"+name_si+")";
             return false;
         }
-        if (RuntimeNode.form_length(data_si) > 80) {
-            RuntimeNode.err_s = "over (from length(VALUE)>80) (!"+name_si+")";
+        if (z_n.form_length(data_si) > 80) {
+            z_n.err_s = "over (from length(VALUE)>80) (!"+name_si+")";
             return false;
         }
         get_keep(name_si);
         // Two columns back means the row exists, so it is updated. Otherwise a new row is
         // inserted.
-        if (2 == RuntimeNode.count(DatabaseHostNode.sql_n.sql_a)) {
+        if (2 == z_n.count(z_mt_n.sql_n.sql_a)) {
 
-            if (0 != DatabaseHostNode.sql_n.sql_dbo_zzzz_real_test(
+            if (0 != z_mt_n.sql_n.sql_dbo_zzzz_real_test(
                 "UPDATE "
-                + DatabaseHostNode.sql_n.m_real_dbo_zzzzzz_s()
+                + z_mt_n.sql_n.m_real_dbo_zzzzzz_s()
                 + "_KEEP_TABLE SET "
-                + DatabaseHostNode.z_update_s((RuntimeNode.equal_b((string)RuntimeNode.get_n(DatabaseHostNode.sql_n.sql_a,1),""))?"CHANGE":"ADD","","")
+                + z_mt_n.z_update_s((z_n.equal_b((string)z_n.get_n(z_mt_n.sql_n.sql_a,1),""))?"CHANGE":"ADD","","")
                 + ",SYSTEM_KEEP="
-                + DatabaseHostNode.sql_nchar_s(data_si)
+                + z_mt_n.sql_nchar_s(data_si)
                 + " WHERE SYSTEM_COMPUTER="
-                + DatabaseHostNode.sql_char_s(RuntimeNode.computer_s)
+                + z_mt_n.sql_char_s(z_n.computer_s)
                 + " AND SYSTEM_NAME="
-                + DatabaseHostNode.sql_nchar_s(name_si)
+                + z_mt_n.sql_nchar_s(name_si)
                )) {return false;}
         } else {
-            if (0 != DatabaseHostNode.sql_n.sql_dbo_zzzz_real_test(
+            if (0 != z_mt_n.sql_n.sql_dbo_zzzz_real_test(
                 "INSERT INTO "
-                + DatabaseHostNode.sql_n.m_real_dbo_zzzzzz_s()
+                + z_mt_n.sql_n.m_real_dbo_zzzzzz_s()
                 + "_KEEP_TABLE("
-                + DatabaseHostNode.z_insert_name_s()
+                + z_mt_n.z_insert_name_s()
                 + ",SYSTEM_COMPUTER,SYSTEM_NAME,SYSTEM_KEEP)VALUES("
-                + DatabaseHostNode.z_insert_value_s()
-                + ","+DatabaseHostNode.sql_char_s(RuntimeNode.computer_s)
-                + ","+DatabaseHostNode.sql_nchar_s(name_si)
-                + ","+DatabaseHostNode.sql_nchar_s(data_si)
+                + z_mt_n.z_insert_value_s()
+                + ","+z_mt_n.sql_char_s(z_n.computer_s)
+                + ","+z_mt_n.sql_nchar_s(name_si)
+                + ","+z_mt_n.sql_nchar_s(data_si)
                 + ")"
                 )) {return false;}
         }
@@ -107,61 +107,62 @@ public partial class ii_program_l {
     /// Accepts "name" or "name op name" with exactly one of + - * / %. Both sides must be data
     /// names with integer values, and the result must not be negative.
     /// </summary>
-    public bool compute_b(ValueHolder i_ni, string s_si) {
+    public bool compute_b(ii_zz_l i_ni, string s_si) {
         char[] f_ca = new char[]{'+','-','*','/','%'};
         int ii = 0;
         int i1 = 0;
         int i2 = 0;
 
         string[] part_ax  = new string [] {"",""};
-        ValueHolder s_nl      = new ValueHolder()             ;
-        ValueHolder  t_nl      = new ValueHolder()             ;
+        ii_zz_l s_nl      = new ii_zz_l()             ;
+        ii_zz_l  t_nl      = new ii_zz_l()             ;
 
         // A second operator anywhere after the first is rejected, so "A+B-C" fails.
-        if (-1 != (ii = RuntimeNode.index_any(s_si,f_ca))) {
-            if (-1 != RuntimeNode.index_any(RuntimeNode.substring_s(s_si,ii+1),f_ca)) {
-                RuntimeNode.err_s = "only one (+-*/%)";
+        if (-1 != (ii = z_n.index_any(s_si,f_ca))) {
+            if (-1 != z_n.index_any(z_n.substring_s(s_si,ii+1),f_ca)) {
+                z_n.err_s = "only one (+-*/%)";
                 return false;
             }
-            part_ax = RuntimeNode.split_sx(s_si,RuntimeNode.get_c(s_si,ii));
+            part_ax = z_n.split_sx(s_si,z_n.get_c(s_si,ii));
             if (! get_data_b(s_nl,t_nl,part_ax[0])) {
-                RuntimeNode.err_s = "not found (data name) ("+part_ax[0]+") ";
+                z_n.err_s = "not found (data name) ("+part_ax[0]+") ";
                 return false;
             }
-            i1 = RuntimeNode.to_int(RuntimeNode.trim_s(s_nl.s),'-',0,0);
-            if (!RuntimeNode.return_b) {
-                RuntimeNode.err_s = "not numeric ("+RuntimeNode.trim_s(s_nl.s)+")";
+            i1 = z_n.to_int(z_n.trim_s(s_nl.s),'-',0,0);
+            if (!z_n.return_b) {
+                z_n.err_s = "not numeric ("+z_n.trim_s(s_nl.s)+")";
                 return false;
             }
             if (! get_data_b(s_nl,t_nl,part_ax[1])) {
-                RuntimeNode.err_s = "not found (data name) ("+part_ax[1]+") ";
+                z_n.err_s = "not found (data name) ("+part_ax[1]+") ";
                 return false;
             }
-            i2 = RuntimeNode.to_int(RuntimeNode.trim_s(s_nl.s),'-',0,0);
-            if (!RuntimeNode.return_b) {
-                RuntimeNode.err_s = "not numeric ("+RuntimeNode.trim_s(s_nl.s)+")";
+            i2 = z_n.to_int(z_n.trim_s(s_nl.s),'-',0,0);
+            if (!z_n.return_b) {
+                z_n.err_s = "not numeric ("+z_n.trim_s(s_nl.s)+")";
                 return false;
             }
                  // Integer arithmetic truncates: 7/2 gives 3, and 7%2 gives 1.
-                 if ('+' == RuntimeNode.get_c(s_si,ii)) {i1 += i2;}
-            else if ('-' == RuntimeNode.get_c(s_si,ii)) {i1 -= i2;}
-            else if ('*' == RuntimeNode.get_c(s_si,ii)) {i1 *= i2;}
-            else if ('%' == RuntimeNode.get_c(s_si,ii)) {i1 %= i2;}
+                 if ('+' == z_n.get_c(s_si,ii)) {i1 += i2;}
+            else if ('-' == z_n.get_c(s_si,ii)) {i1 -= i2;}
+            else if ('*' == z_n.get_c(s_si,ii)) {i1 *= i2;}
+            else if (0 == i2)                   {z_n.err_s = "zero divide ("+s_si+")"; return false;}
+            else if ('%' == z_n.get_c(s_si,ii)) {i1 %= i2;}
             else                                      {i1 /= i2;}
         } else {
             if (! get_data_b(s_nl,t_nl,s_si)) {
-                RuntimeNode.err_s = "not found (data name) ("+s_si+") ";
+                z_n.err_s = "not found (data name) ("+s_si+") ";
                 return false;
             }
-            i1 = RuntimeNode.to_int(RuntimeNode.trim_s(s_nl.s),'-',0,0);
-            if (!RuntimeNode.return_b) {
-                RuntimeNode.err_s = "not numeric ("+RuntimeNode.trim_s(s_nl.s)+")";
+            i1 = z_n.to_int(z_n.trim_s(s_nl.s),'-',0,0);
+            if (!z_n.return_b) {
+                z_n.err_s = "not numeric ("+z_n.trim_s(s_nl.s)+")";
                 return false;
             }
         }
         // For example, A-B with A=3 and B=5 gives -2, which is refused.
         if (0 > i1) {
-            RuntimeNode.err_s = "not plus ("+s_si+"="+ i1 +")";
+            z_n.err_s = "not plus ("+s_si+"="+ i1 +")";
             return false;
         }
         i_ni.i = i1;
@@ -176,22 +177,22 @@ public partial class ii_program_l {
         save_now_a      = now_a;
         save_now_cnt    = now_cnt;
         now_kind_s      = kind_si;
-        now_a           = EtcList;
+        now_a           = etc_a;
         now_cnt         = cnt_ii;
         // A trace line is written only when the section kind changes, so repeated runs of one kind
         // log once.
-        if (! RuntimeNode.equal_b(section_nld_kind_s,now_kind_s)) {
-            DatabaseHostNode.trace_v(0,"*=(" + RuntimeNode.to_string_s(RuntimeNode.count(DatabaseHostNode.program_list_n.Programs))
+        if (! z_n.equal_b(section_nld_kind_s,now_kind_s)) {
+            z_mt_n.trace_v(0,"*=(" + z_n.to_string_s(z_n.count(z_mt_n.program_list_n.a))
                              + "," + now_kind_s                                           + ")=*");
             section_nld_kind_s = now_kind_s;
         }
-        RuntimeNode.set_s = (RuntimeNode.equal_b(now_kind_s,"SET"))?"S":"";
+        z_n.set_s = (z_n.equal_b(now_kind_s,"SET"))?"S":"";
         // modori_prog is consumed by this call. It is kept for the next call only when the section
         // ends with sw_program -2.
         ii = section_n.section(modori_prog);
         modori_prog = 0;
-        if (-2 == RuntimeNode.sw_program) {
-            modori_prog = RuntimeNode.prog_n.i;
+        if (-2 == z_n.sw_program) {
+            modori_prog = z_n.prog_n.i;
             modori_now_kind_s = kind_si;
         }
         now_kind_s = save_now_kind_s;
@@ -207,36 +208,36 @@ public partial class ii_program_l {
         int ii = 0;
 
         find_name_i = 0;
-        if (! DatabaseHostNode.init_sw_b()) {return false;}
-        if (! DatabaseHostNode.init_fix_b()) {return false;}
+        if (! z_mt_n.init_sw_b()) {return false;}
+        if (! z_mt_n.init_fix_b()) {return false;}
         // VERSION1 must match exactly. VERSION2 may be equal or lower but not higher, and the four
         // listed jobs skip that check.
-        if (! find_name_b("ZZZZZZ_VERSION1",RuntimeNode.fix_a)) {
-            RuntimeNode.err_s = "not found (data name) (@ZZZZZZ_VERSION1)";
+        if (! find_name_b("ZZZZZZ_VERSION1",z_n.fix_a)) {
+            z_n.err_s = "not found (data name) (@ZZZZZZ_VERSION1)";
             return false;
         }
-        ii = RuntimeNode.to_int(find_name_data_n.data_s,'+',0,0);
-        if (!RuntimeNode.return_b) {
-            RuntimeNode.err_s = "not numeric (@ZZZZZZ_VERSION1)";
+        ii = z_n.to_int(find_name_data_n.data_s,'+',0,0);
+        if (!z_n.return_b) {
+            z_n.err_s = "not numeric (@ZZZZZZ_VERSION1)";
             return false;
         }
         if (ii != ii_version_l.VERSION1) {
-            RuntimeNode.err_s = "not equal (@ZZZZZZ_VERSION1("+ii+") != "+ii_version_l.VERSION1+")";
+            z_n.err_s = "not equal (@ZZZZZZ_VERSION1("+ii+") != "+ii_version_l.VERSION1+")";
             return false;
         }
 
-        if (! RuntimeNode.equal_b(RuntimeNode.job_s,"ZZZZ010511","ZZZZ010531","ZZZZ010121","ZZZZ010137")) {
-            if (! find_name_b("ZZZZZZ_VERSION2",RuntimeNode.fix_a)) {
-                RuntimeNode.err_s = "not found (data name) (@ZZZZZZ_VERSION2)";
+        if (! z_n.equal_b(z_n.job_s,"ZZZZ010511","ZZZZ010531","ZZZZ010121","ZZZZ010137")) {
+            if (! find_name_b("ZZZZZZ_VERSION2",z_n.fix_a)) {
+                z_n.err_s = "not found (data name) (@ZZZZZZ_VERSION2)";
                 return false;
             }
-            ii = RuntimeNode.to_int(find_name_data_n.data_s,'+',0,0);
-            if (!RuntimeNode.return_b) {
-                RuntimeNode.err_s = "not numeric (@ZZZZZZ_VERSION2)";
+            ii = z_n.to_int(find_name_data_n.data_s,'+',0,0);
+            if (!z_n.return_b) {
+                z_n.err_s = "not numeric (@ZZZZZZ_VERSION2)";
                 return false;
             }
             if (ii > ii_version_l.VERSION2) {
-                RuntimeNode.err_s = "over (version) (@ZZZZZZ_VERSION2("+ii+") > "+ii_version_l.VERSION2+") old version ok (ZZZZ010121,ZZZZ010137,ZZZZ010511,ZZZZ010531)";
+                z_n.err_s = "over (version) (@ZZZZZZ_VERSION2("+ii+") > "+ii_version_l.VERSION2+") old version ok (ZZZZ010121,ZZZZ010137,ZZZZ010511,ZZZZ010531)";
                 return false;
             }
         }

@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 
 public class ii_read_l {
-    StringHelper read_z_n = null;
+    ii_z_l read_z_n = null;
 
     FileStream   FileStream_n   = null;
     StreamReader StreamReader_n = null;
@@ -11,7 +11,7 @@ public class ii_read_l {
     public string read_file_s  = "";
     public string read_data_s  = "";
     public string read_name_s  = "";
-    public ii_read_l(StringHelper z_ni) {
+    public ii_read_l(ii_z_l z_ni) {
         read_z_n       = z_ni;
     }
 
@@ -19,7 +19,7 @@ public class ii_read_l {
     /// Returns 0 when a line was read, 1 at end of file with read_data_s set to "", and 5 when not
     /// open or on error. An error also closes the file.
     /// </summary>
-    public int ReadLine() {
+    public int read() {
         if (null == FileStream_n) {
             read_z_n.err_s = "not open read";
             return 5;

@@ -2,13 +2,13 @@ using System;
 using System.Windows.Forms;
 
 public class ii_scroll_l {
-    JobController scroll_z_mt_n = null;
-    StringHelper    scroll_z_n    = null;
+    ii_z_mt_l scroll_z_mt_n = null;
+    ii_z_l    scroll_z_n    = null;
     char xy_c = 'X';
 
     public ScrollBar scroll_n = null;
     
-    public ii_scroll_l(char xy_ci,JobController z_mt_ni,StringHelper z_ni) {
+    public ii_scroll_l(char xy_ci,ii_z_mt_l z_mt_ni,ii_z_l z_ni) {
         xy_c           = xy_ci;
         scroll_z_mt_n  = z_mt_ni;
         scroll_z_n     = z_ni;

@@ -5,13 +5,13 @@ public partial class ii_section_l // section
 {
     private int compute(int compute_cut_ii) //   1:cut       0: round      -1: none
     {
-        ResultBox s1 = new ResultBox();
-        ResultBox w1 = new ResultBox();
-        ResultBox w2 = new ResultBox();
+        ii_zz_l s1 = new ii_zz_l();
+        ii_zz_l w1 = new ii_zz_l();
+        ii_zz_l w2 = new ii_zz_l();
         double dm1 = 0;
         double dm2 = 0;
-        decimal ddlm1 = helper.decimal_d(0);
-        decimal ddlm2 = helper.decimal_d(0);
+        decimal ddlm1 = z_n.decimal_d(0);
+        decimal ddlm2 = z_n.decimal_d(0);
         char c;
         char c2 = ' ';
  
@@ -26,18 +26,18 @@ public partial class ii_section_l // section
         while(true)
         {
             int length1_i = 0;
-            if(helper.equal_b(w_data_n.type1_s,"+","-"))
+            if(z_n.equal_b(w_data_n.type1_s,"+","-"))
             {
-                c2 = helper.get_c(w_data_n.type1_s,0);
+                c2 = z_n.get_c(w_data_n.type1_s,0);
                 length1_i = w_data_n.length2;
             }
             else
             {
                 length1_i = 0;
                 compute_cut_ii = -1;
-                if(helper.equal_b(w_data_n.type1_s,"F"))
+                if(z_n.equal_b(w_data_n.type1_s,"F"))
                 {
-                    c2 = helper.get_c(w_data_n.type1_s,0);
+                    c2 = z_n.get_c(w_data_n.type1_s,0);
                 }
                 else
                 {
@@ -66,11 +66,11 @@ public partial class ii_section_l // section
             c = edit_c;
             if(c2 == 'F')
             {
-                dm1 = helper.to_double_o(s1.s,1,0);
+                dm1 = z_n.to_double_o(s1.s,1,0);
                 return 5;
             }
-            ddlm1 = helper.to_decimal_d(s1.s,c2,helper.decimal_d(0),1);
-            if(helper.return_b == false)
+            ddlm1 = z_n.to_decimal_d(s1.s,c2,z_n.decimal_d(0),1);
+            if(z_n.return_b == false)
             {
                 return 5;
             }
@@ -84,8 +84,8 @@ public partial class ii_section_l // section
             }
             if(c2 == 'F')
             {
-                dm2 = helper.to_double_o(s1.s,1,0);
-                if(helper.return_b == false)
+                dm2 = z_n.to_double_o(s1.s,1,0);
+                if(z_n.return_b == false)
                 {
                     return 5;
                 }
@@ -109,12 +109,12 @@ public partial class ii_section_l // section
                 {
                     dm1 = dm1 % dm2;
                 }
-                w1.s = helper.to_string_s(dm1);
+                w1.s = z_n.to_string_s(dm1);
             }
             else
             {
-                ddlm2 = helper.to_decimal_d(s1.s,'-',helper.decimal_d(0),1);
-                if(helper.return_b == false)
+                ddlm2 = z_n.to_decimal_d(s1.s,'-',z_n.decimal_d(0),1);
+                if(z_n.return_b == false)
                 {
                     return 5;
                 }
@@ -144,24 +144,24 @@ public partial class ii_section_l // section
                 }
                 catch (System.Exception e)
                 {
-                    helper.err_s = helper.message_s(e);
+                    z_n.err_s = z_n.message_s(e);
                     return 5;
                 }
                 if(compute_cut_ii == 0) // round
                 {
                     ddlm1 = decimal.Round(ddlm1,length1_i);
                 }
-                w1.s = helper.to_string_s(ddlm1);
+                w1.s = z_n.to_string_s(ddlm1);
                 if(compute_cut_ii == 1) // cut
                 {
                     int index1_i = 0;
-                    if((index1_i = helper.index(w1.s,'.')) != -1) // int ?
+                    if((index1_i = z_n.index(w1.s,'.')) != -1) // int ?
                     {
                         if(0 < length1_i)
                         {
                             index1_i = index1_i + length1_i + 1;
                         }
-                        w1.s = helper.substring_s(w1.s,0,index1_i);
+                        w1.s = z_n.substring_s(w1.s,0,index1_i);
                     }
                 }
             }
@@ -177,7 +177,7 @@ public partial class ii_section_l // section
             {
                 break;
             }
-            if(helper.equal_b(s1.s,"") == false)
+            if(z_n.equal_b(s1.s,"") == false)
             {
                 if(w_set_name_b(s1.s) == false)
                 {
@@ -188,14 +188,14 @@ public partial class ii_section_l // section
         return 9;
     }
 
-    private int ReadData(ii_read_l read_n) // #READ{file}
+    private int read(ii_read_l read_n) // #READ{file}
     {
-        return(ReadData(read_n,0));
+        return(read(read_n,0));
     }
 
-    private int ReadData(ii_read_l read_n,int skip_i) // #READ{file}
+    private int read(ii_read_l read_n,int skip_i) // #READ{file}
     {
-        ResultBox s1 = new ResultBox();
+        ii_zz_l s1 = new ii_zz_l();
         int rc_i;
         int count_i = 0;
         ArrayList col_x = new ArrayList();
@@ -208,10 +208,10 @@ public partial class ii_section_l // section
             }
             return 5;
         }
-        helper.csv_in_v(col_x,read_n.read_data_s,read_n.read_file_s);
+        z_n.csv_in_v(col_x,read_n.read_data_s,read_n.read_file_s);
         while(true)
         {
-            if(edit_word_b(textBuffer,",}") == false)
+            if(edit_word_b(w_s_n,",}") == false)
             {
                 return 9;
             }
@@ -224,15 +224,15 @@ public partial class ii_section_l // section
                 --skip_i;
                 continue;
             }
-            if(helper.equal_b(textBuffer.s,"") == false)
+            if(z_n.equal_b(w_s_n.s,"") == false)
             {
-                if(w_set_name_b(textBuffer.s) == false)
+                if(w_set_name_b(w_s_n.s) == false)
                 {
                     return 9;
                 }
-                if(count_i < helper.count(col_x))
+                if(count_i < z_n.count(col_x))
                 {
-                    s1.s = (string)helper.get_n(col_x,count_i);
+                    s1.s = (string)z_n.get_n(col_x,count_i);
                 }
                 else
                 {
@@ -259,228 +259,228 @@ public partial class ii_section_l // section
         string drs_s;
         string swhere1_s = "";
         string swhere2_s = "";
-        ResultBox ws_s = new ResultBox();
+        ii_zz_l ws_s = new ii_zz_l();
         int rc_i = 0;
 
-        programContext.program_n.o_o_s = (helper.db_c != 'P' ? "O" : opt1_si) + ".";
-        if(helper.db_c == 'F')
+        z_mt_n.program_n.o_o_s = (z_n.db_c != 'P' ? "O" : opt1_si) + ".";
+        if(z_n.db_c == 'F')
         {
-            work_sx = helper.split_sx(opt1_si,'.');
-            programContext.program_n.o_o_s = work_sx[helper.count(work_sx) - 1] + ".";
+            work_sx = z_n.split_sx(opt1_si,'.');
+            z_mt_n.program_n.o_o_s = work_sx[z_n.count(work_sx) - 1] + ".";
         }
-        opt5_si = helper.replace_s(opt5_si,"*O*.",programContext.program_n.o_o_s);
-        if(helper.equal_b(opt1_si,"") == true)
+        opt5_si = z_n.replace_s(opt5_si,"*O*.",z_mt_n.program_n.o_o_s);
+        if(z_n.equal_b(opt1_si,"") == true)
         {
-            helper.err_s = "output table name is null";
+            z_n.err_s = "output table name is null";
             return 1;      
         }
-        if(helper.equal_b(opt2_si,"") == true)
+        if(z_n.equal_b(opt2_si,"") == true)
         {
-            helper.err_s = "input table name is null";
+            z_n.err_s = "input table name is null";
             return 1;      
         }
-        if(helper.equal_b(opt3_si,"") == true)
+        if(z_n.equal_b(opt3_si,"") == true)
         {
-            helper.err_s = "keys name is null";
+            z_n.err_s = "keys name is null";
             return 1;      
         }
-        ka_sx = helper.split_sx(opt3_si,',');
-        c_sx = helper.split_sx(opt4_si,',');
-        if(helper.equal_b(opt5_si,"") == false)
+        ka_sx = z_n.split_sx(opt3_si,',');
+        c_sx = z_n.split_sx(opt4_si,',');
+        if(z_n.equal_b(opt5_si,"") == false)
         {
             swhere1_s = " AND (" + opt5_si + ")";
         }
-        if(helper.equal_b(opt6_si,"") == false)
+        if(z_n.equal_b(opt6_si,"") == false)
         {
             swhere2_s = " AND (" + opt6_si + ")";
         }
-        if(helper.equal_b(cmd2_s,"REPLACE_PART2","REPLACE_PART_CHANGE","REPLACE_PART_CHANGE2",
+        if(z_n.equal_b(cmd2_s,"REPLACE_PART2","REPLACE_PART_CHANGE","REPLACE_PART_CHANGE2",
                               "REPLACE_PART_ADD","REPLACE_PART_ADD2") == false)
         {
             drs_s =
-                "UPDATE " + (helper.db_c != 'M' ? opt1_si + " " : "") + (helper.equal_b(helper.db_c,'P','F') == false ? "O " : "") + " SET " + 
-                    programContext.z_update_s("CANCEL","","") + (helper.db_c != 'M' ? "" : " FROM " + opt1_si + " O") +
-                    " WHERE" + (helper.equal_b(cmd2_s,"REPLACE_ALL","REPLACE_ALL2") == false ? "" : " NOT") + " EXISTS(SELECT " + helper.dot_string_s(ka_sx[0]) + 
+                "UPDATE " + (z_n.db_c != 'M' ? opt1_si + " " : "") + (z_n.equal_b(z_n.db_c,'P','F') == false ? "O " : "") + " SET " + 
+                    z_mt_n.z_update_s("CANCEL","","") + (z_n.db_c != 'M' ? "" : " FROM " + opt1_si + " O") +
+                    " WHERE" + (z_n.equal_b(cmd2_s,"REPLACE_ALL","REPLACE_ALL2") == false ? "" : " NOT") + " EXISTS(SELECT " + z_n.dot_string_s(ka_sx[0]) + 
                     " FROM " + opt2_si + " I";
             ws_s.s = " WHERE ";
-            for(int i = 0;i < helper.count(ka_sx);++i)
+            for(int i = 0;i < z_n.count(ka_sx);++i)
             {
                 string s = ka_sx[i];
-                drs_s = drs_s + ws_s.s + programContext.program_n.o_o_s + helper.dot_string_s(s) 
-                    + "=I." + helper.dot_string_s(s);
+                drs_s = drs_s + ws_s.s + z_mt_n.program_n.o_o_s + z_n.dot_string_s(s) 
+                    + "=I." + z_n.dot_string_s(s);
                 ws_s.s = " AND ";
             }
-            if(helper.equal_b(cmd2_s,"REPLACE_PART","REPLACE_PART_CANCEL")) // cancelflag <> ' '
+            if(z_n.equal_b(cmd2_s,"REPLACE_PART","REPLACE_PART_CANCEL")) // cancelflag <> ' '
             {
                 drs_s = drs_s + " AND I.Z_CANCEL<>' '";
             }
-            else if(helper.equal_b(cmd2_s,"REPLACE_ALL")) // cancelflag = ' '
+            else if(z_n.equal_b(cmd2_s,"REPLACE_ALL")) // cancelflag = ' '
             {
                 drs_s = drs_s + " AND I.Z_CANCEL=' '";
             }
-            drs_s = drs_s + swhere2_s + ")AND " + programContext.program_n.o_o_s + "Z_CANCEL=' '" + swhere1_s;
-            if((rc_i = programContext.sql_n.sql_usr(drs_s,userName)) != 0)
+            drs_s = drs_s + swhere2_s + ")AND " + z_mt_n.program_n.o_o_s + "Z_CANCEL=' '" + swhere1_s;
+            if((rc_i = z_mt_n.sql_n.sql_usr(drs_s,usr_s)) != 0)
             {
                 return rc_i;
             }
-            if(helper.equal_b(cmd2_s,"REPLACE_PART_CANCEL")) // cancelflag = 'X'
+            if(z_n.equal_b(cmd2_s,"REPLACE_PART_CANCEL")) // cancelflag = 'X'
             {
                 return rc_i;
             }
         }
             string rws_s = "";
             string rws2_s = "";
-            ws_s.s = " FROM " +  (helper.db_c == 'M' ? opt1_si + " O," : "") + opt2_si + " I WHERE ";
-            for(int i = 0;i < helper.count(ka_sx);++i)
+            ws_s.s = " FROM " +  (z_n.db_c == 'M' ? opt1_si + " O," : "") + opt2_si + " I WHERE ";
+            for(int i = 0;i < z_n.count(ka_sx);++i)
             {
                 string s = ka_sx[i];
-                rws_s = rws_s + ws_s.s + programContext.program_n.o_o_s + helper.dot_string_s(s) 
-                    + "=I." + helper.dot_string_s(s);
+                rws_s = rws_s + ws_s.s + z_mt_n.program_n.o_o_s + z_n.dot_string_s(s) 
+                    + "=I." + z_n.dot_string_s(s);
                 ws_s.s = " AND ";
             }
             rws2_s = rws_s + swhere2_s;
-        if(helper.equal_b(helper.trim_s(opt4_si),"") == false)
+        if(z_n.equal_b(z_n.trim_s(opt4_si),"") == false)
         {
             ws_s.s = " AND(";
-            for(int i = 0;i < helper.count(c_sx);++i)
+            for(int i = 0;i < z_n.count(c_sx);++i)
             {
                 string s = c_sx[i];
-                rws_s = rws_s + ws_s.s + programContext.program_n.o_o_s + helper.dot_string_s(s) + "<>I." + helper.dot_string_s(s) +
-                    " OR " + programContext.program_n.o_o_s + helper.dot_string_s(s) + " IS NULL AND I." + helper.dot_string_s(s) + " IS NOT NULL OR " +
-                    programContext.program_n.o_o_s + helper.dot_string_s(s) + " IS NOT NULL AND I." + helper.dot_string_s(s) + " IS NULL";
+                rws_s = rws_s + ws_s.s + z_mt_n.program_n.o_o_s + z_n.dot_string_s(s) + "<>I." + z_n.dot_string_s(s) +
+                    " OR " + z_mt_n.program_n.o_o_s + z_n.dot_string_s(s) + " IS NULL AND I." + z_n.dot_string_s(s) + " IS NOT NULL OR " +
+                    z_mt_n.program_n.o_o_s + z_n.dot_string_s(s) + " IS NOT NULL AND I." + z_n.dot_string_s(s) + " IS NULL";
                 ws_s.s = " OR ";
             }
-            rws_s = rws_s + " OR " + programContext.program_n.o_o_s + "Z_CANCEL<>' ')";
+            rws_s = rws_s + " OR " + z_mt_n.program_n.o_o_s + "Z_CANCEL<>' ')";
         }
         else
         {
-            rws_s = rws_s + " AND " + programContext.program_n.o_o_s + "Z_CANCEL<>' '";
+            rws_s = rws_s + " AND " + z_mt_n.program_n.o_o_s + "Z_CANCEL<>' '";
         }
-        if(helper.ends_with_b(cmd2_s,"2") == false)
+        if(z_n.ends_with_b(cmd2_s,"2") == false)
         {
             rws_s = rws_s + " AND I.Z_CANCEL=' '";
         }
-        rws_s = rws_s + swhere2_s + (helper.equal_b(helper.db_c,'M','P','L','F') == false ? ")" : "") + swhere1_s;
-            if(helper.equal_b(cmd2_s,"REPLACE_PART_CHANGE","REPLACE_PART_CHANGE2")) // cancelflag ' '
+        rws_s = rws_s + swhere2_s + (z_n.equal_b(z_n.db_c,'M','P','L','F') == false ? ")" : "") + swhere1_s;
+            if(z_n.equal_b(cmd2_s,"REPLACE_PART_CHANGE","REPLACE_PART_CHANGE2")) // cancelflag ' '
             {
-                rws_s = rws_s + " AND " + programContext.program_n.o_o_s + "Z_CANCEL=' '";
+                rws_s = rws_s + " AND " + z_mt_n.program_n.o_o_s + "Z_CANCEL=' '";
             }
-            else if(helper.equal_b(cmd2_s,"REPLACE_PART_ADD","REPLACE_PART_ADD2"))
+            else if(z_n.equal_b(cmd2_s,"REPLACE_PART_ADD","REPLACE_PART_ADD2"))
             {
-                rws_s = rws_s + " AND " + programContext.program_n.o_o_s + "Z_CANCEL<>' '";
+                rws_s = rws_s + " AND " + z_mt_n.program_n.o_o_s + "Z_CANCEL<>' '";
             }
-            drs_s = "UPDATE " +  (helper.db_c != 'M' ? opt1_si : "") + (helper.equal_b(helper.db_c,'P','F') == false ? " O" : "") + " SET ";
-            if(helper.equal_b(helper.db_c,'M','P'))
+            drs_s = "UPDATE " +  (z_n.db_c != 'M' ? opt1_si : "") + (z_n.equal_b(z_n.db_c,'P','F') == false ? " O" : "") + " SET ";
+            if(z_n.equal_b(z_n.db_c,'M','P'))
             {
-                drs_s = drs_s + programContext.z_update_s("ADD_CHANGE",programContext.program_n.o_o_s,"");
-                if(helper.equal_b(helper.trim_s(opt4_si),"") == false)
+                drs_s = drs_s + z_mt_n.z_update_s("ADD_CHANGE",z_mt_n.program_n.o_o_s,"");
+                if(z_n.equal_b(z_n.trim_s(opt4_si),"") == false)
                 {
-                    for(int i = 0;i < helper.count(c_sx);++i)
+                    for(int i = 0;i < z_n.count(c_sx);++i)
                     {
                         string s = c_sx[i];
-                        drs_s = drs_s + "," + helper.dot_string_s(s) + "=I." + helper.dot_string_s(s);
+                        drs_s = drs_s + "," + z_n.dot_string_s(s) + "=I." + z_n.dot_string_s(s);
                     }
                 }
             }
             else
             {
-                if(helper.equal_b(helper.db_c,'O','I'))
+                if(z_n.equal_b(z_n.db_c,'O','I'))
                 {
-                    drs_s = drs_s + "(" + programContext.z_update_s("ADD_CHANGE1",programContext.program_n.o_o_s,"");
-                    if(helper.equal_b(helper.trim_s(opt4_si),"") == false)
+                    drs_s = drs_s + "(" + z_mt_n.z_update_s("ADD_CHANGE1",z_mt_n.program_n.o_o_s,"");
+                    if(z_n.equal_b(z_n.trim_s(opt4_si),"") == false)
                     {
-                        for(int i = 0;i < helper.count(c_sx);++i)
+                        for(int i = 0;i < z_n.count(c_sx);++i)
                         {
                             string s = c_sx[i];
-                            drs_s = drs_s + "," + helper.dot_string_s(s);
+                            drs_s = drs_s + "," + z_n.dot_string_s(s);
                         }
                     }
-                    drs_s = drs_s + ")=(SELECT " + programContext.z_update_s("ADD_CHANGE2",programContext.program_n.o_o_s,"");
-                    if(helper.equal_b(helper.trim_s(opt4_si),"") == false)
+                    drs_s = drs_s + ")=(SELECT " + z_mt_n.z_update_s("ADD_CHANGE2",z_mt_n.program_n.o_o_s,"");
+                    if(z_n.equal_b(z_n.trim_s(opt4_si),"") == false)
                     {
-                        for(int i = 0;i < helper.count(c_sx);++i)
+                        for(int i = 0;i < z_n.count(c_sx);++i)
                         {
                             string s = c_sx[i];
-                            drs_s = drs_s + ",I." + helper.dot_string_s(s);
+                            drs_s = drs_s + ",I." + z_n.dot_string_s(s);
                         }
                     }
                     ws_s.s = " FROM " + opt2_si + " I WHERE ";
-                    for(int i = 0;i < helper.count(ka_sx);++i)
+                    for(int i = 0;i < z_n.count(ka_sx);++i)
                     {
                         string s = ka_sx[i];
-                        drs_s = drs_s + ws_s.s + programContext.program_n.o_o_s + helper.dot_string_s(s) 
-                            + "=I." + helper.dot_string_s(s);
+                        drs_s = drs_s + ws_s.s + z_mt_n.program_n.o_o_s + z_n.dot_string_s(s) 
+                            + "=I." + z_n.dot_string_s(s);
                         ws_s.s = " AND ";
                     }
                     drs_s = drs_s + swhere2_s + ")";
                 }
                 else
                 {
-                    drs_s = drs_s + programContext.z_update_s("ADD_CHANGE",programContext.program_n.o_o_s,"");
-                    if(helper.equal_b(helper.trim_s(opt4_si),"") == false)
+                    drs_s = drs_s + z_mt_n.z_update_s("ADD_CHANGE",z_mt_n.program_n.o_o_s,"");
+                    if(z_n.equal_b(z_n.trim_s(opt4_si),"") == false)
                     {
-                        for(int i = 0;i < helper.count(c_sx);++i)
+                        for(int i = 0;i < z_n.count(c_sx);++i)
                         {
                             string s = c_sx[i];
-                            drs_s = drs_s + "," + helper.dot_string_s(s) + "=(SELECT I." + helper.dot_string_s(s) + rws2_s + ")";
+                            drs_s = drs_s + "," + z_n.dot_string_s(s) + "=(SELECT I." + z_n.dot_string_s(s) + rws2_s + ")";
                         }
                     }
                 }
                 drs_s = drs_s + " WHERE EXISTS(SELECT 'X' ";
             }
             drs_s = drs_s + rws_s;
-            if(helper.equal_b(helper.db_c,'L','F') == true)
+            if(z_n.equal_b(z_n.db_c,'L','F') == true)
             {
                 drs_s = drs_s + ")";
             }
-            if((rc_i = programContext.sql_n.sql_usr(drs_s,userName)) != 0)
+            if((rc_i = z_mt_n.sql_n.sql_usr(drs_s,usr_s)) != 0)
             {
                 return rc_i;
             }
-            if(helper.equal_b(cmd2_s,"REPLACE_PART_CHANGE","REPLACE_PART_CHANGE2","REPLACE_PART_CANCEL")) // cancelflag = ' '
+            if(z_n.equal_b(cmd2_s,"REPLACE_PART_CHANGE","REPLACE_PART_CHANGE2","REPLACE_PART_CANCEL")) // cancelflag = ' '
             {
                 return rc_i;
             }
-            drs_s = "INSERT INTO " + opt1_si + "(" + programContext.z_insert_name_s();
-            for(int i = 0;i < helper.count(ka_sx);++i)
+            drs_s = "INSERT INTO " + opt1_si + "(" + z_mt_n.z_insert_name_s();
+            for(int i = 0;i < z_n.count(ka_sx);++i)
             {
-                drs_s = drs_s + "," + helper.dot_string_s(ka_sx[i]);
+                drs_s = drs_s + "," + z_n.dot_string_s(ka_sx[i]);
             }
-            if(helper.equal_b(opt4_si,"") == false)
+            if(z_n.equal_b(opt4_si,"") == false)
             {
-                for(int i = 0;i < helper.count(c_sx);++i)
+                for(int i = 0;i < z_n.count(c_sx);++i)
                 {
-                    drs_s = drs_s + "," + helper.dot_string_s(c_sx[i]);
+                    drs_s = drs_s + "," + z_n.dot_string_s(c_sx[i]);
                 }
             }
-            drs_s = drs_s + ")SELECT " + programContext.z_insert_value_s();
-            for(int i = 0;i < helper.count(ka_sx);++i)
+            drs_s = drs_s + ")SELECT " + z_mt_n.z_insert_value_s();
+            for(int i = 0;i < z_n.count(ka_sx);++i)
             {
-                drs_s = drs_s + "," + helper.dot_string_s(ka_sx[i]);
+                drs_s = drs_s + "," + z_n.dot_string_s(ka_sx[i]);
             }
-            if(helper.equal_b(opt4_si,"") == false)
+            if(z_n.equal_b(opt4_si,"") == false)
             {
-                for(int i = 0;i < helper.count(c_sx);++i)
+                for(int i = 0;i < z_n.count(c_sx);++i)
                 {
-                    drs_s = drs_s + "," + helper.dot_string_s(c_sx[i]);
+                    drs_s = drs_s + "," + z_n.dot_string_s(c_sx[i]);
                 }
             }
-        drs_s = drs_s + " FROM " + opt2_si + " I WHERE NOT EXISTS(SELECT " + helper.dot_string_s(ka_sx[0]) + " FROM " + opt1_si;
-            ws_s.s = (helper.db_c != 'P' ? " O" : "") + " WHERE ";
-            for(int i = 0;i < helper.count(ka_sx);++i)
+        drs_s = drs_s + " FROM " + opt2_si + " I WHERE NOT EXISTS(SELECT " + z_n.dot_string_s(ka_sx[0]) + " FROM " + opt1_si;
+            ws_s.s = (z_n.db_c != 'P' ? " O" : "") + " WHERE ";
+            for(int i = 0;i < z_n.count(ka_sx);++i)
             {
                 string s = ka_sx[i];
-                drs_s = drs_s + ws_s.s + programContext.program_n.o_o_s + helper.dot_string_s(s) 
-                    + "=I." + helper.dot_string_s(s);
+                drs_s = drs_s + ws_s.s + z_mt_n.program_n.o_o_s + z_n.dot_string_s(s) 
+                    + "=I." + z_n.dot_string_s(s);
                 ws_s.s = " AND ";
             }
         drs_s = drs_s + ")";
-        if(helper.ends_with_b(cmd2_s,"2") == false)
+        if(z_n.ends_with_b(cmd2_s,"2") == false)
         {
             drs_s = drs_s + "AND I.Z_CANCEL=' '";
         }
         drs_s = drs_s + swhere2_s;
-            if((rc_i = programContext.sql_n.sql_usr(drs_s,userName)) != 0)
+            if((rc_i = z_mt_n.sql_n.sql_usr(drs_s,usr_s)) != 0)
             {
                 return rc_i;
             }
@@ -491,27 +491,27 @@ public partial class ii_section_l // section
     {
         int rc_i = 0;
 
-        rc_i = w_data_n.set_i(s_si,helper);
-        programContext.trace_v(0,":" + w_name_top_s + w_data_n.name_s + "=\"" + w_data_n.data_s + "\"");
+        rc_i = w_data_n.set_i(s_si,z_n);
+        z_mt_n.trace_v(0,":" + w_name_top_s + w_data_n.name_s + "=\"" + w_data_n.data_s + "\"");
 
         return rc_i;
     }
 
     private int output_clear_v()
     {
-        programContext.program_n.output_record_cnt = 0;
-        programContext.program_n.output_column_cnt = 0;
-        helper.clear_v(programContext.program_n.sql0_a);
+        z_mt_n.program_n.output_record_cnt = 0;
+        z_mt_n.program_n.output_column_cnt = 0;
+        z_n.clear_v(z_mt_n.program_n.sql0_a);
         return 0;
     }
 
     private int output()
     {
-        ResultBox s1 = new ResultBox();
-        ResultBox data_s = new ResultBox();
-        ResultBox data2_s = new ResultBox();
+        ii_zz_l s1 = new ii_zz_l();
+        ii_zz_l data_s = new ii_zz_l();
+        ii_zz_l data2_s = new ii_zz_l();
 
-        programContext.program_n.output_column_cnt = 0;
+        z_mt_n.program_n.output_column_cnt = 0;
         while(true)
         {
             if(edit_word_b(s1,",}") == false)
@@ -522,14 +522,14 @@ public partial class ii_section_l // section
             {
                 return 9;
             }
-            helper.add_v(programContext.program_n.sql0_a,data_s.s);
-            ++programContext.program_n.output_column_cnt;
+            z_n.add_v(z_mt_n.program_n.sql0_a,data_s.s);
+            ++z_mt_n.program_n.output_column_cnt;
             if(edit_c == '}')
             {
                 break;
             }
         }
-        ++programContext.program_n.output_record_cnt;
+        ++z_mt_n.program_n.output_record_cnt;
         return 0;
     }
 
@@ -540,12 +540,12 @@ public partial class ii_section_l // section
 
     private int write(ii_write_l write_ni,int skip_i) // #WRITE{file}
     {
-        ResultBox s1 = new ResultBox();
-        ResultBox data_s = new ResultBox();
-        ResultBox ws_s = new ResultBox();
-        ResultBox out_s = new ResultBox();
-        ResultBox w1_s = new ResultBox();
-        ResultBox w2_s = new ResultBox();
+        ii_zz_l s1 = new ii_zz_l();
+        ii_zz_l data_s = new ii_zz_l();
+        ii_zz_l ws_s = new ii_zz_l();
+        ii_zz_l out_s = new ii_zz_l();
+        ii_zz_l w1_s = new ii_zz_l();
+        ii_zz_l w2_s = new ii_zz_l();
 
         while(true)
         {
@@ -566,7 +566,7 @@ public partial class ii_section_l // section
             {
                 return 9;
             }
-            out_s.s = out_s.s + ws_s.s + helper.csv_out_s(w2_s,data_s.s,write_ni.write_file_s);
+            out_s.s = out_s.s + ws_s.s + z_n.csv_out_s(w2_s,data_s.s,write_ni.write_file_s);
             ws_s.s = w2_s.s;
             if(edit_c == '}')
             {
@@ -580,11 +580,11 @@ public partial class ii_section_l // section
         return 0;
     }
 
-    private bool edit_opt_b(ResultBox s_ni) // opt 
+    private bool edit_opt_b(ii_zz_l s_ni) // opt 
     {
-        ResultBox s1 = new ResultBox();
-        ResultBox data_s = new ResultBox();
-        ResultBox data2_s = new ResultBox();
+        ii_zz_l s1 = new ii_zz_l();
+        ii_zz_l data_s = new ii_zz_l();
+        ii_zz_l data2_s = new ii_zz_l();
 
         while(true)
         {
@@ -592,9 +592,9 @@ public partial class ii_section_l // section
             {
                 return false;
             }
-            if(helper.equal_b(s1.s,"") == true)
+            if(z_n.equal_b(s1.s,"") == true)
             {
-                helper.err_s = "data name is null";
+                z_n.err_s = "data name is null";
                 return false;
             };
             if(get_data_b(data_s,data2_s,s1.s) == false)
@@ -612,8 +612,8 @@ public partial class ii_section_l // section
 
     private void table_found_v(string s_si) // org
     {
-       helper.err_s = "table (" + s_si + ") found";
-        helper.db_error_s = programContext.db_n.found_s;
+       z_n.err_s = "table (" + s_si + ") found";
+        z_n.db_error_s = z_mt_n.db_n.found_s;
     }
 
     #region insert
@@ -622,24 +622,24 @@ public partial class ii_section_l // section
         string[] datas_sx;
         string drs_s = "";
 
-        drs_s = "INSERT INTO " + table_si + "(" + programContext.z_insert_name_s();
-        datas_sx = helper.split_sx(datas_si,',');
-        for(int i = 0;i < helper.count(datas_sx);++i)
+        drs_s = "INSERT INTO " + table_si + "(" + z_mt_n.z_insert_name_s();
+        datas_sx = z_n.split_sx(datas_si,',');
+        for(int i = 0;i < z_n.count(datas_sx);++i)
         {
-            drs_s = drs_s + "," + helper.dot_string_s(datas_sx[i]);
+            drs_s = drs_s + "," + z_n.dot_string_s(datas_sx[i]);
         }
-        drs_s = drs_s + ")VALUES(" + programContext.z_insert_value_s();
-        for(int i = 0;i < helper.count(datas_sx);++i)
+        drs_s = drs_s + ")VALUES(" + z_mt_n.z_insert_value_s();
+        for(int i = 0;i < z_n.count(datas_sx);++i)
         {
-            if(programContext.program_n.find_name_b(helper.trim_s(datas_sx[i])) == false)
+            if(z_mt_n.program_n.find_name_b(z_n.trim_s(datas_sx[i])) == false)
             {
-                helper.err_s = "data name (" + helper.trim_s(datas_sx[i]) + ") not found";
+                z_n.err_s = "data name (" + z_n.trim_s(datas_sx[i]) + ") not found";
                 return 9;
             }
-            drs_s = drs_s + "," + programContext.sql_data_s(programContext.program_n.find_name_data_n,"");
+            drs_s = drs_s + "," + z_mt_n.sql_data_s(z_mt_n.program_n.find_name_data_n,"");
         }
         drs_s = drs_s + ")";
-        return programContext.sql_n.sql_usr(drs_s,userName);
+        return z_mt_n.sql_n.sql_usr(drs_s,usr_s);
     }
     #endregion
 
@@ -647,21 +647,21 @@ public partial class ii_section_l // section
     { //C ICHART,iprint {,opt{iprint名etcv}}
         bool ws_b = false;
         bool ws2_b = false;
-helper.sql_limit = programContext.program_n.sql_limit_org;
-programContext.program_n.sql_limit_org = 0;
+z_n.sql_limit = z_mt_n.program_n.sql_limit_org;
+z_mt_n.program_n.sql_limit_org = 0;
         string s_s = "";
         string s2_s = "";
         string jobcom_out_s = "";
         int process_cnt_i = 4;
         int seq_i = 0;
-        if(helper.equal_b(cmd2_s,"IPRINT"))
+        if(z_n.equal_b(cmd2_s,"IPRINT"))
         {
-            if(helper.equal_b(opt2_si,"PRINT","REAL"))
+            if(z_n.equal_b(opt2_si,"PRINT","REAL"))
             {
                 process_cnt_i = 1;
                 s2_s = "PRINT";
             }
-            else if(helper.equal_b(opt2_si,"DISPLAY","TEST"))
+            else if(z_n.equal_b(opt2_si,"DISPLAY","TEST"))
             {
                 process_cnt_i = 1;
                 s2_s = opt2_si;
@@ -669,83 +669,83 @@ programContext.program_n.sql_limit_org = 0;
         }
         if(1 < process_cnt_i)
         {
-            if(helper.equal_b(opt2_si,"VERSION","SETTING"))
+            if(z_n.equal_b(opt2_si,"VERSION","SETTING"))
             {
                 process_cnt_i = 0;
                 ws2_b = true;
                 s2_s = opt2_si + " " + opt2_si;
             }
-            else if(helper.equal_b(opt2_si,"HELP"))
+            else if(z_n.equal_b(opt2_si,"HELP"))
             {
                 process_cnt_i = 0;
             }
-            else if(helper.equal_b(opt2_si,"DATA","TEST_DATA"))
+            else if(z_n.equal_b(opt2_si,"DATA","TEST_DATA"))
             {
                 ws_b = true;
-                s2_s = helper.equal_b(cmd2_s,"IPRINT") == false ? "" : opt2_si;
+                s2_s = z_n.equal_b(cmd2_s,"IPRINT") == false ? "" : opt2_si;
             }
-            else if(helper.equal_b(opt2_si,"") == false)
+            else if(z_n.equal_b(opt2_si,"") == false)
             {
-                helper.err_s = cmd2_s + "{," + opt2_si + "}";
-                returnCode = helper.SW_ERROR;
-                statusFlag = CHECK_RC;
+                z_n.err_s = cmd2_s + "{," + opt2_si + "}";
+                rc = z_n.SW_ERROR;
+                sw = CHECK_RC;
                  return;
             }
         }
         if(0 < process_cnt_i) // ICHART,PRINT.DB
         {
-            if(helper.equal_b(cmd2_s,"ICHART"))
+            if(z_n.equal_b(cmd2_s,"ICHART"))
             {
                 process_cnt_i = 1;
                 s_s = "SELECT " +
-                    " " + programContext.db_n.cl_s + "RTRIM(SYSTEM_CHART_KEY1)" +
-                    programContext.db_n.c_s + "CASE SYSTEM_CHART_KEY1 WHEN ' ' THEN '' ELSE '.' END" +
-                    programContext.db_n.c_s + "RTRIM(SYSTEM_CHART_KEY2)" +
-                    programContext.db_n.c_s + "CASE SYSTEM_CHART_KEY3 WHEN ' ' THEN '' ELSE '.' END" +
-                    programContext.db_n.c_s + "RTRIM(SYSTEM_CHART_KEY3)" +
-                    programContext.db_n.c_s + "'='" +
-                    programContext.db_n.c_s + "RTRIM(SYSTEM_CHART_CUSTOM_PROPERTIES)" +
-                    programContext.db_n.c_s + "CASE SYSTEM_CHART_CUSTOM_PROPERTIES WHEN ' ' THEN '' ELSE '=' END" +
-                    programContext.db_n.c_s + "RTRIM(SYSTEM_CHART_DATA1)" +
-                    programContext.db_n.c_s + "CASE SYSTEM_CHART_DATA2 WHEN ' ' THEN '' ELSE ',' END" +
-                    programContext.db_n.c_s + "RTRIM(SYSTEM_CHART_DATA2)" +
-                    programContext.db_n.c_s + "CASE SYSTEM_CHART_DATA3 WHEN ' ' THEN '' ELSE ',' END" +
-                    programContext.db_n.c_s + "RTRIM(SYSTEM_CHART_DATA3)" +
-                    programContext.db_n.c_s + "CASE SYSTEM_CHART_DATA4 WHEN ' ' THEN '' ELSE ',' END" +
-                    programContext.db_n.c_s + "RTRIM(SYSTEM_CHART_DATA4)" +
-                    programContext.db_n.cr_s +
-                    " FROM " + programContext.program_n._pmx_s("_MP_",helper.real_test_s,helper.inp_out_s,"ZZZZ","ZZ") + "ZZ_CHART_TABLE" +
+                    " " + z_mt_n.db_n.cl_s + "RTRIM(SYSTEM_CHART_KEY1)" +
+                    z_mt_n.db_n.c_s + "CASE SYSTEM_CHART_KEY1 WHEN ' ' THEN '' ELSE '.' END" +
+                    z_mt_n.db_n.c_s + "RTRIM(SYSTEM_CHART_KEY2)" +
+                    z_mt_n.db_n.c_s + "CASE SYSTEM_CHART_KEY3 WHEN ' ' THEN '' ELSE '.' END" +
+                    z_mt_n.db_n.c_s + "RTRIM(SYSTEM_CHART_KEY3)" +
+                    z_mt_n.db_n.c_s + "'='" +
+                    z_mt_n.db_n.c_s + "RTRIM(SYSTEM_CHART_CUSTOM_PROPERTIES)" +
+                    z_mt_n.db_n.c_s + "CASE SYSTEM_CHART_CUSTOM_PROPERTIES WHEN ' ' THEN '' ELSE '=' END" +
+                    z_mt_n.db_n.c_s + "RTRIM(SYSTEM_CHART_DATA1)" +
+                    z_mt_n.db_n.c_s + "CASE SYSTEM_CHART_DATA2 WHEN ' ' THEN '' ELSE ',' END" +
+                    z_mt_n.db_n.c_s + "RTRIM(SYSTEM_CHART_DATA2)" +
+                    z_mt_n.db_n.c_s + "CASE SYSTEM_CHART_DATA3 WHEN ' ' THEN '' ELSE ',' END" +
+                    z_mt_n.db_n.c_s + "RTRIM(SYSTEM_CHART_DATA3)" +
+                    z_mt_n.db_n.c_s + "CASE SYSTEM_CHART_DATA4 WHEN ' ' THEN '' ELSE ',' END" +
+                    z_mt_n.db_n.c_s + "RTRIM(SYSTEM_CHART_DATA4)" +
+                    z_mt_n.db_n.cr_s +
+                    " FROM " + z_mt_n.program_n._pmx_s("_MP_",z_n.real_test_s,z_n.inp_out_s,"ZZZZ","ZZ") + "ZZ_CHART_TABLE" +
                     " WHERE SYSTEM_CHART='" + (opt1_si ?? "").Replace("'","''") + "' AND Z_CANCEL=' ' "  +
                     " ORDER BY SYSTEM_CHART_NO,SYSTEM_CHART_KEY1,CASE SYSTEM_CHART_KEY2 WHEN 'CHART_TYPE' THEN 1 ELSE 2 END,SYSTEM_CHART_KEY2,SYSTEM_CHART_KEY3";
             }
             else
             {
                 process_cnt_i = 2;
-                s_s = "SELECT SYSTEM_PRINT_DATA FROM " + programContext.program_n._pmx_s("_MP_",helper.real_test_s,helper.inp_out_s,"ZZZZ","ZZ") + "ZZ_PRINT_TABLE" +
+                s_s = "SELECT SYSTEM_PRINT_DATA FROM " + z_mt_n.program_n._pmx_s("_MP_",z_n.real_test_s,z_n.inp_out_s,"ZZZZ","ZZ") + "ZZ_PRINT_TABLE" +
                     " WHERE SYSTEM_PRINT='" + (opt1_si ?? "").Replace("'","''") + "'" +
                     " AND Z_CANCEL=' '" +
                     " ORDER BY SYSTEM_SEQ";
             }
-            if(helper.equal_b(opt1_si,"") == false)
+            if(z_n.equal_b(opt1_si,"") == false)
             {
-                returnCode = programContext.sql_n.sql(programContext.sql_n.sql_a,"FILE",helper.real_test_s,userName,"",s_s,
-                    helper.get_tmp_path_s(helper.dir_s) + helper.job_s + programContext.window_s +
+                rc = z_mt_n.sql_n.sql(z_mt_n.sql_n.sql_a,"FILE",z_n.real_test_s,usr_s,"",s_s,
+                    z_n.get_tmp_path_s(z_n.dir_s) + z_n.job_s + z_mt_n.window_s +
                     cmd2_s + opt3_si + (process_cnt_i++) + ".TXT","OT","");
-                if(returnCode != 0)
+                if(rc != 0)
                 {
-                     returnCode = helper.SW_ERROR;
-                     statusFlag = CHECK_RC;
+                     rc = z_n.SW_ERROR;
+                     sw = CHECK_RC;
                      return;
                 }
-                if(helper.db_record_cnt == 0)
+                if(z_n.db_record_cnt == 0)
                 {
-                    helper.err_s = cmd2_s + "{" + opt1_si + "} zero count";
-                     returnCode = helper.SW_ERROR;
-                     statusFlag = CHECK_RC;
+                    z_n.err_s = cmd2_s + "{" + opt1_si + "} zero count";
+                     rc = z_n.SW_ERROR;
+                     sw = CHECK_RC;
                     return;
                 }
             }
-            if(helper.equal_b(cmd2_s,"ICHART"))
+            if(z_n.equal_b(cmd2_s,"ICHART"))
             {
                 seq_i = 0;
                 int srt_i = 0;
@@ -753,8 +753,8 @@ programContext.program_n.sql_limit_org = 0;
 
                 if(ws_b == true)
                 {
-                    string s3_s = helper.replace_s(programContext.db_n.from_dual_s,"*",
-                        helper.system_s + helper.substring_s(helper.real_test_s,0,1));
+                    string s3_s = z_n.replace_s(z_mt_n.db_n.from_dual_s,"*",
+                        z_n.system_s + z_n.substring_s(z_n.real_test_s,0,1));
                     s_s = "SELECT            1,1,2,3,4 " + s3_s +
                           " UNION ALL SELECT 2,4,3,2,1 " + s3_s +
                           " UNION ALL SELECT 3,5,1,9,9 " + s3_s +
@@ -766,11 +766,11 @@ programContext.program_n.sql_limit_org = 0;
                 {
                     s_s = opt4_si;
                 }
-                while(seq_i < helper.length(s_s))
+                while(seq_i < z_n.length(s_s))
                 {
-                    for(;seq_i < helper.length(s_s);seq_i++)
+                    for(;seq_i < z_n.length(s_s);seq_i++)
                     {
-                        if(helper.get_c(s_s,seq_i) == '\'')
+                        if(z_n.get_c(s_s,seq_i) == '\'')
                         {
                             if(len_i == 0)
                             {
@@ -781,30 +781,30 @@ programContext.program_n.sql_limit_org = 0;
                                 len_i = 0;
                             }
                         }
-                        else if((len_i == 0) && (helper.get_c(s_s,seq_i) == ';'))
+                        else if((len_i == 0) && (z_n.get_c(s_s,seq_i) == ';'))
                         {
                             break;
                         }
                     }
-                    if(helper.equal_b(helper.trim_s(helper.substring_s(s_s,srt_i,seq_i - srt_i - 1)),"") == false)
+                    if(z_n.equal_b(z_n.trim_s(z_n.substring_s(s_s,srt_i,seq_i - srt_i - 1)),"") == false)
                     {
-                        if(programContext.sql_n.sql(programContext.sql_n.sql_a,"FILE",helper.real_test_s,userName,"",helper.substring_s(s_s,srt_i,seq_i - srt_i),
-                            helper.get_tmp_path_s(helper.dir_s) + helper.job_s + programContext.window_s +
+                        if(z_mt_n.sql_n.sql(z_mt_n.sql_n.sql_a,"FILE",z_n.real_test_s,usr_s,"",z_n.substring_s(s_s,srt_i,seq_i - srt_i),
+                            z_n.get_tmp_path_s(z_n.dir_s) + z_n.job_s + z_mt_n.window_s +
                             cmd2_s + opt3_si + (process_cnt_i++) + ".TXT","OT","") != 0)
                         {
-                            returnCode = helper.SW_ERROR;
-                            statusFlag = CHECK_RC;
+                            rc = z_n.SW_ERROR;
+                            sw = CHECK_RC;
                              break;
                         }
                     }
                     ++seq_i;
-                    if(returnCode == helper.SW_ERROR)
+                    if(rc == z_n.SW_ERROR)
                     {
                         break;
                     }
                     srt_i = seq_i;
                 }
-                if(returnCode == helper.SW_ERROR)
+                if(rc == z_n.SW_ERROR)
                 {
                      return;
                 }
@@ -814,14 +814,14 @@ programContext.program_n.sql_limit_org = 0;
                 process_cnt_i = 3;
                 if(ws_b == false)
                 {
-                    if(helper.equal_b(opt4_si,"") == false)
+                    if(z_n.equal_b(opt4_si,"") == false)
                     {
-                        if(programContext.sql_n.sql(programContext.sql_n.sql_a,"FILE",helper.real_test_s,userName,"",opt4_si,
-                            helper.get_tmp_path_s(helper.dir_s) + helper.job_s + programContext.window_s +
+                        if(z_mt_n.sql_n.sql(z_mt_n.sql_n.sql_a,"FILE",z_n.real_test_s,usr_s,"",opt4_si,
+                            z_n.get_tmp_path_s(z_n.dir_s) + z_n.job_s + z_mt_n.window_s +
                             cmd2_s + opt3_si + "1.TXT","OT","") != 0)
                         {
-                            returnCode = helper.SW_ERROR;
-                            statusFlag = CHECK_RC;
+                            rc = z_n.SW_ERROR;
+                            sw = CHECK_RC;
                              return;
                         }
                     }
@@ -832,14 +832,14 @@ programContext.program_n.sql_limit_org = 0;
         for(;seq_i < process_cnt_i;++seq_i)
         {
             jobcom_out_s = jobcom_out_s +
-                        helper.get_tmp_path_s(helper.dir_s) + helper.job_s + programContext.window_s +
-                        helper.mm_s + cmd2_s + opt3_si + seq_i + ".TXT ";
+                        z_n.get_tmp_path_s(z_n.dir_s) + z_n.job_s + z_mt_n.window_s +
+                        z_n.mm_s + cmd2_s + opt3_si + seq_i + ".TXT ";
         }
-        returnCode = helper.process((helper.os_c != 'U' ? helper.get_bin_path_s() + cmd2_s + helper.os_c + helper.FRAMEWORK_C + ".EXE" : "mono"),
-            (helper.os_c != 'U' ? "" : 
-                helper.get_bin_path_s() + cmd2_s + helper.os_c + helper.FRAMEWORK_C + ".EXE" + " "
+        rc = z_n.process((z_n.os_c != 'U' ? z_n.get_bin_path_s() + cmd2_s + z_n.os_c + z_n.FRAMEWORK_C + ".EXE" : "mono"),
+            (z_n.os_c != 'U' ? "" : 
+                z_n.get_bin_path_s() + cmd2_s + z_n.os_c + z_n.FRAMEWORK_C + ".EXE" + " "
             ) + s2_s + " " + jobcom_out_s,ws2_b);
-        statusFlag = CHECK_RC;
+        sw = CHECK_RC;
         return;
     }
 }

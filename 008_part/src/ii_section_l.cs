@@ -1,7 +1,7 @@
 using System.Collections;
 public partial class ii_section_l {
-  CommandContext   z_n;
-  ProgramContext   z_mt_n;
+  ii_z_l   z_n;
+  ii_z_mt_l   z_mt_n;
   ii_data_l        w_data_n;
   ii_read_l        read_n;
 //========================================
@@ -26,8 +26,8 @@ public partial class ii_section_l {
   string[]         opt1_sx;
   string           in_kind_s;
   ii_data_l        in_data_n;
-  ResultBox        cmd_s_n = new ResultBox();
-  ResultBox        w_s_n   = new ResultBox();
+  ii_zz_l        cmd_s_n = new ii_zz_l();
+  ii_zz_l        w_s_n   = new ii_zz_l();
 //========================================
   readonly int     CONTINUE_IF = -1;
   readonly int     CONTINUE_NORMAL =  0;
@@ -96,8 +96,8 @@ public partial class ii_section_l {
   string           o_sql_key1_s = "";
   string           o_sql_key2_s = "";
 
-  ResultBox prog_edit_s_n = new ResultBox();
-  ResultBox prog_edit_org_s_n = new ResultBox();
+  ii_zz_l prog_edit_s_n = new ii_zz_l();
+  ii_zz_l prog_edit_org_s_n = new ii_zz_l();
 //========================================
   bool             split_data_b = false;
   int              SKIP_LOOP = 1   , LOOP = 2
@@ -109,10 +109,10 @@ public partial class ii_section_l {
                    CONTINUE = 17
   ,                ABORT_SET = 18, ABORT_PROGRAM = 19, ABORT_CMD = 20, ABORT_TABLE_SPACE = 21, ABORT_OBJECT_SPACE = 22, ABORT_MENU = 23
   ,                ABORT = 24 , ABORT2 = 25 , ERR = 26 , ERR_ERR = 27 , RETURN_1 = 28 , RETURN_0 = 29 , RETURN_RETURN = 30;
-  ResultBox       w1_s_n = new ResultBox()
-  ,               w2_s_n = new ResultBox()
-  ,               w3_s_n = new ResultBox()
-  ,               w_type_c_n = new ResultBox();
+  ii_zz_l       w1_s_n = new ii_zz_l()
+  ,               w2_s_n = new ii_zz_l()
+  ,               w3_s_n = new ii_zz_l()
+  ,               w_type_c_n = new ii_zz_l();
   string public_link_s = ""
   ,      object_s = ""
   ,      lnk_s = ""
@@ -121,7 +121,7 @@ public partial class ii_section_l {
   ,      w_u_s = ""
   ,      encode_s = "";
 
-  public ii_section_l(CommandContext z_ni,ProgramContext z_mt_ni) {
+  public ii_section_l(ii_z_l z_ni,ii_z_mt_l z_mt_ni) {
     // A single empty name stands for "no names" and is tested for in program().
     key_sx[0]       = ""   ;
     data_sx[0]      = "" ;
@@ -131,7 +131,7 @@ public partial class ii_section_l {
   }
 
   public bool next_operand_b() {
-    ResultBox  s2_n  = new ResultBox();
+    ii_zz_l  s2_n  = new ii_zz_l();
     // A copy of the position is used, so peeking does not move prog_n.i.
     s2_n.i   = z_n.prog_n.i;
     return   z_n.equal_left_b(s2_n, "{",z_n.prog_s_n.s);
@@ -394,9 +394,9 @@ public partial class ii_section_l {
   public bool edit_left_b(string s_si) {
     return edit_equal_left_b(s_si, edit_s);
   }
-  bool edit_word_b(ResultBox s_ni, string s_si) {
-    ResultBox   i_ni = new ResultBox(),
-      c_ni = new ResultBox();
+  bool edit_word_b(ii_zz_l s_ni, string s_si) {
+    ii_zz_l   i_ni = new ii_zz_l(),
+      c_ni = new ii_zz_l();
     i_ni.i = edit;
     // The appended "}" gives the word scan a terminator at the end of the edit text.
     bool b_b = z_n.word_b(s_ni, i_ni, c_ni, edit_s + "}", s_si, 1);
@@ -404,7 +404,7 @@ public partial class ii_section_l {
     edit_c = c_ni.c;
     return b_b;
   }
-  bool get_data_b(ResultBox s_ni, ResultBox c_ni, string s_si) {
+  bool get_data_b(ii_zz_l s_ni, ii_zz_l c_ni, string s_si) {
     bool b_b = z_mt_n.program_n.get_data_b(s_ni, c_ni, s_si);
     return b_b;
   }

@@ -4,13 +4,13 @@ using System.IO.Ports;
 public class ii_serialport_l {
 #region 変数
 
-    private CommandContext z_n;
+    private ii_z_l z_n;
     private System.IO.Ports.SerialPort SerialPort_n = null;
     public string file_s = "";
     public string data_s = "";
 
     #endregion 
-    public ii_serialport_l(CommandContext z_ni)
+    public ii_serialport_l(ii_z_l z_ni)
     {
         z_n = z_ni;
     }
@@ -33,7 +33,7 @@ public class ii_serialport_l {
         }
         return true;
     }
-    public int ReadChars(int i_ii)
+    public int read(int i_ii)
     {
         if(SerialPort_n == null)
         {
