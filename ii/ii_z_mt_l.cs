@@ -587,10 +587,10 @@ public class ii_z_mt_l {
     }
 
     /// <summary>
-    /// Name of this run's work objects (tables, procedures) in the database.
+    /// Name of this run's work objects (tables, procedures) in the work area of the database.
     /// </summary>
     public string work_table_s() {
-        return "W_" + work_s();
+        return db_n.db_s("__W", z_n.real_test_s, z_n.inp_out_s, "", "", z_n.db_c, z_n) + work_s();
     }
 
     /// <summary>

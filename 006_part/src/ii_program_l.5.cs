@@ -371,7 +371,7 @@ public partial class ii_program_l
 			case "_W_I":
 			case "_W_INP":
 			case "_W_O":
-			case "_W_OUT": { value_s = _pmx_s(z_n.real_test_s, key_s, z_n.substring_s(key_s, 3, 1), job_permission_s, job_part_s); stage = st_text; break; }
+			case "_W_OUT": { value_s = _pmx_s(key_s, z_n.real_test_s, z_n.substring_s(key_s, 3, 1), job_permission_s, job_part_s); stage = st_text; break; }
 			case "_W_REAL":
 			case "_W_TEST": { value_s = _pmx_s(key_s, z_n.substring_s(key_s, 3, 4), z_n.inp_out_s, job_permission_s, job_part_s); stage = st_text; break; }
 			case "_W_REAL_I":

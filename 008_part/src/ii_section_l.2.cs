@@ -1223,7 +1223,7 @@ w3_s_n.s = "SELECT SYSTEM_MENU" + w1_s_n.s
        + "SYSTEM_MENU0" + z_mt_n.db_n.c_s
        + "SYSTEM_MENU1" + z_mt_n.db_n.c_s
        + "SYSTEM_MENU2" + z_mt_n.db_n.c_s
-       + "SYSTEM_MENU3=SYSTEM_JOB" + z_mt_n.db_n.cr_s
+       + "SYSTEM_MENU3" + z_mt_n.db_n.cr_s + "=SYSTEM_JOB"
        + " AND SYSTEM_PERSON='" + person_q_s + "' AND X2.Z_CANCEL=' ' "
        + "AND (SYSTEM_END_DATE=' ' OR SYSTEM_END_DATE>=" + z_mt_n.db_n.now8_s + ") "
        + "AND (SYSTEM_BEGIN_DATE=' ' OR SYSTEM_BEGIN_DATE<=" + z_mt_n.db_n.now8_s + ")) " 
