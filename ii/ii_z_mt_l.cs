@@ -603,13 +603,13 @@ public class ii_z_mt_l {
     }
 
     /// <summary>
-    /// Starts another job without waiting: [mono] &lt;this exe&gt; J &lt;system file&gt; &lt;job&gt;
+    /// Starts another job without waiting: [mono] &lt;this exe&gt; J &lt;system file&gt; BIN/&lt;job&gt;.TXT
     /// &lt;args (ZZZZZZ_ARG_NAME=value ...)&gt; &lt;REAL|TEST&gt;. 0 when started, 1 with err_s.
     /// </summary>
     public int process_i(string job_si, string args_si, string real_test_si) {
         string exe_s = exe_file_s();
         string system_file_s = z_n.get_bin_path_s() + z_n.server_name_s + "_" + z_n.system_s + ".I";
-        string arg_s = "J " + quote_s(system_file_s) + " " + quote_s((job_si ?? "").Trim());
+        string arg_s = "J " + quote_s(system_file_s) + " " + quote_s(z_n.get_bin_path_s() + (job_si ?? "").Trim() + ".TXT");
         foreach (string a in (args_si ?? "").Split(new char[] { ',', ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)) {
             arg_s += " " + a;
         }
