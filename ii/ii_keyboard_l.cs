@@ -151,9 +151,11 @@ public class ii_keyboard_l {
             return 1;
         }
 
-        // The field is left: an open list box takes the key first.
+        // The field is left: an open list box takes the key first; in START, where the list shows
+        // the choices of the record, Up and Down move to another record (main_v).
         if (main_bi && null != z_mt_n.listbox_n && 0 != z_mt_n.listbox_n.sw
-         && Keys.Escape != keys_ni && Keys.Left != keys_ni && !(Keys.Tab == keys_ni && shift_bi)) {
+         && Keys.Escape != keys_ni && Keys.Left != keys_ni && !(Keys.Tab == keys_ni && shift_bi)
+         && !(z_n.equal_b(kind_s, "START") && (Keys.Up == keys_ni || Keys.Down == keys_ni))) {
             if (!z_mt_n.listbox_n.key_down_b(keys_ni)) return 1;
         }
         if (Keys.Escape != keys_ni && !check_b()) return 1;

@@ -204,6 +204,7 @@ public class ii_listbox_l {
             text_sx[k] = 1 < offset ? code_s + " " + entry_comment_s(i) : code_s;
             width_i = Math.Max(width_i, z_n.form_length(text_sx[k]));
         }
+        width_i++;    // a blank cell before the frame, so the last letter is not cut by it
         if (0 < columns_i) width_i = Math.Min(width_i, columns_i);
         int top_line_i = line_s + 1;
         if (top_line_i + rows_i - 1 > lines_i && line_s - rows_i >= 1) top_line_i = line_s - rows_i;

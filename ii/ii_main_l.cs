@@ -1,6 +1,7 @@
 // ii_main_l: the start of the interpreter. Reads the command line and the settings file, connects,
 // loads the job script and runs it: BEGIN for a time job ('T'), the window for the other modes.
 using System;
+using System.Collections;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -13,27 +14,59 @@ public class ii_main_l {
     /// </summary>
     [STAThread]
     public static int Main(string[] arg_sxi) {
+        int rc = 0;
+        ii_z_mt_l z_mt_n = start_n(arg_sxi, ref rc);
+        if (null == z_mt_n) return rc;
+        ii_z_l z_n = z_mt_n.z_n;
+        bool ok_b = false;
+        try {
+            ok_b = z_n.SW_ABORT != z_mt_n.sw_err;
+            if (ok_b && null == z_mt_n.sc_n) {
+                z_mt_n.program_n.section("BEGIN", z_mt_n.program_n.BEGIN);
+            }
+            else if (ok_b) {
+                Application.Run(z_mt_n.sc_n);
+            }
+            ok_b = ok_b && z_n.SW_ABORT != z_mt_n.sw_err && z_n.SW_ERROR != z_mt_n.sw_err;
+        }
+        finally {
+            if (null != z_mt_n.sql_n) z_mt_n.sql_n.sql_close_v(ok_b ? z_n.COMMIT : z_n.ROLLBACK, 0);
+        }
+        return ok_b ? 0 : fail_i(z_n);
+    }
+
+    /// <summary>
+    /// The start up to the first program read (fetch_b): the engine from the command line and the
+    /// settings file, the program stack, and in the modes M, F and J the host window (z_mt_n.sc_n),
+    /// on which fetch_b has drawn the form or the login. Null when the start stops before that
+    /// (rc_io 0 after VERSION VERSION, 2 for a bad command line, 1 for an error, reported on stderr);
+    /// after an error in fetch_b z_mt_n.sw_err is SW_ABORT.
+    /// </summary>
+    public static ii_z_mt_l start_n(string[] arg_sxi, ref int rc_io) {
         ii_z_l z_n = new ii_z_l();
         char mode_c = 0 < arg_sxi.Length && 1 == arg_sxi[0].Length ? char.ToUpperInvariant(arg_sxi[0][0]) : ' ';
         z_n.main_program_s = 'T' == mode_c ? "TIME" : "MENU";
-        if (ii_version_l.version_b(arg_sxi, z_n)) return 0;
+        rc_io = 0;
+        if (ii_version_l.version_b(arg_sxi, z_n)) return null;
         if (3 > arg_sxi.Length || !z_n.equal_b(mode_c, 'T', 'M', 'F', 'J')) {
             Console.Error.WriteLine("usage: ii.exe T|M|F|J <settings file> <job script> [parameter ...] [REAL|TEST]");
             Console.Error.WriteLine("       ii.exe VERSION VERSION");
-            return 2;
+            rc_io = 2;
+            return null;
         }
+        rc_io = 1;
 
         string settings_s = Path.GetFullPath(arg_sxi[1]);
-        string script_s = Path.GetFullPath(arg_sxi[2]);
         // A settings file in <root>/I/BIN makes <root> the drive of the work tree (TMP, BIN).
         string bin_s = Path.GetDirectoryName(settings_s);
         string i_s = Path.GetDirectoryName(bin_s);
         if (z_n.equal_b(z_n.upper_s(Path.GetFileName(bin_s)), "BIN") && null != i_s
             && z_n.equal_b(z_n.upper_s(Path.GetFileName(i_s)), "I"))
             z_n.os_drive_s = Path.GetDirectoryName(i_s);
+        string script_s = Path.GetFullPath(arg_sxi[2]);
 
         z_n.exe_path_s = AppDomain.CurrentDomain.BaseDirectory;
-        z_n.exe_name_s = Path.GetFileName(System.Reflection.Assembly.GetEntryAssembly().Location);
+        z_n.exe_name_s = Path.GetFileName(System.Reflection.Assembly.GetExecutingAssembly().Location);
         z_n.exe_param_s = mode_c + "";
         z_n.exe_option_s = z_n.exe_param_s + " " + Path.GetFileName(settings_s);
         z_n.job_s = z_n.upper_s(Path.GetFileNameWithoutExtension(script_s));
@@ -47,26 +80,29 @@ public class ii_main_l {
 
         ii_z_mt_l z_mt_n = new ii_z_mt_l(z_n);
         z_mt_n.program_c = mode_c;
-        if (!settings_b(z_n, z_mt_n, settings_s)) return fail_i(z_n);
-
-        bool ok_b = false;
+        if (!settings_b(z_n, z_mt_n, settings_s)) {
+            fail_i(z_n);
+            return null;
+        }
+        z_mt_n.program_list_n = new ii_program_list_l(z_n, z_mt_n);
+        bool ok_b = true;
         try {
-            z_mt_n.program_list_n = new ii_program_list_l(z_n, z_mt_n);
-            ii_program_l program_n = z_mt_n.program_n;
-            ii_sc_l sc_n = 'T' == mode_c ? null : new ii_sc_l(z_n, z_mt_n);
-            ok_b = program_n.read_etc_b() && load_b(z_n, script_s) && program_n.fetch_b();
-            if (ok_b && null == sc_n) {
-                program_n.section("BEGIN", program_n.BEGIN);
-            }
-            else if (ok_b && z_n.SW_ABORT != z_mt_n.sw_err) {
-                Application.Run(sc_n);
-            }
-            ok_b = ok_b && z_n.SW_ABORT != z_mt_n.sw_err && z_n.SW_ERROR != z_mt_n.sw_err;
+            if ('T' != mode_c) new ii_sc_l(z_n, z_mt_n);
         }
-        finally {
-            if (null != z_mt_n.sql_n) z_mt_n.sql_n.sql_close_v(ok_b ? z_n.COMMIT : z_n.ROLLBACK, 0);
+        catch (Exception e) {
+            for (; null != e.InnerException; e = e.InnerException) {}
+            z_n.err_s = "no window (" + e.Message + ")";
+            ok_b = false;
         }
-        return ok_b ? 0 : fail_i(z_n);
+        ok_b = ok_b && z_mt_n.program_n.read_etc_b() && load_b(z_n, script_s);
+        if (ok_b && 'T' != mode_c) menu_entry_v(z_n, z_mt_n);
+        if (ok_b && !z_mt_n.program_n.fetch_b()) z_mt_n.sw_err = z_n.SW_ABORT;
+        if (!ok_b) {
+            if (null != z_mt_n.sql_n) z_mt_n.sql_n.sql_close_v(z_n.ROLLBACK, 0);
+            fail_i(z_n);
+            return null;
+        }
+        return z_mt_n;
     }
 
     // Reads the settings file: one tab-separated line of lang, server, system, db_soft, setup,
@@ -110,6 +146,25 @@ public class ii_main_l {
         z_n.add_v(z_n.program_name_a, "");
         z_n.add_v(z_n.program_name_a, Path.GetFileName(file_si));
         return 1 == rc;
+    }
+
+    // The menu entry of the job (job code MENU0(4) MENU1(2) MENU2(2) MENU3(2) in _I_MENU_TABLE, in the
+    // session's language): its text is the job name of the header (and the title of a menu), its
+    // security and permission are those the login checks the person against. No entry leaves them empty.
+    static void menu_entry_v(ii_z_l z_n, ii_z_mt_l z_mt_n) {
+        if (10 != z_n.length(z_n.job_s) || 0 != z_mt_n.sql_n.sql_dbo_zzzz("SELECT " + z_mt_n.db_n.cl_s + "SYSTEM_LANG" + z_mt_n.db_n.c_s
+            + "SYSTEM_MENU0" + z_mt_n.db_n.c_s + "SYSTEM_MENU1" + z_mt_n.db_n.c_s + "SYSTEM_MENU2" + z_mt_n.db_n.c_s
+            + "SYSTEM_MENU3" + z_mt_n.db_n.cr_s + ",SYSTEM_MENU,SYSTEM_SECURITY,SYSTEM_PERMISSION FROM " + z_mt_n.sql_n.m_real_dbo_zzzzzz_s()
+            + "_I_MENU_TABLE WHERE Z_CANCEL=' '")) return;
+        ArrayList a = z_mt_n.sql_n.sql_a;
+        for (int i = 0; i + 3 < z_n.count(a); i += 4) {
+            if (!z_n.equal_b(z_n.replace_s((string)z_n.get_n(a, i), " ", ""), z_n.lang_s + z_n.job_s)) continue;
+            z_n.job_name_s = z_n.trim_s((string)z_n.get_n(a, i + 1));
+            z_n.menu_security_s = z_n.trim_s((string)z_n.get_n(a, i + 2));
+            z_n.menu_permission_s = z_n.trim_s((string)z_n.get_n(a, i + 3));
+            if ('M' == z_mt_n.program_c) z_n.title_s = z_n.job_name_s;
+            return;
+        }
     }
 
     static int fail_i(ii_z_l z_n) {

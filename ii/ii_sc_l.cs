@@ -44,6 +44,17 @@ public class ii_sc_l : Form {
         y_scroll_n.scroll_n.TabStop = false;
         // The list box of the fields' CHECK2 lists is drawn on this window.
         z_mt_n.listbox_n = new ii_listbox_l(z_n, z_mt_n);
+        // The PERSON and PASSWORD fields of the login (z_n.security_a) on line 2, where fetch_b draws
+        // their labels at columns 4 and 14 + the person label: each a blank after its label, the
+        // person up to the password label, the password shown as '*'.
+        if (0 == z_n.count(z_n.security_a)) {
+            int person_cnt_i = z_mt_n.txt_person_cnt;
+            int password_column_i = 14 + person_cnt_i + z_mt_n.txt_password_cnt + 1;
+            z_n.add_v(z_n.security_a, new ii_data_l("_PERSON", "", " ", 2, 4 + person_cnt_i + 1, 8, 8, 0, z_n));
+            ii_data_l password_n = new ii_data_l("_PASSWORD", "", " ", 2, password_column_i, 12, 12, 0, z_n);
+            password_n.type2_c = '*';
+            z_n.add_v(z_n.security_a, password_n);
+        }
 
         // Columns and rows that fit the desktop, unless the engine has set them.
         Rectangle area_n = Screen.PrimaryScreen.WorkingArea;
@@ -286,19 +297,30 @@ public class ii_sc_l : Form {
         return base.ProcessCmdKey(ref msg, keyData);
     }
 
-    void key_v(Keys key_ni, bool shift_bi) {
+    /// <summary>
+    /// A key that moves in or leaves a field (the KeyDown side of the window): to the field editor.
+    /// </summary>
+    public void key_v(Keys key_ni, bool shift_bi) {
         if (sw_fin_b || null == z_mt_n.program_n) return;
         z_mt_n.program_n.keyboard_n.key_down_v(key_ni, shift_bi, true);
         Invalidate();
     }
 
+    /// <summary>
+    /// A typed character (the KeyPress side of the window): into the field being edited.
+    /// </summary>
+    public void char_v(char c_ci) {
+        if (sw_fin_b || null == z_mt_n.program_n) return;
+        if (' ' > c_ci || 127 == c_ci) return;
+        z_mt_n.program_n.keyboard_n.auto_v(0, c_ci.ToString());
+        Invalidate();
+    }
+
     protected override void OnKeyPress(KeyPressEventArgs e) {
         base.OnKeyPress(e);
-        if (sw_fin_b || null == z_mt_n.program_n) return;
         if (' ' > e.KeyChar || 127 == e.KeyChar) return;
-        z_mt_n.program_n.keyboard_n.auto_v(0, e.KeyChar.ToString());
+        char_v(e.KeyChar);
         e.Handled = true;
-        Invalidate();
     }
 
     /// <summary>

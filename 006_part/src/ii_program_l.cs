@@ -96,6 +96,9 @@ public partial class ii_program_l
           this.display_v("",2,1,1,'N');
         }
         if(z_n.equal_b(this.program_s,"INPUT")){
+          // The record is painted again on its own line, not on JUDGE's line 0.
+          now_kind_s = "START";
+          this.set_line_column_v();
           this.data_cancel_v("DATA");
           step = step_start;
           break;

@@ -89,10 +89,23 @@ CREATE TABLE IF NOT EXISTS i_ii_r.zzzzzz_print_table (
  z_last_person VARCHAR(20) NOT NULL DEFAULT ' ', z_last_computer VARCHAR(30) NOT NULL DEFAULT ' ', z_last_job CHAR(10) NOT NULL DEFAULT ' ');
 CREATE UNIQUE INDEX IF NOT EXISTS zzzzzz_print_table_0 ON i_ii_r.zzzzzz_print_table(system_print, system_seq);
 
+-- application table of the data-entry job examples/ITEM010000.TXT (the REAL account's own schema, so the job names it ITEM_TABLE)
+CREATE TABLE IF NOT EXISTS i_ii_r.item_table (
+ item_code CHAR(10) NOT NULL, item_name VARCHAR(40) NOT NULL DEFAULT ' ', item_price NUMERIC(9,2) NOT NULL DEFAULT 0,
+ z_cancel CHAR(1) NOT NULL DEFAULT ' ', z_add CHAR(17) NOT NULL DEFAULT ' ', z_add_person VARCHAR(20) NOT NULL DEFAULT ' ',
+ z_add_computer VARCHAR(30) NOT NULL DEFAULT ' ', z_add_job CHAR(10) NOT NULL DEFAULT ' ', z_last CHAR(17) NOT NULL DEFAULT ' ',
+ z_last_person VARCHAR(20) NOT NULL DEFAULT ' ', z_last_computer VARCHAR(30) NOT NULL DEFAULT ' ', z_last_job CHAR(10) NOT NULL DEFAULT ' ');
+CREATE UNIQUE INDEX IF NOT EXISTS item_table_0 ON i_ii_r.item_table(item_code);
+
 -- fix data (z_n.fix_a): rows ZZZZZZ_FIX / name / value
 INSERT INTO i_ii_r.zzzzzz_etc_table(system_key1, system_key2, system_etc) VALUES
  ('ZZZZZZ_FIX', 'ZZZZZZ_VERSION1', '26'),
  ('ZZZZZZ_FIX', 'ZZZZZZ_VERSION2', '1')
+ON CONFLICT DO NOTHING;
+-- the example menu ITEM000000 (examples/ITEM000000.TXT): its title row and the data-entry job ITEM010000, for persons of mark PERSON
+INSERT INTO i_ii_r.zzzzzz_i_menu_table(system_lang, system_menu0, system_menu1, system_menu2, system_menu3, system_menu, system_security, system_permission) VALUES
+ ('EN', 'ITEM', '00', '00', '00', 'Items', 'X', 'ZZZZ'),
+ ('EN', 'ITEM', '01', '00', '00', 'Item master', 'P', 'ZZZZ')
 ON CONFLICT DO NOTHING;
 RESET ROLE;
 
@@ -103,3 +116,6 @@ ALTER TABLE i_ii_t.zzzzzz_chart_table OWNER TO i_ii_t;
 CREATE TABLE IF NOT EXISTS i_ii_t.zzzzzz_print_table (LIKE i_ii_r.zzzzzz_print_table INCLUDING DEFAULTS);
 CREATE UNIQUE INDEX IF NOT EXISTS zzzzzz_print_table_0 ON i_ii_t.zzzzzz_print_table(system_print, system_seq);
 ALTER TABLE i_ii_t.zzzzzz_print_table OWNER TO i_ii_t;
+CREATE TABLE IF NOT EXISTS i_ii_t.item_table (LIKE i_ii_r.item_table INCLUDING DEFAULTS);
+CREATE UNIQUE INDEX IF NOT EXISTS item_table_0 ON i_ii_t.item_table(item_code);
+ALTER TABLE i_ii_t.item_table OWNER TO i_ii_t;
