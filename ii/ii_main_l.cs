@@ -30,6 +30,9 @@ public class ii_main_l {
             ok_b = ok_b && z_n.SW_ABORT != z_mt_n.sw_err && z_n.SW_ERROR != z_mt_n.sw_err;
         }
         finally {
+            // The end of the job closes the files its programs left open, as the window does.
+            while (null != z_mt_n.program_n) z_mt_n.program_list_n.del_last_v();
+            foreach (ii_write_l write_n in z_mt_n.write_a) write_n.write_close_v();
             if (null != z_mt_n.sql_n) z_mt_n.sql_n.sql_close_v(ok_b ? z_n.COMMIT : z_n.ROLLBACK, 0);
         }
         return ok_b ? 0 : fail_i(z_n);

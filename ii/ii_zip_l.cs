@@ -4,12 +4,13 @@ using System.IO;
 using System.IO.Compression;
 
 public class ii_zip_l {
-    public ii_zip_l() {}
+    ii_z_l z_n;
+    public ii_zip_l(ii_z_l z_ni) { z_n = z_ni; }
 
     /// <summary>
     /// Packs path_si (a file or a folder) into path_si + ".zip"; a path_si ending in ".zip" names
     /// the archive of the file or folder without that ending. An archive already there is
-    /// replaced. 0 when done, 1 when there is nothing to pack, 2 when writing fails.
+    /// replaced. 0 when done, 1 when there is nothing to pack, 2 when writing fails (err_s says why).
     /// </summary>
     public int zip(string path_si) {
         string source_s = path_si;
@@ -22,7 +23,10 @@ public class ii_zip_l {
             }
         }
         bool sw_dir_b = Directory.Exists(source_s);
-        if (!sw_dir_b && !File.Exists(source_s)) return 1;
+        if (!sw_dir_b && !File.Exists(source_s)) {
+            z_n.err_s = "ZIP{" + path_si + "} Could not find file \"" + source_s + "\"";
+            return 1;
+        }
         try {
             if (File.Exists(zip_s)) File.Delete(zip_s);
             if (sw_dir_b) {
@@ -32,7 +36,8 @@ public class ii_zip_l {
                     archive_n.CreateEntryFromFile(source_s, Path.GetFileName(source_s), CompressionLevel.Optimal);
                 }
             }
-        } catch (Exception) {
+        } catch (Exception e) {
+            z_n.err_s = "ZIP{" + path_si + "} " + z_n.message_s(e);
             return 2;
         }
         return 0;

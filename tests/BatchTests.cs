@@ -6,7 +6,7 @@ using Xunit;
 public class BatchTests
 {
     // Lays out <root>/I/BIN with the example settings and <root>/I/TMP with the given input.
-    static string make_root(string in_csv)
+    internal static string make_root(string in_csv)
     {
         string root = Root.temp_dir();
         Directory.CreateDirectory(Path.Combine(root, "I", "BIN"));
@@ -16,11 +16,11 @@ public class BatchTests
         return root;
     }
 
-    static int run_ii(string root, string job, out string err)
+    internal static int run_ii(string root, string job, out string err, string args = "")
     {
         string exe = Path.Combine(Root.dir, "ii", "bin", "Debug", "net48", "ii.exe");
         string settings = Path.Combine(root, "I", "BIN", "LOCALHOST_II.I");
-        var psi = new ProcessStartInfo("mono", "\"" + exe + "\" T \"" + settings + "\" \"" + job + "\"") { UseShellExecute = false, RedirectStandardError = true };
+        var psi = new ProcessStartInfo("mono", "\"" + exe + "\" T \"" + settings + "\" \"" + job + "\" " + args) { UseShellExecute = false, RedirectStandardError = true };
         using (var p = Process.Start(psi))
         {
             err = p.StandardError.ReadToEnd();
@@ -51,5 +51,47 @@ public class BatchTests
         File.WriteAllText(job, File.ReadAllText(Path.Combine(Root.dir, "examples", "COPYJOB.TXT")).Replace("NAME@UPPER", "NAMEX"));
         Assert.Equal(1, run_ii(root, job, out err));
         Assert.Equal("not found (data name) (NAMEX) ", err.Split('\n')[0]);
+    }
+
+    // Writes the job script JOB.TXT into root and runs it.
+    internal static int job_i(string root, string script, out string err, string args = "")
+    {
+        string job = Path.Combine(root, "JOB.TXT");
+        File.WriteAllText(job, script);
+        return run_ii(root, job, out err, args);
+    }
+
+    static string tmp_s(string root, string file) { return File.ReadAllText(Path.Combine(root, "I", "TMP", file)); }
+
+    [Fact]
+    public void a_name_block_runs_where_it_stands_and_copy_repeats_it()
+    {
+        string root = make_root(null), err;
+        string script = "=WRITE_OPEN{OUT,N.CSV,OT,U,UTF-8};\nNAME=HDR\n=WRITE{OUT,'HEAD'};\nNAME=\n=WRITE{OUT,'BODY'};\nCOPY=HDR\n=WRITE_CLOSE{OUT};\n";
+        Assert.Equal(0, job_i(root, script, out err));
+        Assert.Equal("HEAD\nBODY\nHEAD\n", tmp_s(root, "N.CSV"));
+        Assert.Equal(1, job_i(root, script.Replace("COPY=HDR", "COPY=NOPE"), out err));
+        Assert.Equal("not found (NAME? =NOPE)", err.Split('\n')[0]);
+    }
+
+    [Fact]
+    public void file_commands_refuse_a_folder_in_the_name_and_give_their_error()
+    {
+        string root = make_root("x\n"), err;
+        Assert.Equal(1, job_i(root, "=RENAME_FILE{../MOVED.CSV,IN.CSV};\n", out err));
+        Assert.Equal("bad file char \"/\"", err.Split('\n')[0]);
+        Assert.True(File.Exists(Path.Combine(root, "I", "TMP", "IN.CSV")));
+        Assert.False(File.Exists(Path.Combine(root, "I", "MOVED.CSV")));
+        Assert.Equal(1, job_i(root, "=ZIP{NOPE};\n", out err));
+        Assert.StartsWith("ZIP{", err.Split('\n')[0]);
+    }
+
+    [Fact]
+    public void files_left_open_keep_their_lines_when_the_job_stops()
+    {
+        string root = make_root(null), err;
+        Assert.Equal(1, job_i(root, "=WRITE_OPEN{OUT,A.CSV,OT,U,UTF-8};\n=WRITE1_OPEN{B.CSV}{OT}{UTF-8,U};\n=WRITE{OUT,1,2};\n=WRITE1{3,4};\n=ERROR{stop};\n", out err));
+        Assert.Equal("1,2\n", tmp_s(root, "A.CSV"));
+        Assert.Equal("3,4\n", tmp_s(root, "B.CSV"));
     }
 }

@@ -137,4 +137,30 @@ public class SqlTests
         Assert.Equal("NOT_EXIST", z_mt_n.z_n.db_i_error_s);
         z_mt_n.sql_n.sql_close_v(z_mt_n.z_n.COMMIT, 0);
     }
+
+    [Fact]
+    public void a_date_column_on_postgresql_gives_8_digits()
+    {
+        ii_z_mt_l z_mt_n = engine('P');
+        Assert.Equal(0, z_mt_n.sql_n.sql_dbo_zzzz("SELECT CAST('2024-01-31' AS DATE),CAST('2024-01-31 10:20:30' AS TIMESTAMP)"));
+        Assert.Equal("[20240131][20240131102030000]", rows_s(z_mt_n.sql_n.sql_a));
+        z_mt_n.sql_n.sql_close_v(z_mt_n.z_n.COMMIT, 0);
+    }
+
+    [Fact]
+    public void sql_real_test_after_another_command_changes_real_and_test()
+    {
+        string root = BatchTests.make_root(null), err, code = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        string sql = "=SQL_REAL_TEST{INSERT INTO ?_DB_HEADER?.ITEM_TABLE(ITEM_CODE,ITEM_NAME) VALUES('" + code + "','?_REAL_TEST?')};\n";
+        Assert.True(0 == BatchTests.job_i(root, "=WRITE_OPEN{OUT,J7.CSV,OT,U,UTF-8};\n" + sql, out err, "REAL"), err);
+        foreach (string real_test_s in new string[] { "REAL", "TEST" })
+        {
+            ii_z_mt_l z_mt_n = engine('P');
+            z_mt_n.z_n.real_test_s = real_test_s;
+            Assert.Equal(0, z_mt_n.sql_n.sql_dbo_zzzz_real_test("SELECT ITEM_NAME FROM ITEM_TABLE WHERE ITEM_CODE='" + code + "'"));
+            Assert.Equal("[" + real_test_s + "]", rows_s(z_mt_n.sql_n.sql_a));
+            z_mt_n.sql_n.sql_close_v(z_mt_n.z_n.COMMIT, 0);
+        }
+    }
 }
+

@@ -271,8 +271,8 @@ public class ii_sql2p_l
     else if (-1 != sql2_z_n.index(dbtype_sx,DataReader_n.GetDataTypeName(sql2_column)))
     {
      column_s = sql2_z_n.date_time_s(DataReader_n.GetDateTime(sql2_column),0);
-     // Values whose type name is exactly "DATE" are cut to their first 8 characters.
-     if (sql2_z_n.equal_b(DataReader_n.GetDataTypeName(sql2_column), "DATE"))
+     // Values whose type name is "DATE" (Npgsql gives "date") are cut to their first 8 characters.
+     if (sql2_z_n.equal_b(sql2_z_n.upper_s(DataReader_n.GetDataTypeName(sql2_column)), "DATE"))
       column_s = sql2_z_n.substring_s(column_s,0,8);
     }
     else

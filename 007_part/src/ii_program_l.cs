@@ -142,8 +142,8 @@ public partial class ii_program_l
 	public int now_cnt=0;
 	private string cmd_s="";
 	private string seq_s="";
-	private ii_zz_l name_name_n=null;
-	private ii_zz_l name2_name_n=null;
+	private ii_zz_l name_name_n=new ii_zz_l();
+	private ii_zz_l name2_name_n=new ii_zz_l();
 	public int exit_cnt=0;
 	public int click_now_cnt=0;
 	public int keyboard_cnt=0;

@@ -340,7 +340,7 @@ mode = SKIP_NORMAL;
 }
 
 // The previous command's original operand texts are copied into text_sx before the new ones are
-// parsed. SQL_REAL_TEST re-edits text_sx[1] for its second run.
+// parsed.
 if (z_mt_n.program_n.sw_text_b)
 {
 for (pos = 1; pos < 8; pos++)
@@ -1960,7 +1960,7 @@ if (z_n.equal_b(z_n.test_s, "REAL")
 {
 z_n.real_test_s = "TEST";
 ii_zz_l real_edit_n = new ii_zz_l();
-if (!z_mt_n.edit_b(real_edit_n, z_mt_n.program_n.text_sx[1]))
+if (!z_mt_n.edit_b(real_edit_n, z_mt_n.program_n.opt_org_sx[1]))
 {
 sw = ABORT;
 continue;
@@ -2994,7 +2994,7 @@ z_n.err_s = "bad file char \"" + z_n.dir_s + "\"";
 rc = z_n.SW_ERROR;
 }
 
-if (!z_n.rename_file_b(opt1_sx[1], opt1_sx[0], cmd2_s + "{"))
+else if (!z_n.rename_file_b(opt1_sx[1], opt1_sx[0], cmd2_s + "{"))
 {
 rc = z_n.SW_ERROR;
 }
@@ -3704,7 +3704,7 @@ z_n.err_s = "bad file char \"" + z_n.dir_s + "\"";
 rc = z_n.SW_ERROR;
 }
 
-rc = z_mt_n.url_n.url(opt1_sx[0], opt1_sx[1],
+else rc = z_mt_n.url_n.url(opt1_sx[0], opt1_sx[1],
                       shift_comma_s(opt1_s, 2),
                       "", "GET");
 sw = CHECK_RC;
@@ -3731,7 +3731,7 @@ z_n.err_s = "bad file char \"" + z_n.dir_s + "\"";
 rc = z_n.SW_ERROR;
 }
 
-rc = z_mt_n.url_n.url(opt1_sx[0], opt1_sx[1],
+else rc = z_mt_n.url_n.url(opt1_sx[0], opt1_sx[1],
                       shift_comma_s(opt1_s, 3),
                       opt1_sx[2], "POST");
 sw = CHECK_RC;
