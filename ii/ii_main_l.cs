@@ -49,6 +49,7 @@ public class ii_main_l {
         ii_z_l z_n = new ii_z_l();
         char mode_c = 0 < arg_sxi.Length && 1 == arg_sxi[0].Length ? char.ToUpperInvariant(arg_sxi[0][0]) : ' ';
         z_n.main_program_s = 'T' == mode_c ? "TIME" : "MENU";
+        z_n.sw_setup = 'F' == mode_c ? 1 : 0;      // the setup mode: only a file job sets the setup names
         rc_io = 0;
         if (ii_version_l.version_b(arg_sxi, z_n)) return null;
         if (3 > arg_sxi.Length || !z_n.equal_b(mode_c, 'T', 'M', 'F', 'J')) {

@@ -629,10 +629,10 @@ public class ii_z_mt_l {
         return 0;
     }
 
+    // This program (ii.exe), also when the engine runs inside another process.
     string exe_file_s() {
-        System.Reflection.Assembly entry_n = System.Reflection.Assembly.GetEntryAssembly();
-        if (null != entry_n && !string.IsNullOrEmpty(entry_n.Location)) return entry_n.Location;
-        return z_n.exe_path_s + z_n.exe_name_s;
+        string s = System.Reflection.Assembly.GetExecutingAssembly().Location;
+        return string.IsNullOrEmpty(s) ? z_n.exe_path_s + z_n.exe_name_s : s;
     }
 
     static string quote_s(string s_si) {

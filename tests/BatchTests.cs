@@ -16,11 +16,11 @@ public class BatchTests
         return root;
     }
 
-    internal static int run_ii(string root, string job, out string err, string args = "")
+    internal static int run_ii(string root, string job, out string err, string args = "", string mode = "T")
     {
         string exe = Path.Combine(Root.dir, "ii", "bin", "Debug", "net48", "ii.exe");
         string settings = Path.Combine(root, "I", "BIN", "LOCALHOST_II.I");
-        var psi = new ProcessStartInfo("mono", "\"" + exe + "\" T \"" + settings + "\" \"" + job + "\" " + args) { UseShellExecute = false, RedirectStandardError = true };
+        var psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + mode + " \"" + settings + "\" \"" + job + "\" " + args) { UseShellExecute = false, RedirectStandardError = true };
         using (var p = Process.Start(psi))
         {
             err = p.StandardError.ReadToEnd();
@@ -54,11 +54,11 @@ public class BatchTests
     }
 
     // Writes the job script JOB.TXT into root and runs it.
-    internal static int job_i(string root, string script, out string err, string args = "")
+    internal static int job_i(string root, string script, out string err, string args = "", string mode = "T")
     {
         string job = Path.Combine(root, "JOB.TXT");
         File.WriteAllText(job, script);
-        return run_ii(root, job, out err, args);
+        return run_ii(root, job, out err, args, mode);
     }
 
     static string tmp_s(string root, string file) { return File.ReadAllText(Path.Combine(root, "I", "TMP", file)); }

@@ -12,7 +12,7 @@ public class WindowTests
 {
     static readonly Random random_n = new Random();
 
-    static string settings_s()
+    internal static string settings_s()
     {
         Assert.False(string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")), "needs a display: xvfb-run -a dotnet test ii.sln");
         string root = Root.temp_dir();
@@ -25,13 +25,13 @@ public class WindowTests
     }
 
     // A person made by the example job ZZZZ010124 (the program's own password function), run as the user runs it.
-    static string person_s(string settings, string password)
+    internal static string person_s(string settings, string password, string mark = "PERSON")
     {
         string person = "WT" + random_n.Next(100000, 999999);
         string exe = Path.Combine(Root.dir, "ii", "bin", "Debug", "net48", "ii.exe");
         string job = Path.Combine(Root.dir, "examples", "ZZZZ010124.TXT");
         var psi = new ProcessStartInfo("mono", "\"" + exe + "\" T \"" + settings + "\" \"" + job + "\" " + person + " \"" + password
-                                               + "\" \"Window Test\" PERSON ZZZZ") { UseShellExecute = false, RedirectStandardError = true };
+                                               + "\" \"Window Test\" " + mark + " ZZZZ") { UseShellExecute = false, RedirectStandardError = true };
         using (var p = Process.Start(psi))
         {
             string err = p.StandardError.ReadToEnd();
@@ -42,7 +42,7 @@ public class WindowTests
     }
 
     // The rows of a query, on a connection of its own, as "[v1|v2|..]" per row.
-    static string rows_s(string settings, string sql)
+    internal static string rows_s(string settings, string sql)
     {
         int rc = 0;
         ii_z_mt_l z_mt_n = ii_main_l.start_n(new[] { "T", settings, Path.Combine(settings, "..", "..", "..", "NOP.TXT") }, ref rc);
@@ -60,10 +60,12 @@ public class WindowTests
     }
 
     // The job's window as the start opens it, shown, at the login prompt.
-    static ii_z_mt_l open_n(string settings)
+    internal static ii_z_mt_l open_n(string settings, string job = "ITEM010000", params string[] arg_sx)
     {
         int rc = 0;
-        ii_z_mt_l z_mt_n = ii_main_l.start_n(new[] { "J", settings, Path.Combine(Root.dir, "examples", "I", "BIN", "ITEM010000.TXT") }, ref rc);
+        var a = new System.Collections.Generic.List<string> { "J", settings, Path.Combine(Root.dir, "examples", "I", "BIN", job + ".TXT") };
+        a.AddRange(arg_sx);
+        ii_z_mt_l z_mt_n = ii_main_l.start_n(a.ToArray(), ref rc);
         Assert.NotNull(z_mt_n);
         Assert.True(z_mt_n.z_n.SW_ABORT != z_mt_n.sw_err, z_mt_n.z_n.err_s + " " + z_mt_n.z_n.err2_s);
         z_mt_n.sc_n.Show();
@@ -72,7 +74,7 @@ public class WindowTests
         return z_mt_n;
     }
 
-    static void close_v(ii_z_mt_l z_mt_n)
+    internal static void close_v(ii_z_mt_l z_mt_n)
     {
         z_mt_n.sc_n.Close();
         z_mt_n.sc_n.Dispose();
@@ -80,14 +82,14 @@ public class WindowTests
     }
 
     // Keys as the user types them: text, then Enter (or the key given).
-    static void type_v(ii_z_mt_l z_mt_n, string text, Keys key = Keys.Enter)
+    internal static void type_v(ii_z_mt_l z_mt_n, string text, Keys key = Keys.Enter)
     {
         foreach (char c in text) z_mt_n.sc_n.char_v(c);
         if (Keys.None != key) z_mt_n.sc_n.key_v(key, false);
         Application.DoEvents();
     }
 
-    static void login_v(ii_z_mt_l z_mt_n, string person, string password)
+    internal static void login_v(ii_z_mt_l z_mt_n, string person, string password)
     {
         type_v(z_mt_n, person, Keys.Tab);
         type_v(z_mt_n, password);

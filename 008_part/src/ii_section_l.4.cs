@@ -492,6 +492,8 @@ public partial class ii_section_l // section
         int rc_i = 0;
 
         rc_i = w_data_n.set_i(s_si,z_n);
+        // A kept value (!NAME) is written to _KEEP_TABLE, where the next job on this computer reads it.
+        if (0 == rc_i && z_n.equal_b(w_kind_s, "KEEP") && !z_mt_n.program_n.set_keep_b(z_n.substring_s(w_data_n.name_s, 1), w_data_n.data_s)) rc_i = 1;
         z_mt_n.trace_v(0,":" + w_name_top_s + w_data_n.name_s + "=\"" + w_data_n.data_s + "\"");
 
         return rc_i;

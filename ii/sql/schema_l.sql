@@ -110,6 +110,9 @@ INSERT IGNORE INTO I_II_R.ZZZZZZ_ETC_TABLE(SYSTEM_KEY1, SYSTEM_KEY2, SYSTEM_ETC)
 INSERT IGNORE INTO I_II_R.ZZZZZZ_I_MENU_TABLE(SYSTEM_LANG, SYSTEM_MENU0, SYSTEM_MENU1, SYSTEM_MENU2, SYSTEM_MENU3, SYSTEM_MENU, SYSTEM_SECURITY, SYSTEM_PERMISSION) VALUES
  ('EN', 'ITEM', '00', '00', '00', 'Items', 'X', 'ZZZZ'),
  ('EN', 'ITEM', '01', '00', '00', 'Item master', 'P', 'ZZZZ');
+-- the change-password job ZZZZ010121 (examples/I/BIN/ZZZZ010121.TXT) that the login starts for a locked person: an administrator logs in
+INSERT IGNORE INTO I_II_R.ZZZZZZ_I_MENU_TABLE(SYSTEM_LANG, SYSTEM_MENU0, SYSTEM_MENU1, SYSTEM_MENU2, SYSTEM_MENU3, SYSTEM_MENU, SYSTEM_SECURITY, SYSTEM_PERMISSION) VALUES
+ ('EN', 'ZZZZ', '01', '01', '21', 'Change password', 'A', 'ZZZZ');
 
 -- each account owns its database; the connection opens database mysql, which needs one right in it; TEST jobs keep !names in REAL
 GRANT ALL PRIVILEGES ON I_II_R.* TO 'I_II_R'@'localhost' WITH GRANT OPTION;
