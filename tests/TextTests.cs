@@ -61,4 +61,16 @@ public class TextTests
         Assert.Equal(1, none_n.xml_json_run());
         Assert.Equal("data not found", z_n.err_s);
     }
+
+    [Fact]
+    public void xml_attributes_fill_the_fields_record_by_record()
+    {
+        ii_z_l z_n = new ii_z_l();
+        ii_xml_json_l x_n = parse(z_n, "<list><item code=\"A01\" price=\"12.50\">Bolt</item><item code=\"B02\" price=\"3.00\">Nut</item></list>", 0, "W.ITEM", "W.CODE", "W.PRICE");
+        Assert.Equal(1, x_n.xml_json);
+        Assert.Equal(new object[] { "Bolt", "A01", "12.50" }, x_n.xml_json_data_a.ToArray());
+        Assert.Equal(0, x_n.xml_json_run());
+        Assert.Equal(1, x_n.xml_json);
+        Assert.Equal(new object[] { "Nut", "B02", "3.00" }, x_n.xml_json_data_a.ToArray());
+    }
 }

@@ -160,13 +160,15 @@ public class ii_xml_json_l {
                   // pairs.
                   if      (key_b()) { psw = KEY2;     level = now_level = 1; }
                   else { psw       = NOT;           now_level = -1;        } 
+                  continue;
                 }
-                else if (VALUE2 == psw) { value_b(name2_cnt);  psw = KEY2;    }
+                else if (VALUE2 == psw) { value_b(name2_cnt);  psw = KEY2;    continue; }
               }
               else if ('=' == c) {
                 if (KEY2 == psw) {
                   key2_v(); 
                   psw = VALUE2;
+                  continue;
                 }
               } else if ('>' == c) {
                 if (KEY == psw) {

@@ -3518,6 +3518,7 @@ rc = 0;
 else
 {
 rc = z_n.SW_ERROR;
+z_mt_n.program_n.serialport_nx[file_no] = null;
 }
 
 sw = CHECK_RC;
@@ -4597,6 +4598,7 @@ rc = 0;
 else
 {
 rc = z_n.SW_ERROR;
+z_mt_n.program_n.serialport_nx[file_no] = null;
 }
 
 sw = CHECK_RC;
@@ -7271,6 +7273,7 @@ continue;
 opt2_s = z_n.lower_s(z_mt_n.program_n.find_name_data_n.data_s);
 }
 
+int smtp_port = z_n.to_int(opt2_s, '0', 0, 0);
 if (!z_n.return_b)
 {
 z_n.err_s = "port not numeric";
@@ -7304,14 +7307,15 @@ try
 {
 if (!z_n.equal_b(work_n.s, ""))
 {
+using (System.Net.Mail.SmtpClient smtp_n = new System.Net.Mail.SmtpClient(opt1_s, smtp_port))
+smtp_n.Send(opt4_s, work_n.s, opt5_s, opt6_s);
 }
 }
 catch (System.Exception ex)
 {
 z_n.err_s = ex.Message;
 rc = z_n.SW_ERROR;
-sw = CHECK_RC;
-continue;
+break;
 }
 
 idx = idx2 + 1;
