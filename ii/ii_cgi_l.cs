@@ -1,4 +1,5 @@
-// CGI page output: the HEAD{}, BODY{} and BODY_FORM{} texts go to standard output (UTF-8) behind one HTTP header; the form posts back to the script the web server named (SCRIPT_NAME).
+// CGI page output: the HEAD{}, BODY{} and BODY_FORM{} texts go to standard output (UTF-8) behind one HTTP header; the form posts to
+// the script of job _JOB_CGI: the address the web server named (SCRIPT_NAME, _CGI_INFO) with that job in place of this one.
 using System;
 using System.IO;
 using System.Text;
@@ -7,8 +8,9 @@ public class ii_cgi_l {
     bool sw_head_b = false;    // the HTTP header is out
     bool sw_body_b = false;    // <body> is out
     Stream out_n = null;
+    ii_z_l z_n;
 
-    public ii_cgi_l() {}
+    public ii_cgi_l(ii_z_l z_ni) { z_n = z_ni; }
 
     /// <summary>
     /// Writes a text of the page (HEAD{}, BODY{}) and a new line; the HTTP header goes first.
@@ -29,12 +31,11 @@ public class ii_cgi_l {
     }
 
     /// <summary>
-    /// BODY_FORM{text}: a form around the text (its _INPUT fields), posted back to this script.
+    /// BODY_FORM{text}: a form around the text (its _INPUT fields), posted to the script of _JOB_CGI.
     /// </summary>
     public void form_v(string s_si) {
         body_v();
-        string action_s = Environment.GetEnvironmentVariable("SCRIPT_NAME");
-        if (null == action_s) action_s = "";
+        string action_s = z_n.cgi_info_begin_s + z_n.job_cgi_s + z_n.cgi_info_end_s;
         write_v("<form method=\"post\" action=\"" + action_s.Replace("&", "&amp;").Replace("\"", "&quot;") + "\">\n"
               + (null != s_si ? s_si : "") + "\n</form>\n");
     }

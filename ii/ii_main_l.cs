@@ -99,7 +99,9 @@ public class ii_main_l {
             ok_b = false;
         }
         ok_b = ok_b && z_mt_n.program_n.read_etc_b() && load_b(z_n, script_s);
-        if (ok_b && 'T' != mode_c) menu_entry_v(z_n, z_mt_n);
+        bool cgi_b = null != Environment.GetEnvironmentVariable("GATEWAY_INTERFACE");
+        if (ok_b && ('T' != mode_c || cgi_b)) menu_entry_v(z_n, z_mt_n);
+        if (ok_b && cgi_b) cgi_v(z_n, z_mt_n);
         if (ok_b && !z_mt_n.program_n.fetch_b()) z_mt_n.sw_err = z_n.SW_ABORT;
         if (!ok_b) {
             if (null != z_mt_n.sql_n) z_mt_n.sql_n.sql_close_v(z_n.ROLLBACK, 0);
@@ -169,6 +171,41 @@ public class ii_main_l {
             if ('M' == z_mt_n.program_c) z_n.title_s = z_n.job_name_s;
             return;
         }
+    }
+
+    // A web server runs the job as a CGI script: the fields of the request (QUERY_STRING, and for a POST
+    // CONTENT_LENGTH bytes of standard input) become common data (#NAME), but the password, which goes to
+    // password_cgi_s as the person to person_cgi_s; cgi_password_b is what the login (password_b) says of
+    // them. _CGI_INFO is the script's address (SCRIPT_NAME), split around the job's name into
+    // _CGI_INFO_BEGIN, _CGI_INFO_JOB (also _JOB_CGI) and _CGI_INFO_END.
+    static void cgi_v(ii_z_l z_n, ii_z_mt_l z_mt_n) {
+        z_n.sw_cgi = 1;
+        string query_s = Environment.GetEnvironmentVariable("QUERY_STRING") ?? "";
+        int length_i = z_n.to_int(Environment.GetEnvironmentVariable("CONTENT_LENGTH"), '0', 0, 0);
+        if (0 < length_i) {
+            byte[] bx = new byte[length_i];
+            Stream in_n = Console.OpenStandardInput();
+            int n = 0;
+            for (int i; n < length_i && 0 < (i = in_n.Read(bx, n, length_i - n)); n += i) {}
+            query_s += ("" == query_s ? "" : "&") + Encoding.ASCII.GetString(bx, 0, n);
+        }
+        foreach (string pair_s in query_s.Split('&')) {
+            int i = pair_s.IndexOf('=');
+            string name_s = z_n.upper_s(z_n.url_decode_s(0 > i ? pair_s : pair_s.Substring(0, i), "UTF-8"));
+            string value_s = 0 > i ? "" : z_n.url_decode_s(pair_s.Substring(i + 1), "UTF-8");
+            if ("" == name_s) continue;
+            if ("PASSWORD" == name_s) { z_n.password_cgi_s = value_s; continue; }
+            if ("PERSON" == name_s) z_n.person_cgi_s = value_s;
+            z_mt_n.common_set_data_n("#" + name_s, value_s).data_s = value_s;
+        }
+        z_n.cgi_info_s = z_n.cgi_info_begin_s = Environment.GetEnvironmentVariable("SCRIPT_NAME") ?? "";
+        int job_i = z_n.upper_s(z_n.cgi_info_s).LastIndexOf(z_n.job_s, StringComparison.Ordinal);
+        if (0 <= job_i) {
+            z_n.cgi_info_begin_s = z_n.cgi_info_s.Substring(0, job_i);
+            z_n.job_cgi_s = z_n.cgi_info_job_s = z_n.cgi_info_s.Substring(job_i, z_n.job_s.Length);
+            z_n.cgi_info_end_s = z_n.cgi_info_s.Substring(job_i + z_n.job_s.Length);
+        }
+        z_n.cgi_password_b = !z_n.equal_b(z_n.person_cgi_s, "") && z_mt_n.program_n.password_b(0);
     }
 
     static int fail_i(ii_z_l z_n) {

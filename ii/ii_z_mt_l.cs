@@ -89,7 +89,7 @@ public class ii_z_mt_l {
         window_s = "" + Process.GetCurrentProcess().Id;
         url_n = new ii_url_l(z_n, this);
         socket_n = new ii_socket_l();
-        cgi_n = new ii_cgi_l();
+        cgi_n = new ii_cgi_l(z_n);
         zip_n = new ii_zip_l(z_n);
         listbox_n = new ii_listbox_l();
         if (0 == z_n.lang_a.Count) z_n.lang_a.AddRange(LANG_SX);

@@ -110,9 +110,11 @@ INSERT IGNORE INTO I_II_R.ZZZZZZ_ETC_TABLE(SYSTEM_KEY1, SYSTEM_KEY2, SYSTEM_ETC)
 INSERT IGNORE INTO I_II_R.ZZZZZZ_I_MENU_TABLE(SYSTEM_LANG, SYSTEM_MENU0, SYSTEM_MENU1, SYSTEM_MENU2, SYSTEM_MENU3, SYSTEM_MENU, SYSTEM_SECURITY, SYSTEM_PERMISSION) VALUES
  ('EN', 'ITEM', '00', '00', '00', 'Items', 'X', 'ZZZZ'),
  ('EN', 'ITEM', '01', '00', '00', 'Item master', 'P', 'ZZZZ');
--- the change-password job ZZZZ010121 (examples/I/BIN/ZZZZ010121.TXT) that the login starts for a locked person: an administrator logs in
+-- the change-password job ZZZZ010121 (examples/I/BIN/ZZZZ010121.TXT) that the login starts for a locked person: an administrator logs in;
+-- the CGI page CGI0010000 (examples/I/BIN/CGI0010000.TXT), for persons of mark PERSON
 INSERT IGNORE INTO I_II_R.ZZZZZZ_I_MENU_TABLE(SYSTEM_LANG, SYSTEM_MENU0, SYSTEM_MENU1, SYSTEM_MENU2, SYSTEM_MENU3, SYSTEM_MENU, SYSTEM_SECURITY, SYSTEM_PERMISSION) VALUES
- ('EN', 'ZZZZ', '01', '01', '21', 'Change password', 'A', 'ZZZZ');
+ ('EN', 'ZZZZ', '01', '01', '21', 'Change password', 'A', 'ZZZZ'),
+ ('EN', 'CGI0', '01', '00', '00', 'Items (web)', 'P', 'ZZZZ');
 
 -- each account owns its database; the connection opens database mysql, which needs one right in it; TEST jobs keep !names in REAL
 GRANT ALL PRIVILEGES ON I_II_R.* TO 'I_II_R'@'localhost' WITH GRANT OPTION;

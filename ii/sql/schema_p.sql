@@ -107,9 +107,11 @@ INSERT INTO i_ii_r.zzzzzz_i_menu_table(system_lang, system_menu0, system_menu1, 
  ('EN', 'ITEM', '00', '00', '00', 'Items', 'X', 'ZZZZ'),
  ('EN', 'ITEM', '01', '00', '00', 'Item master', 'P', 'ZZZZ')
 ON CONFLICT DO NOTHING;
--- the change-password job ZZZZ010121 (examples/I/BIN/ZZZZ010121.TXT) that the login starts for a locked person: an administrator logs in
+-- the change-password job ZZZZ010121 (examples/I/BIN/ZZZZ010121.TXT) that the login starts for a locked person: an administrator logs in;
+-- the CGI page CGI0010000 (examples/I/BIN/CGI0010000.TXT), for persons of mark PERSON
 INSERT INTO i_ii_r.zzzzzz_i_menu_table(system_lang, system_menu0, system_menu1, system_menu2, system_menu3, system_menu, system_security, system_permission) VALUES
- ('EN', 'ZZZZ', '01', '01', '21', 'Change password', 'A', 'ZZZZ')
+ ('EN', 'ZZZZ', '01', '01', '21', 'Change password', 'A', 'ZZZZ'),
+ ('EN', 'CGI0', '01', '00', '00', 'Items (web)', 'P', 'ZZZZ')
 ON CONFLICT DO NOTHING;
 RESET ROLE;
 
