@@ -68,6 +68,13 @@ public class ii_sc_l : Form {
         int x_max_i = z_n.X_MAX;
         int y_max_i = z_n.Y_MAX;
         ClientSize = new Size(x_max_i * cell_x_i, y_max_i * cell_y_i);
+        // The window takes the first number 1..99 (_WINDOW) whose SEND port is free on this computer and
+        // takes the messages sent to it from now on.
+        for (int no_i = 1; 99 >= no_i; no_i++) {
+            if (!z_mt_n.socket_n.receive_b(no_i, delegate { if (IsHandleCreated) BeginInvoke(new MethodInvoker(receive_v)); })) continue;
+            z_mt_n.window_s = z_n.to_string_s(no_i, 2);
+            break;
+        }
     }
 
     /// <summary>
@@ -426,11 +433,7 @@ public class ii_sc_l : Form {
             Close();
             return;
         }
-        // A window with a number (_WINDOW 1..99) takes the SEND messages meant for it.
-        int window_i;
-        if (null != z_mt_n.socket_n && int.TryParse(z_mt_n.window_s, out window_i) && 1 <= window_i && 99 >= window_i) {
-            z_mt_n.socket_n.receive_v(window_i, delegate { BeginInvoke(new MethodInvoker(receive_v)); });
-        }
+        receive_v();   // a message that came before the window was shown
         // What the start's fetch_b left (a nested program to start, an abort) is acted on now.
         program_v();
     }

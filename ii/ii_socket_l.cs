@@ -94,16 +94,19 @@ public class ii_socket_l {
     }
 
     // The window nn starts listening; receive_ni is told (on the listener's thread) when a message came.
-    internal void receive_v(int no_ii, Action receive_ni) {
-        if (null != listener_n) return;
+    // False when the port is taken (another window has that number).
+    internal bool receive_b(int no_ii, Action receive_ni) {
+        if (null != listener_n) return false;
         receive_Action_n = receive_ni;
         try {
             listener_n = new TcpListener(IPAddress.Loopback, PORT + no_ii);
             listener_n.Start();
             listener_n.BeginAcceptTcpClient(accept_v, listener_n);
         } catch (SocketException) {
-            listener_n = null;   // the port is taken: this window takes no messages
+            listener_n = null;
+            return false;
         }
+        return true;
     }
 
     internal void receive_stop_v() {

@@ -4,10 +4,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Xunit;
 
 public class DeviceTests
@@ -85,6 +87,92 @@ public class DeviceTests
                 Assert.Equal("OK!\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "SP.CSV")));
             }
             finally { socat.Kill(); }
+        }
+    }
+
+    [Fact]
+    public void send_reaches_the_window_of_that_number()
+    {
+        string settings = WindowTests.settings_s(), root = Path.Combine(settings, "..", "..", "..");
+        File.WriteAllText(Path.Combine(root, "RCV.TXT"), "DATA=NO{2}\n=WRITE_OPEN{OUT,R.CSV,OT,U,UTF-8};\n"
+            + "=WRITE{OUT,_WINDOW,_RECEIVE_SW,_RECEIVE,_RECEIVE_JOB,_RECEIVE_SYSTEM};\n=WRITE_CLOSE{OUT};\nFORM=    @@\nBEGIN\n=RECEIVE{};\n");
+        int rc = 0;
+        ii_z_mt_l r_n = ii_main_l.start_n(new[] { "M", settings, Path.Combine(root, "RCV.TXT") }, ref rc);
+        Assert.NotNull(r_n);
+        r_n.sc_n.Show();
+        File.WriteAllText(Path.Combine(root, "SND.TXT"), "DATA=NO{2}\nFORM=    @@\nBEGIN\n=SEND{" + r_n.window_s + "}{}{hello from ?_WINDOW?};\n");
+        ii_z_mt_l s_n = ii_main_l.start_n(new[] { "M", settings, Path.Combine(root, "SND.TXT") }, ref rc);
+        try
+        {
+            Assert.NotNull(s_n);
+            Assert.True(s_n.z_n.SW_ABORT != s_n.sw_err, s_n.z_n.err_s);
+            Assert.NotEqual(r_n.window_s, s_n.window_s);
+            for (int i = 0; i < 50 && "1" != r_n.z_n.receive_sw_s; i++) { Application.DoEvents(); Thread.Sleep(100); }
+            WindowTests.type_v(r_n, "");
+            Assert.Equal(r_n.window_s + ",1,hello from " + s_n.window_s + ",SND,II\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "R.CSV")));
+        }
+        finally
+        {
+            WindowTests.close_v(r_n);
+            if (null != s_n) WindowTests.close_v(s_n);
+        }
+    }
+
+    [Fact]
+    public void bat_server_runs_its_batch_with_the_parameters()
+    {
+        string root = BatchTests.make_root(null), err, bat = Path.Combine(root, "I", "BIN", "JOB.SH");
+        File.WriteAllText(bat, "#!/bin/sh\necho \"$@\" > BAT.OUT\n");
+        Process.Start("chmod", "+x " + bat).WaitForExit();
+        Assert.True(0 == BatchTests.job_i(root, "=BAT_SERVER{" + bat + "}{one two};\n", out err), err);
+        Assert.Equal("T LOCALHOST_II.I one two\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "BAT.OUT")));
+    }
+
+    [Fact]
+    public void server_put_get_and_bat_go_through_the_file_server()
+    {
+        string root = BatchTests.make_root(null), err, folder = Root.temp_dir();
+        File.WriteAllText(Path.Combine(folder, "B.SH"), "#!/bin/sh\necho \"$@\" > B.OUT\nexit 4\n");
+        Process.Start("chmod", "+x " + Path.Combine(folder, "B.SH")).WaitForExit();
+        using (Process server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Root.dir, "stubs", "file_server", "bin", "Debug", "net48", "file_server.exe")
+                                                                   + "\" \"" + folder + "\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+        {
+            try
+            {
+                server.StandardOutput.ReadLine();    // listening
+                File.WriteAllText(Path.Combine(root, "I", "TMP", "X.TXT"), "line one\n");
+                Assert.True(0 == BatchTests.job_i(root, "PROGRAM=NOT\nDATA=DUMMY{1}\nBEGIN\n=SERVER_PUT{X.TXT};\n=EXIT{0};\n", out err, "", "F"), err);
+                Assert.Equal("line one\n", File.ReadAllText(Path.Combine(folder, "TMP", "X.TXT")));
+                File.Delete(Path.Combine(root, "I", "TMP", "X.TXT"));
+                Assert.Equal(1, BatchTests.job_i(root, "=SERVER_GET{X.TXT};\n=SERVER_BAT{B.SH}{a b};\n", out err));
+                Assert.Equal("SERVER_BAT rc=4", err.Split('\n')[0]);
+                Assert.Equal("line one\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "X.TXT")));
+                Assert.Equal("a b\n", File.ReadAllText(Path.Combine(folder, "B.OUT")));
+            }
+            finally { server.Kill(); }
+        }
+    }
+
+    [Fact]
+    public void ichart_passes_the_files_it_exported()
+    {
+        string settings = WindowTests.settings_s(), root = Path.GetFullPath(Path.Combine(settings, "..", "..", "..")), err;
+        foreach (string name in new[] { "ICHARTU4.EXE", "IPRINTU4.EXE" })
+            File.Copy(Path.Combine(Root.dir, "stubs", "chart_print", "bin", "Debug", "net48", "chart_print.exe"), Path.Combine(root, "I", "BIN", name));
+        string chart = "T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+        WindowTests.rows_s(settings, "INSERT INTO ZZZZZZ_CHART_TABLE(SYSTEM_CHART,SYSTEM_CHART_NO,SYSTEM_CHART_KEY2,SYSTEM_CHART_DATA1) VALUES('" + chart + "',1,'CHART_TYPE','LINE')");
+        try
+        {
+            Assert.True(0 == BatchTests.job_i(root, "PROGRAM=NOT\nDATA=DUMMY{1}\nBEGIN\n=ICHART{" + chart + ",,A,SELECT 1,10 ;SELECT 2,20 ;};\n=EXIT{0};\n", out err, "", "F"), err);
+            string report = Path.Combine(root, "I", "TMP", "ICHART_REPORT.TXT");
+            for (int i = 0; i < 100 && !File.Exists(report); i++) Thread.Sleep(100);
+            string[] line_sx = File.ReadAllLines(report);
+            Assert.Equal(new[] { "ICHART", "  CHART_TYPE=LINE", "  1\t10", "  2\t20" }, line_sx.Where(l => !l.StartsWith("file ")).ToArray());
+            Assert.Equal(3, line_sx.Count(l => l.StartsWith("file " + Path.Combine(root, "I", "TMP", "JOB"))));
+        }
+        finally
+        {
+            WindowTests.rows_s(settings, "DELETE FROM ZZZZZZ_CHART_TABLE WHERE SYSTEM_CHART='" + chart + "'");
         }
     }
 }

@@ -835,7 +835,7 @@ z_mt_n.program_n.sql_limit_org = 0;
         {
             jobcom_out_s = jobcom_out_s +
                         z_n.get_tmp_path_s(z_n.dir_s) + z_n.job_s + z_mt_n.window_s +
-                        z_n.mm_s + cmd2_s + opt3_si + seq_i + ".TXT ";
+                        cmd2_s + opt3_si + seq_i + ".TXT ";
         }
         rc = z_n.process((z_n.os_c != 'U' ? z_n.get_bin_path_s() + cmd2_s + z_n.os_c + z_n.FRAMEWORK_C + ".EXE" : "mono"),
             (z_n.os_c != 'U' ? "" : 
