@@ -48,7 +48,7 @@ public class ii_db_l
         switch (db_c)
         {
             case 'P': postgres_v(); break;
-            case 'L': mysql_v(); break;
+            case 'L': case 'X': mysql_v(); break;     // X: the ODBC data source of .ci/run is MariaDB
             case 'M': sqlserver_v(); break;
             case 'O': oracle_v(); break;
             case 'I': db2_v(); break;
@@ -163,7 +163,7 @@ public class ii_db_l
         sql_char_set_s = " CHARACTER SET utf8mb4"; sql_date_time_s = "DATETIME";
         sql_nchar_s = "CHAR"; sql_nvarchar_s = "VARCHAR";
         CHECK_TYPE_S = "CHAR,CHAR,DECIMAL,DATETIME,DOUBLE";
-        found_s = "L1050"; admin_s = "root"; utf8_get = 1; utf8_set = 1;
+        found_s = db_c + "1050"; admin_s = "root"; utf8_get = 1; utf8_set = 1;
         object_as_s = ""; object_begin_s = " BEGIN"; object_main_s = ""; object_end_s = " END";
         // CURSOR and SQL_CURSOR: a work procedure <work>__ that is created, called and dropped in one batch
         c_begin1_s = "DROP PROCEDURE IF EXISTS "; c_begin2_s = "__;CREATE PROCEDURE "; c_begin3_s = "__()";
@@ -264,7 +264,7 @@ public class ii_db_l
         div1_s = "TRUNC("; find1_s = "POSITION(";
         rand_s = "RAND()"; ceil_s = "CEIL"; cube1_s = ""; rollup1_s = "";
         sql_length_s = "CHAR_LENGTH"; sql_nchar_s = "NCHAR"; sql_nvarchar_s = "VARCHAR";
-        found_s = "D-607"; admin_s = "SYSDBA"; utf8_get = 1; utf8_set = 1;
+        found_s = "D-?"; admin_s = "SYSDBA"; utf8_get = 1; utf8_set = 1;
         object_as_s = " AS"; object_begin_s = ""; object_main_s = " BEGIN"; object_end_s = " END";
         o_declare_s = ";DECLARE VARIABLE "; o_from_s = "="; o_set_s = "";
         o_fd_s = "F_"; o_fs_s = ":F_"; o_wd_s = "W_"; o_ws_s = ":W_";

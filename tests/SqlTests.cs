@@ -20,7 +20,7 @@ public class SqlTests
         z_n.db_c = db_c;
         z_n.server_name_s = "localhost";
         z_n.system_s = "II";
-        z_n.instance_s = "i_ii";
+        z_n.instance_s = db_c == 'D' ? "/srv/ii" : "i_ii";    // D: the folder of .ci/run's Firebird database
         z_n.real_test_s = "REAL";
         z_n.password_real_s = env_s("II_PASSWORD_REAL", "ii_real_pw");
         z_n.password_test_s = env_s("II_PASSWORD_TEST", "ii_test_pw");
@@ -122,6 +122,27 @@ public class SqlTests
             Assert.Equal(2, z_mt_n.z_n.db_record_cnt);
             Assert.Equal("A1,1.50\n\"B,2\",20.00\n", File.ReadAllText(file_s));
         });
+    }
+
+    // Firebird (D, the database file under /srv/ii) and ODBC (X, unixODBC's data source DEFAULT on MariaDB) as .ci/run sets them up.
+    [Theory]
+    [InlineData('D', "D-204")]
+    [InlineData('X', "X1146")]
+    public void firebird_and_odbc_select_insert_and_give_the_error_code(char db_c, string db_error_s)
+    {
+        ii_z_mt_l z_mt_n = engine(db_c);
+        ii_sql_l q = z_mt_n.sql_n;
+        Assert.Equal(0, q.sql_dbo_zzzz("SELECT SYSTEM_ETC FROM " + q.m_real_dbo_zzzzzz_s() + "_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_FIX' ORDER BY SYSTEM_KEY2"));
+        Assert.Equal("[26][1]", rows_s(q.sql_a));
+        with_table_v(z_mt_n, t =>
+        {
+            Assert.Equal(0, q.sql_usr("INSERT INTO " + t + "(CODE,PRICE)VALUES('A1',10)", "DBO"));
+            Assert.Equal(0, q.sql_usr("SELECT CODE,Z_CANCEL FROM " + t, "DBO"));
+            Assert.Equal("[A1][]", rows_s(q.sql_a));
+        });
+        Assert.NotEqual(0, q.sql_usr("SELECT * FROM " + q.m_real_dbo_zzzzzz_s() + "_NO_SUCH_TABLE", "DBO"));
+        Assert.Equal(db_error_s, z_mt_n.z_n.db_error_s);
+        q.sql_close_v(z_mt_n.z_n.COMMIT, 0);
     }
 
     [Fact]

@@ -297,7 +297,7 @@ if (-1 != sql2_z_n.index(sql2_z_n.err_s, "SQL error code = ")) {
 if (-1 != sql2_z_n.index(sql2_z_n.err_s, " already exists"))             sql2_z_n.db_i_error_s = "EXIST";
 else if (-1 != sql2_z_n.index(sql2_z_n.err_s, " does not exist") || -1 != sql2_z_n.index(sql2_z_n.err_s, " not found"))
 	sql2_z_n.db_i_error_s = "NOT_EXIST";
-else if (-1 != sql2_z_n.index(sql2_z_n.err_s, "violation of PRIMARY or UNIQUE KEY constrain"))
+else if (-1 != sql2_z_n.index(sql2_z_n.err_s, "violation of PRIMARY or UNIQUE KEY constrain") || -1 != sql2_z_n.index(sql2_z_n.err_s, "attempt to store duplicate value"))
 	sql2_z_n.db_i_error_s = "DUPLICATE_KEY";
 // Codes -204 and -607 are always mapped to NOT_EXIST, whatever category the message text gave.
 if (sql2_z_n.equal_b(sql2_z_n.db_error_s, "D-204", "D-607"))

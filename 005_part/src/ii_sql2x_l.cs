@@ -19,7 +19,7 @@ public class ii_sql2x_l {
     // on.
     if (SQL2_OFF != sql2_sw_sql) close_v(sql2_z_n.COMMIT);
 
-    sql2_connection1_s  = "Server=" + sql2_z_n.server_name_s + ";";
+    sql2_connection1_s  = "DSN=DEFAULT;Server=" + sql2_z_n.server_name_s + ";";
     sql2_connection1_s += "Database=" + sql2_z_n.system_s;
 
     // Restore database name is placed between the two halves, so the second half only closes that
@@ -106,8 +106,8 @@ public class ii_sql2x_l {
         sql2_sw_sql   = SQL2_ON;
 
         string hant1_connection_s = hant1_connection2_s+
-                                    "User ID="+sql2_user_id_s+
-                                   ";Password="+sql2_z_mt_n.sql_char_s(passwd_si)+";";
+                                    "UID="+sql2_user_id_s+
+                                   ";PWD="+passwd_si+";";
         // exception_s names the current step so that a non-ODBC exception reports where it failed.
         exception_s               = "ConnectionString";
         Connection_n.ConnectionString = hant1_connection_s;
@@ -233,9 +233,9 @@ public class ii_sql2x_l {
         string hant1_get_s;
         if (DataReader_n.IsDBNull(sql2_column)) hant1_get_s = "";
         else
-          if (-1 != sql2_z_n.index(dbtype_sx,DataReader_n.GetDataTypeName(sql2_column))) {
+          if (-1 != sql2_z_n.index(dbtype_sx,sql2_z_n.upper_s(DataReader_n.GetDataTypeName(sql2_column)))) {
           hant1_get_s    = sql2_z_n.date_time_s(DataReader_n.GetDateTime(sql2_column),0);
-          if (sql2_z_n.equal_b(DataReader_n.GetDataTypeName(sql2_column),"DATE")) hant1_get_s = sql2_z_n.substring_s(hant1_get_s,0,8);
+          if (sql2_z_n.equal_b(sql2_z_n.upper_s(DataReader_n.GetDataTypeName(sql2_column)),"DATE")) hant1_get_s = sql2_z_n.substring_s(hant1_get_s,0,8);
         }
         else {
           hant1_get_s    = sql2_z_n.trim_end_s(DataReader_n.GetValue(sql2_column).ToString());
