@@ -885,8 +885,14 @@ public class ii_z_l {
     public int command(string command_si) { return shell_i(command_si, "", null); }
     /// <summary>Runs a command line that asks for a password, giving it on its input.</summary>
     public int command2(string command_si, string password_si) { return shell_i(command_si, "", password_si ?? ""); }
-    /// <summary>Runs a server batch line (BAT_SERVER of the run with work key work_si) in the work folder TMP.</summary>
-    public int server_bat(string work_si, string command_si) { return shell_i(command_si, get_tmp_path_s(""), null); }
+    /// <summary>Runs a server batch line (BAT_SERVER of the run with work key work_si) in the work folder TMP;
+    /// a non-zero exit code is an error (SW_ERROR, err_s "BAT_SERVER rc=n").</summary>
+    public int server_bat(string work_si, string command_si) {
+        err_s = "";
+        int rc_i = shell_i(command_si, get_tmp_path_s(""), null);
+        if (0 != rc_i && equal_b(err_s, "")) err_s = "BAT_SERVER rc=" + rc_i;
+        return (0 == rc_i) ? 0 : SW_ERROR;
+    }
     /// <summary>Starts a program; with wait_bi it waits and gives the exit code, otherwise 0.</summary>
     public int process(string file_si, string argument_si, bool wait_bi) {
         try {

@@ -1,5 +1,6 @@
 // Jobs that talk to other programs and devices, run with ii.exe as a user runs them: SMTP to a small mail
-// listener inside the test, and the serial port on one end of a socat pty pair with the device stand-in
+// listener inside the test, URL and URL_POST to a small web listener, other jobs and programs (EXE_I, EXE_WAIT,
+// COMMAND, BAT_SERVER), and the serial port on one end of a socat pty pair with the device stand-in
 // stubs/pty_modem.c preloaded.
 using System;
 using System.Diagnostics;
@@ -7,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -119,13 +121,16 @@ public class DeviceTests
     }
 
     [Fact]
-    public void bat_server_runs_its_batch_with_the_parameters()
+    public void bat_server_runs_its_batch_with_the_parameters_and_a_failed_one_gives_its_rc()
     {
         string root = BatchTests.make_root(null), err, bat = Path.Combine(root, "I", "BIN", "JOB.SH");
-        File.WriteAllText(bat, "#!/bin/sh\necho \"$@\" > BAT.OUT\n");
+        File.WriteAllText(bat, "#!/bin/sh\necho \"$@\" > BAT.OUT\nexit ${5:-0}\n");
         Process.Start("chmod", "+x " + bat).WaitForExit();
         Assert.True(0 == BatchTests.job_i(root, "=BAT_SERVER{" + bat + "}{one two};\n", out err), err);
         Assert.Equal("T LOCALHOST_II.I one two\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "BAT.OUT")));
+        Assert.True(0 == BatchTests.job_i(root, "=IF_ERROR_BAT_SERVER{" + bat + "}{one two 9}SET{WCE=_ERROR};\n"
+            + "=WRITE_OPEN{OUT,E.CSV,OT,U,UTF-8};\n=WRITE{OUT,WCE};\n=WRITE_CLOSE{OUT};\n", out err), err);
+        Assert.Equal("BAT_SERVER rc=9\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "E.CSV")));
     }
 
     [Fact]
@@ -173,6 +178,78 @@ public class DeviceTests
         finally
         {
             WindowTests.rows_s(settings, "DELETE FROM ZZZZZZ_CHART_TABLE WHERE SYSTEM_CHART='" + chart + "'");
+        }
+    }
+    // A web server of one connection at a time: answers each request with the page and keeps what the clients sent.
+    static string http_listen_s(TcpListener l, int requests_i, byte[] page_bx)
+    {
+        string all_s = "";
+        for (int n = 0; n < requests_i; n++)
+            using (TcpClient c = l.AcceptTcpClient())
+            using (NetworkStream s = c.GetStream())
+            {
+                StreamReader r = new StreamReader(s, Encoding.ASCII);
+                int length = 0;
+                for (string line; !string.IsNullOrEmpty(line = r.ReadLine()); all_s += line + "\n")
+                    if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(line.Substring(15));
+                char[] body = new char[length];
+                for (int i = 0; i < length; ) i += r.Read(body, i, length - i);
+                all_s += new string(body) + "\n";
+                byte[] head_bx = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + page_bx.Length + "\r\nConnection: close\r\n\r\n");
+                s.Write(head_bx, 0, head_bx.Length);
+                s.Write(page_bx, 0, page_bx.Length);
+            }
+        return all_s;
+    }
+
+    [Fact]
+    public void url_saves_the_page_as_it_came_and_url_post_sends_its_parameters()
+    {
+        byte[] page_bx = { (byte)'<', (byte)'p', (byte)'>', 0, 0xff, 0xfe, 13, 10, (byte)'x' };
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        string url = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/items/list";
+        Task<string> requests = Task.Run(() => http_listen_s(l, 2, page_bx));
+        string root = BatchTests.make_root(null), err;
+        Assert.True(0 == BatchTests.job_i(root, "=URL{P.HTML,," + url + "};\n=URL_POST{Q.HTML,,code=A1&name=Bolt," + url + "};\n", out err), err);
+        Assert.True(requests.Wait(10000));
+        l.Stop();
+        Assert.Equal(page_bx, File.ReadAllBytes(Path.Combine(root, "I", "TMP", "P.HTML")));
+        Assert.Equal(page_bx, File.ReadAllBytes(Path.Combine(root, "I", "TMP", "Q.HTML")));
+        Assert.StartsWith("GET /items/list HTTP/1.", requests.Result);
+        Assert.Contains("\nPOST /items/list HTTP/1.", requests.Result);
+        Assert.EndsWith("\ncode=A1&name=Bolt\n", requests.Result);
+
+        Assert.Equal(1, BatchTests.job_i(root, "=URL{R.HTML,," + url + "};\n", out err));
+        Assert.StartsWith("GetResponse():", err.Split('\n')[0]);
+        Assert.False(File.Exists(Path.Combine(root, "I", "TMP", "R.HTML")));
+    }
+
+    // An F job: EXE_I starts a J job of its own (a menu row of security X, so no login) with the parameters, EXE_WAIT's
+    // program writes its file a second later, and COMMAND's failure comes under IF_ERROR_.
+    [Fact]
+    public void exe_i_starts_the_job_exe_wait_waits_and_a_failed_command_gives_its_error()
+    {
+        string settings = WindowTests.settings_s(), root = Path.GetFullPath(Path.Combine(settings, "..", "..", "..")), err;
+        string job = "X" + Guid.NewGuid().ToString("N").Substring(0, 3).ToUpper() + "010000";
+        File.WriteAllText(Path.Combine(root, "I", "BIN", job + ".TXT"), "PROGRAM=NOT\nDATA=DUMMY{1}\nBEGIN\n=WRITE_OPEN{OUT,X.CSV,OT,U,UTF-8};\n"
+            + "=WRITE{OUT,_JOB,_EXE_PARAMETER1,_EXE_PARAMETER2,_REAL_TEST};\n=WRITE_CLOSE{OUT};\n=EXIT{0};\n");
+        File.WriteAllText(Path.Combine(root, "W.SH"), "sleep 1\necho \"$@\" > " + Path.Combine(root, "I", "TMP", "W.CSV") + "\n");
+        WindowTests.rows_s(settings, "INSERT INTO ZZZZZZ_I_MENU_TABLE(SYSTEM_LANG,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,SYSTEM_MENU,SYSTEM_SECURITY) "
+            + "VALUES('EN','" + job.Substring(0, 4) + "','01','00','00','Exe test','X')");
+        try
+        {
+            Assert.True(0 == BatchTests.job_i(root, "PROGRAM=NOT\nDATA=DUMMY{1}\nBEGIN\n=EXE_I{" + job + "}{one two};\n=EXE_WAIT{/bin/sh}{" + root + "/W.SH a b};\n"
+                + "=READ_OPEN{IN,W.CSV,UTF-8};\n=READ_NEXT{IN,WCW};\n=READ_CLOSE{IN};\n=IF_ERROR_COMMAND{exit 3}SET{WCE=_ERROR};\n"
+                + "=WRITE_OPEN{OUT,E.CSV,OT,U,UTF-8};\n=WRITE{OUT,WCW,WCE};\n=WRITE_CLOSE{OUT};\n=EXIT{0};\n", out err, "", "F"), err);
+            Assert.Equal("a b,error (command{exit 3})\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "E.CSV")));
+            string x = Path.Combine(root, "I", "TMP", "X.CSV");
+            for (int i = 0; i < 100 && !(File.Exists(x) && File.ReadAllText(x).EndsWith("\n")); i++) Thread.Sleep(100);
+            Assert.Equal(job + ",one,two,REAL\n", File.ReadAllText(x));
+        }
+        finally
+        {
+            WindowTests.rows_s(settings, "DELETE FROM ZZZZZZ_I_MENU_TABLE WHERE SYSTEM_MENU0='" + job.Substring(0, 4) + "'");
         }
     }
 }

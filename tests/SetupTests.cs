@@ -58,7 +58,7 @@ public class SetupTests
     }
 
     // The process id of the ii.exe whose command line holds text_si, or 0.
-    static int job_pid_i(string text_si)
+    internal static int job_pid_i(string text_si)
     {
         foreach (string d in Directory.GetDirectories("/proc"))
         {

@@ -158,4 +158,69 @@ public class WindowTests
             rows_s(settings, "DELETE FROM ZZZZZZ_I_SECURITY_TABLE WHERE SYSTEM_PERSON='" + person + "'");
         }
     }
+
+    // A field's value in the program now on the screen, as the job reads it.
+    static string field_s(ii_z_mt_l z_mt_n, string name)
+    {
+        ii_zz_l s_n = new ii_zz_l();
+        Assert.True(z_mt_n.program_n.get_data_b(s_n, new ii_zz_l(), name), z_mt_n.z_n.err_s);
+        return s_n.s;
+    }
+
+    // The example menu (mode M): its entries from _I_MENU_TABLE; a number that is not one of them is refused with the
+    // job's message (in the program's trace); one that is starts its job from BIN in a J process of its own (EXE_I).
+    [Fact]
+    public void the_menu_lists_its_entries_refuses_another_number_and_starts_the_job_of_one()
+    {
+        string settings = settings_s();
+        File.Copy(Path.Combine(Root.dir, "examples", "I", "BIN", "ITEM010000.TXT"), Path.Combine(settings, "..", "ITEM010000.TXT"));
+        int rc = 0;
+        ii_z_mt_l z_mt_n = ii_main_l.start_n(new[] { "M", settings, Path.Combine(Root.dir, "examples", "ITEM000000.TXT") }, ref rc);
+        Assert.NotNull(z_mt_n);
+        try
+        {
+            z_mt_n.sc_n.Show();
+            Application.DoEvents();
+            Assert.Equal("01  Item master", field_s(z_mt_n, "L1"));
+            Assert.Equal("", field_s(z_mt_n, "L2"));
+            type_v(z_mt_n, "02");
+            Assert.Contains("not in the menu (02)", File.ReadAllText(Path.Combine(settings, "..", "..", "TMP", "TRACE_ITEM000000.TXT")));
+            type_v(z_mt_n, "", Keys.Delete);
+            type_v(z_mt_n, "", Keys.Delete);
+            type_v(z_mt_n, "01");
+            int pid = 0;
+            for (int i = 0; i < 50 && 0 == pid; i++, System.Threading.Thread.Sleep(200))
+                pid = SetupTests.job_pid_i("J " + settings + " " + Path.GetFullPath(Path.Combine(settings, "..", "ITEM010000.TXT")));
+            Assert.NotEqual(0, pid);
+            Process.Start("kill", "" + pid).WaitForExit();
+        }
+        finally { close_v(z_mt_n); }
+    }
+
+    // Two PROGRAM= blocks: the end of the first one's input starts the second, which reads $CODE of the first in its
+    // BEGIN; EXIT{1} in its first field ends it (its END) and returns to the first.
+    [Fact]
+    public void a_second_program_reads_the_first_ones_data_and_returns_to_it()
+    {
+        string settings = settings_s(), root = Path.Combine(settings, "..", "..", "..");
+        File.WriteAllText(Path.Combine(root, "NEST.TXT"), "PROGRAM=NOT\nDATA=CODE{10}\nFORM=    Code @@@@@@@@@@\n"
+            + "PROGRAM=NOT\nDATA=COPY{10}\n=EXIT{1};\nDATA=MORE{5}\nFORM=    Copy @@@@@@@@@@ More @@@@@\nBEGIN\n=SET{COPY=$CODE+'-2'};\n"
+            + "END\n=WRITE_OPEN{OUT,N.CSV,OT,U,UTF-8};\n=WRITE{OUT,COPY};\n=WRITE_CLOSE{OUT};\n");
+        int rc = 0;
+        ii_z_mt_l z_mt_n = ii_main_l.start_n(new[] { "F", settings, Path.Combine(root, "NEST.TXT") }, ref rc);
+        Assert.NotNull(z_mt_n);
+        try
+        {
+            z_mt_n.sc_n.Show();
+            Application.DoEvents();
+            type_v(z_mt_n, "A1");
+            Assert.Equal(2, z_mt_n.program_list_n.a.Count);
+            Assert.Equal("A1-2", field_s(z_mt_n, "COPY"));
+            type_v(z_mt_n, "");
+            Assert.Equal(1, z_mt_n.program_list_n.a.Count);
+            Assert.Equal("A1", field_s(z_mt_n, "CODE"));
+            Assert.Equal("A1-2\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "N.CSV")));
+        }
+        finally { close_v(z_mt_n); }
+    }
 }
