@@ -8,8 +8,8 @@ class ixroot_l
 
         int n;
 
-        // Every argument after the first, each followed by a space: {"x","a","b"} gives "a b ".
-        for (n=1; arg_sxi.Length > n; ++n) s_func=s_func + arg_sxi[n] + " ";
+        // Every argument after the first, quoted when needed, each followed by a space: {"x","a","b"} gives "a b ".
+        for (n=1; arg_sxi.Length > n; ++n) s_func=s_func + QuoteArg(arg_sxi[n]) + " ";
         System.Console.WriteLine("I?ROOT??.EXE " + ((arg_sxi.Length==0) ? "" : arg_sxi[0]) + " " + s_func);
         try
         {
@@ -22,5 +22,22 @@ class ixroot_l
            System.Console.WriteLine(e.Message);
         }
 
+    }
+
+    private static string QuoteArg(string a)
+    {
+        if (a.Length > 0 && a.IndexOfAny(new char[] {' ','\t','\n','\v','"'}) < 0) return a;
+        System.Text.StringBuilder b=new System.Text.StringBuilder("\"");
+        int bs=0;
+        foreach (char c in a)
+        {
+            if (c=='\\') { ++bs; continue; }
+            if (c=='"') b.Append('\\', bs*2+1);
+            else b.Append('\\', bs);
+            bs=0;
+            b.Append(c);
+        }
+        b.Append('\\', bs*2).Append('"');
+        return b.ToString();
     }
 }
