@@ -539,7 +539,7 @@ public partial class ii_program_l
                             case 253: data_s = "" + ii_version_l.VERSION1; pass_i = pass_5_i; break;
                             case 254: data_s = "" + ii_version_l.VERSION2; pass_i = pass_5_i; break;
                             case 255: data_s = _pmx_s(string_s, z_n.real_test_s, z_n.inp_out_s, job_permission_s, job_part_s); pass_i = pass_6_i; break;
-                            case 256: data_s = _pmx_s(z_n.real_test_s, string_s, z_n.substring_s(string_s, 3, 1), job_permission_s, job_part_s); pass_i = pass_6_i; break;
+                            case 256: data_s = _pmx_s(string_s, z_n.real_test_s, z_n.substring_s(string_s, 3, 1), job_permission_s, job_part_s); pass_i = pass_6_i; break;
                             case 257: data_s = _pmx_s(string_s, z_n.substring_s(string_s, 3, 4), z_n.inp_out_s, job_permission_s, job_part_s); pass_i = pass_6_i; break;
                             case 258: data_s = _pmx_s(string_s, z_n.substring_s(string_s, 3, 4), z_n.substring_s(string_s, 8, 1), job_permission_s, job_part_s); pass_i = pass_6_i; break;
                             case 259: data_s = _pmx_s(string_s, z_n.real_test_s, z_n.substring_s(string_s, 4, 1), job_permission_s, job_part_s); pass_i = pass_6_i; break;
