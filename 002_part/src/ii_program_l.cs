@@ -517,7 +517,8 @@ public partial class ii_program_l
 									step = SW_ABORT ;
 									break ;
 								}
-								join_key_s += z_n.trim_s ( z_n.substring_s ( z_n.prog_s_n.s , z_n.prog_n.i ) ) ;
+								string line_key_s = z_n.trim_s ( z_n.substring_s ( z_n.prog_s_n.s , z_n.prog_n.i ) ) ;
+								join_key_s = join_key_s + ( z_n.equal_b ( join_key_s , "" ) || z_n.ends_with_b ( join_key_s , "," ) || z_n.starts_with_b ( line_key_s , "," ) ? "" : "," ) + line_key_s ;
 								// Keys accumulate over several JOIN_KEY lines and may not
 								// outnumber the index columns found for the join. For example,
 								// three keys against two index columns give "over (index) (3>2)".
