@@ -1364,7 +1364,7 @@ public partial class ii_program_l
 				case "_W_INP":
 				case "_W_O":
 				case "_W_OUT":
-					command3_s = _pmx_s (z_n.real_test_s, command_s, z_n.substring_s (command_s, 3, 1), job_permission_s, job_part_s);
+					command3_s = _pmx_s (command_s, z_n.real_test_s, z_n.substring_s (command_s, 3, 1), job_permission_s, job_part_s);
 					command_ii = COMMAND_ASSIGN_WORK;
 					break;
 				case "_W_REAL":
@@ -3240,7 +3240,7 @@ public partial class ii_program_l
 							}
 							
 							i = 1 + i % ((ii_program_l) z_n.get_n (z_mt_n.program_list_n.a, program_i)).sql_column_cnt_ix [0];
-							if (((ii_program_l) z_n.get_n (z_mt_n.program_list_n.a, program_i)).z_n.count (data_a) > i)
+							if (z_n.count (((ii_program_l) z_n.get_n (z_mt_n.program_list_n.a, program_i)).data_a) > i)
 							{
 								type_c_ni.c = z_n.get_c (((ii_data_l) z_n.get_n (((ii_program_l) z_n.get_n (z_mt_n.program_list_n.a, program_i)).data_a, i)).type1_s, 0);
 							}
