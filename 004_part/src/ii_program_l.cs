@@ -1340,7 +1340,7 @@ public partial class ii_program_l {
                 case "_W_INP":
                 case "_W_O":
                 case "_W_OUT":
-                    value_s = _pmx_s(z_n.real_test_s, column_s,
+                    value_s = _pmx_s(column_s, z_n.real_test_s,
                         z_n.substring_s(column_s, 3, 1),
                         job_permission_s, job_part_s);
                     control = COMP_C;
@@ -2707,7 +2707,7 @@ public partial class ii_program_l {
                                 value_s = (string)z_n.get_n(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, y)).sql0_a, --i);
                             }
                             i = 1 + i % ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, y)).sql_column_cnt_ix[0];
-                            if (((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, y)).z_n.count(data_a) > i) {
+                            if (z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, y)).data_a) > i) {
                                 type_c_ni.c = z_n.get_c(((ii_data_l)z_n.get_n(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, y)).data_a, i)).type1_s, 0);
                             }
                             break;
