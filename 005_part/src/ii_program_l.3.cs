@@ -813,7 +813,7 @@ public partial class ii_program_l
             case 272: value_s = ii_version_l.VERSION1.ToString(); stage_i = st_number; break;
             case 273: value_s = ii_version_l.VERSION2.ToString(); stage_i = st_number; break;
             case 274: case 275: case 276: value_s = _pmx_s( key_s, CoreUtils.real_test_s, CoreUtils.inp_out_s, job_permission_s, job_part_s ); stage_i = st_value; break;
-            case 277: case 278: case 279: case 280: value_s = _pmx_s( CoreUtils.real_test_s, key_s, CoreUtils.substring_s( key_s, 3, 1 ), job_permission_s, job_part_s ); stage_i = st_value; break;
+            case 277: case 278: case 279: case 280: value_s = _pmx_s( key_s, CoreUtils.real_test_s, CoreUtils.substring_s( key_s, 3, 1 ), job_permission_s, job_part_s ); stage_i = st_value; break;
             case 281: case 282: value_s = _pmx_s( key_s, CoreUtils.substring_s( key_s, 3, 4 ), CoreUtils.inp_out_s, job_permission_s, job_part_s ); stage_i = st_value; break;
             case 283: case 284: case 285: case 286: case 287: case 288: case 289: case 290:
                                          value_s = _pmx_s( key_s, CoreUtils.substring_s( key_s, 3, 4 ), CoreUtils.substring_s( key_s, 8, 1 ), job_permission_s, job_part_s ); stage_i = st_value; break;
@@ -1241,7 +1241,7 @@ public partial class ii_program_l
           if( ( 5 < CoreUtils.length( key_s ) ) && ( CoreUtils.return_b ) ) if( 0 < i && 7 > i ) { CommandRunner.edit_b( edit_ni, text_sx[ i ] ); value_s = edit_ni.s; stage_i = st_value; break; } return set_data_err_b( s2_si ); }
         if( CoreUtils.starts_with_b( key_s, "_EXE_PARAMETER" ) ) { value_s = "";
           i = CoreUtils.to_int( CoreUtils.substring_s( key_s, 14 ) , '-', 0, 1 );
-          if( ! CoreUtils.return_b ) if( 0 < i && null != CoreUtils.parameter_sx && i - 1 < CoreUtils.count( CoreUtils.parameter_sx ) ) value_s = CoreUtils.parameter_sx[ i - 1 ]; stage_i = st_value; break; }
+          if( CoreUtils.return_b ) if( 0 < i && null != CoreUtils.parameter_sx && i - 1 < CoreUtils.count( CoreUtils.parameter_sx ) ) value_s = CoreUtils.parameter_sx[ i - 1 ]; stage_i = st_value; break; }
         if( CoreUtils.starts_with_b( key_s, "_ORDER_BY" ) )
         { value_s = ( CoreUtils.equal_b( key_s, "_ORDER_BY1" ) ? "ORDER BY 1" : ( CoreUtils.equal_b( key_s, "_ORDER_BY##", "_ORDER_BY$$" ) ? " " : "," + CoreUtils.substring_s( key_s, 9 ) ) ); stage_i = st_value; break; }
         // _ORDER1 restarts the clause. Each later number adds "," plus that number, and fields
