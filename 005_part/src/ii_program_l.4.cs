@@ -151,9 +151,9 @@ private bool set_old_data_data_b( string name_si )
 public int section( string kind_si, int cnt_ii ) //SECTION
 {
 	int end = 0;
-	save_now_kind_s = now_kind_s;
-	save_now_a = now_a;
-	save_now_cnt = now_cnt;
+	var keep_now_kind_s = now_kind_s;
+	var keep_now_a = now_a;
+	var keep_now_cnt = now_cnt;
 	now_kind_s = kind_si;
 	now_a = etcList;
 	now_cnt = cnt_ii;
@@ -171,9 +171,9 @@ public int section( string kind_si, int cnt_ii ) //SECTION
 		modori_prog = stringHelper.prog_n.i;
 		modori_now_kind_s = kind_si;
 	}
-	now_kind_s = save_now_kind_s;
-	now_a = save_now_a;
-	now_cnt = save_now_cnt;
+	now_kind_s = keep_now_kind_s;
+	now_a = keep_now_a;
+	now_cnt = keep_now_cnt;
 	return( end );
 }
 
@@ -516,7 +516,7 @@ public bool password_b( int sw_ii ) //sw_ii:1=don't read
 	}
 	// Reached on every successful path, including sw_ii 1.
 	engine.sql_n.sql_dbo_zzzz( "UPDATE " + engine.sql_n.m_real_dbo_zzzzzz_s() + 
-	"_I_SECURITY_TABLE SET " + update_s + ",ERROR_COUNT=0 WHERE SYSTEM_PERSON=" + engine.sql_char_s( person_s ) );
+	"_I_SECURITY_TABLE SET " + update_s + ",SYSTEM_ERROR_COUNT=0 WHERE SYSTEM_PERSON=" + engine.sql_char_s( person_s ) );
 	sw_security_b = true;
 	return ( true );
 }
