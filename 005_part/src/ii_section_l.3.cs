@@ -44,14 +44,15 @@ public partial class ii_section_l{
 			if(!(edit_left_b("="))) return 9;
 		}
 		ope_c2=edit_c;
-		// For an "F" type the method returns 5 right after converting the first operand, so the
-		// double arithmetic further down is never reached from this path.
+		// For an "F" type the first operand is converted to double and used by the double
+		// arithmetic further down.
 		if('F'==type_1_c){
 			wk_double_do=context.to_double_o(data_zo_n.s,1,0);
-			return 5;
-		}
+			if(!(context.return_b)) return 5;
+		}else{
 		wk_dec1_d=context.to_decimal_d(data_zo_n.s,type_1_c,context.decimal_d(0),1);
 		if(!(context.return_b)) return 5;
+		}
 		if(!(edit_word_b(data_zo_n,",}"))) return 9;
 		if(!(get_data_b(data_zo_n,w_s,data_zo_n.s))) return 9;
 		if('F'==type_1_c){
@@ -381,7 +382,7 @@ public partial class ii_section_l{
 		}
 		sql_s += " FROM " + opt2_si +  " I WHERE NOT EXISTS(SELECT " + context.dot_string_s(opt3_sx[0])
 				+ " FROM " + opt1_si;
-		w_s.s		=('P' == context.db_c ? "" : " O") + " WHERE ";
+		w_s.s		=(context.equal_b(context.db_c,'P','F') ? "" : " O") + " WHERE ";
 		int long0142;
 		for(long0142=0;context.count(opt3_sx) > long0142;long0142++){
 			string W_S=opt3_sx[long0142]; //WK
@@ -605,7 +606,7 @@ public partial class ii_section_l{
 					,""
 					,select_sql_s
 					,context.get_tmp_path_s(context.dir_s)+context.job_s
-					+processContext.window_s+cmd2_s+opt3_si
+					+processContext.window_s+context.mm_s+cmd2_s+opt3_si
 					+(csv_file_no++)+".TXT"
 					,"OT"
 					,""
@@ -661,7 +662,7 @@ public partial class ii_section_l{
 							,""
 							,context.substring_s(ichart_command,start_pos,Gpos-start_pos)
 							,context.get_tmp_path_s(context.dir_s)+context.job_s+processContext.window_s
-							+cmd2_s+opt3_si+(csv_file_no++)
+							+context.mm_s+cmd2_s+opt3_si+(csv_file_no++)
 							+".TXT"
 							,"OT"
 							,""
@@ -690,7 +691,7 @@ public partial class ii_section_l{
 							,""
 							,opt4_si
 							,context.get_tmp_path_s(context.dir_s)+context.job_s+processContext.window_s
-							+cmd2_s+opt3_si+"1.TXT"
+							+context.mm_s+cmd2_s+opt3_si+"1.TXT"
 							,"OT"
 							,""
 						)){
@@ -704,7 +705,7 @@ public partial class ii_section_l{
 		}
 		Gpos=1;
 		// The list has files 1 through csv_file_no-1, separated by spaces. It is built with
-		// context.mm_s inserted, while the export paths above do not include it.
+		// context.mm_s inserted, as in the export paths above.
 		for(;Gpos < csv_file_no;Gpos++){
 			files_s+=context.get_tmp_path_s(context.dir_s)+context.job_s+processContext.window_s+context.mm_s+cmd2_s+opt3_si+Gpos+".TXT ";
 		}
