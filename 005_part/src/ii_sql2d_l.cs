@@ -91,7 +91,6 @@ if (!sql2_z_n.equal_b(login_si, "")     &&        sql2_z_n.equal_b(sql2_z_n.db_c
 string connection2_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 //sql
 if (SQL2_OFF == sql2_sw_sql) {
-	sql2_sw_sql = SQL2_ON;
 	connection2_s = connection2_s + "User ID=" + sql2_user_id_s + ";Password=" + passwd_si
      + ";";
 	exception_s = "ConnectionString";
@@ -101,6 +100,7 @@ if (SQL2_OFF == sql2_sw_sql) {
 	exception_s = "CreateComand()";
 	Command_n = Connection_n.CreateCommand();
 	Command_n.CommandTimeout = sql2_z_n.timeout_sql;
+	sql2_sw_sql = SQL2_ON;
 }
 //command_si
 if (sql2_z_n.starts_with_b(command_si, "FILE")) {
@@ -319,8 +319,10 @@ if (1 == sql2_sw_transaction) {
 		}
 	}
 	catch (System.Exception dummy) {
+		sql2_z_n.err_s = sql2_z_n.message_s(dummy);
+		rc = sql2_z_n.SW_ERROR;
 	}
-	// The flag is cleared even if Commit or Rollback throws, and that exception is ignored.
+	// The flag is cleared even if Commit or Rollback throws, and that case returns an error.
 	sql2_sw_transaction = 0;
 }
 return rc;
