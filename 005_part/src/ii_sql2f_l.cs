@@ -67,7 +67,7 @@ sql2_user_id_s = user_id_si;
 //【RESTORE DB】
 if (sql2_z_n.equal_b(sql2_z_n.db_c, 'I','D')) {
 	// The restore name is moved out of the session, so a request applies to one connection only.
-	// Later calls see an empty session value and keep the stored name.
+	// Later calls see an empty session value and reopen the connection without the name.
 	sql2_restore_db_s          = sql2_z_mt_n.restore_db_s;
 	sql2_z_mt_n.restore_db_s   = "";
 }
@@ -87,13 +87,13 @@ if (!sql2_z_n.equal_b(login_si, "")     &&        sql2_z_n.equal_b(sql2_z_n.db_c
 string connection2_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 //sql
 if (SQL2_OFF == sql2_sw_sql) {
-	sql2_sw_sql = SQL2_ON;
 	connection2_s = connection2_s + "User ID=" + sql2_user_id_s + ";Password=" + passwd_si
      + ";";
 	exception_s = "ConnectionString";
 	Connection_n.ConnectionString =     connection2_s;
 	exception_s = "Open()";
 	Connection_n.Open();
+	sql2_sw_sql = SQL2_ON;
 	exception_s = "CreateComand()";
 	Command_n = Connection_n.CreateCommand();
 	Command_n.CommandTimeout = sql2_z_n.timeout_sql;
@@ -302,8 +302,10 @@ if (1 == sql2_sw_transaction) {
 		}
 	}
 	catch (System.Exception dummy) {
+		sql2_z_n.err_s = (sql2_z_n.COMMIT == commit_ii ? "Commit():" : "Rollback():") + sql2_z_n.message_s(dummy);
+		rc = sql2_z_n.SW_ERROR;
 	}
-	// The flag is cleared even when Commit or Rollback throws, and that exception is swallowed.
+	// The flag is cleared even when Commit or Rollback throws, and that failure is returned as an error.
 	sql2_sw_transaction = 0;
 }
 return rc;
