@@ -81,9 +81,8 @@ public class ii_sql2h_l {
 			}
 			string s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 			if (SQL2_OFF == sql2_sw_sql) {
-				// Set before Open(); a failing Open() still leaves the instance marked as
-				// connected.
-				sql2_sw_sql		= SQL2_ON;
+				// Set only after Open() and CreateCommand() succeed; a failing Open() leaves the
+				// instance marked as not connected.
 				// Values are wrapped in double quotes, and the password is passed without the
 				// sql_char_s conversion the DB2 adapter uses.
 				s				= s + "userid=\"" + sql2_user_id_s + "\";password=\"" + passwd_si +"\";";
@@ -94,6 +93,7 @@ public class ii_sql2h_l {
 				exception_s		= "CreateComand()";
 				Command_n		= Connection_n.CreateCommand();
 				Command_n.CommandTimeout = sql2_z_n.timeout_sql;
+				sql2_sw_sql		= SQL2_ON;
 			}
 			if (sql2_z_n.starts_with_b(command_si,"FILE")) {
 				sql2_sw_file	= SQL2_ON;
@@ -263,6 +263,7 @@ public class ii_sql2h_l {
 	//==========================================================
 	public int transaction(int commit_ii, string s_i) { // H-A132125 BEGIN TRANSACTION
 		if (sql2_z_n.NOT_TRANSACTION == commit_ii) return 0;
+		int rc = 0;
 		if (1 == sql2_sw_transaction) {
 			try {
 				if (sql2_z_n.COMMIT == commit_ii) {
@@ -272,11 +273,14 @@ public class ii_sql2h_l {
 					sql2_z_mt_n.trace_v(0,":#####(ROLLBACK TRANSACTION)" + s_i + "#####:");
 					Transaction_n.Rollback();
 				}
-			} catch(System.Exception) { }
-			// Cleared even when Commit/Rollback throws; the return value is always 0.
+			} catch(System.Exception e_ki) {
+				sql2_z_n.err_s = "transaction:"+ sql2_z_n.message_s(e_ki);
+				rc = sql2_z_n.SW_ERROR;
+			}
+			// Cleared even when Commit/Rollback throws; a failure returns SW_ERROR.
 			sql2_sw_transaction = 0;
 		}
-		return 0;
+		return rc;
 	}
 	//==========================================================
 	public void close_v(int commit_ii) {
