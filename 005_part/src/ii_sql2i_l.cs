@@ -88,14 +88,14 @@ public class ii_sql2i_l {
 			}
 			string s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 			if (SQL2_OFF == sql2_sw_sql) {
-				// The flag is set before Open(), so if Open() throws the instance still counts as
-				// connected and the next close_v will try to close it.
-				sql2_sw_sql		= SQL2_ON;
+				// The flag is set only after Open() succeeds, so a failed Open() is retried on the
+				// next call.
 				s				= s + "User ID=" + sql2_user_id_s + ";Password=" + sql2_z_mt_n.sql_char_s(passwd_si) +";";
 				exception_s		= "ConnectionString";
 				Connection_n.ConnectionString	= s;
 				exception_s		= "Open()";
 				Connection_n.Open();
+				sql2_sw_sql		= SQL2_ON;
 				exception_s		= "CreateComand()";
 				Command_n		= Connection_n.CreateCommand();
 				Command_n.CommandTimeout = sql2_z_n.timeout_sql;
@@ -281,6 +281,7 @@ public class ii_sql2i_l {
 	//==========================================================
 	public int transaction(int commit_ii, string s_i) { // H-A132125 BEGIN TRANSACTION
 		if (sql2_z_n.NOT_TRANSACTION == commit_ii) return 0;
+		int rc = 0;
 		if (1 == sql2_sw_transaction) {
 			try {
 				if (sql2_z_n.COMMIT == commit_ii) {
@@ -290,12 +291,18 @@ public class ii_sql2i_l {
 					sql2_z_mt_n.trace_v(0,":#####(ROLLBACK TRANSACTION)" + s_i + "#####:");
 					Transaction_n.Rollback();
 				}
-			} catch(System.Exception) { }
-			// The flag is cleared even if Commit or Rollback throws, and the method always returns
-			// 0, so callers' error branches never trigger.
+			} catch(DB2Exception e_ki) {
+				sql_error(e_ki);
+				rc = sql2_z_n.SW_ERROR;
+			} catch(System.Exception e_ki) {
+				sql2_z_n.err_s = sql2_z_n.message_s(e_ki);
+				rc = sql2_z_n.SW_ERROR;
+			}
+			// The flag is cleared even if Commit or Rollback throws; a failure is returned as
+			// SW_ERROR.
 			sql2_sw_transaction = 0;
 		}
-		return 0;
+		return rc;
 	}
 	//==========================================================
 	public void close_v(int commit_ii) {
