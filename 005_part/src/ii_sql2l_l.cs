@@ -98,11 +98,13 @@ public ii_sql2l_l(ii_z_l z_ni,ii_z_mt_l z_mt_ni){
   // restore_db_s is placed as-is between the two fixed parts, so if it is not empty it must be a
   // complete "key=value;" fragment.
   String connection_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s ;
-  // The flag is set before Open(). If Open throws, the flag stays ON with Command_n unset, and
-  // later calls skip this block.
+  // The flag is set only after Open() and CreateCommand() succeed, so a failed connect is
+  // retried on the next call.
   if ( SQL2_OFF==sql2_sw_sql ){                                                       // Se non è stata iniziata la connessione al database
-   sql2_sw_sql = SQL2_ON;
-   connection_s = connection_s + "User ID="+sql2_user_id_s+";Password="+passwd_si+";";
+   MySql.Data.MySqlClient.MySqlConnectionStringBuilder csb_n = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(connection_s);
+   csb_n.UserID = sql2_user_id_s;
+   csb_n.Password = passwd_si;
+   connection_s = csb_n.ConnectionString;
    exception_s = "ConnectionString";
    Connection_n.ConnectionString=connection_s;                                              // open              conn.
    exception_s = "Open()";                                        
@@ -110,6 +112,7 @@ public ii_sql2l_l(ii_z_l z_ni,ii_z_mt_l z_mt_ni){
    exception_s = "CreateComand()";
    Command_n=Connection_n.CreateCommand();                                                   // set command. 
    Command_n.CommandTimeout=sql2_z_n.timeout_sql;
+   sql2_sw_sql = SQL2_ON;
   }
   if ( sql2_z_n.starts_with_b(command_si,"FILE") ){
     sql2_sw_file=SQL2_ON;
@@ -339,7 +342,9 @@ public int transaction(int commit_ii,string s_i){                               
     Transaction_n.Rollback();                                    
    }
   }  
-  catch ( Exception ){ 
+  catch ( Exception ex ){ 
+   sql2_z_n.err_s = sql2_z_n.message_s(ex) ;
+   rc = sql2_z_n.SW_ERROR ;
   }
   sql2_sw_transaction = SQL2_OFF ;
  } 
