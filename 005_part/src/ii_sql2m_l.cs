@@ -93,10 +93,12 @@ String temp;
   // fragment.
   String connection_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s ;
   if ( SQL2_OFF==sql2_sw_sql ){                                                       // Se non è stata iniziata la connessione al database
-   sql2_sw_sql = SQL2_ON;
    // Unlike the MySQL variant, the password goes through sql_char_s before it enters the
    // connection string.
-   connection_s = connection_s + "User ID="+sql2_user_id_s+";Password="+sql2_z_mt_n.sql_char_s(passwd_si)+";";
+   System.Data.SqlClient.SqlConnectionStringBuilder csb_n = new System.Data.SqlClient.SqlConnectionStringBuilder(connection_s);
+   csb_n.UserID = sql2_user_id_s;
+   csb_n.Password = sql2_z_mt_n.sql_char_s(passwd_si);
+   connection_s = csb_n.ConnectionString;
    exception_s = "ConnectionString";
    Connection_n.ConnectionString=connection_s;                                              // open              conn.
    exception_s = "Open()";                                        
@@ -104,6 +106,7 @@ String temp;
    exception_s = "CreateComand()";
    Command_n=Connection_n.CreateCommand();                                                   // set command. 
    Command_n.CommandTimeout=sql2_z_n.timeout_sql;
+   sql2_sw_sql = SQL2_ON;
   }
   if ( sql2_z_n.starts_with_b(command_si,"FILE") ){
     sql2_sw_file=SQL2_ON;
@@ -206,7 +209,7 @@ String temp;
 					// NULL is returned as "".
 					if ( DataReader_n.IsDBNull(sql2_column) )
 					temp="";                                                                                              // 20180327 se il campo é null la variabile temp deve valere blank
-						else if ( -1!=sql2_z_n.index(dbtype_sx,DataReader_n.GetDataTypeName(sql2_column)) ){  // 20140214 per i tipi datetime bypassa la conversione di GetValue
+						else if ( -1!=sql2_z_n.index(dbtype_sx,DataReader_n.GetDataTypeName(sql2_column)) && typeof(DateTime)==DataReader_n.GetFieldType(sql2_column) ){  // 20140214 per i tipi datetime bypassa la conversione di GetValue
 						temp = sql2_z_n.date_time_s(DataReader_n.GetDateTime(sql2_column),0);  // 20140214
 						// DATE keeps only the first 8 characters of date_time_s.
 						if ( sql2_z_n.equal_b(DataReader_n.GetDataTypeName(sql2_column),"DATE") )  
@@ -315,7 +318,9 @@ public int transaction(int commit_ii,string s_i){                               
     Transaction_n.Rollback();                                    
    }
   }  
-  catch ( Exception ){ 
+  catch ( Exception e ){ 
+   sql2_z_n.err_s = "Commit/Rollback:"+sql2_z_n.message_s(e) ;
+   rc = sql2_z_n.SW_ERROR ;
   }
   sql2_sw_transaction = SQL2_OFF ;
  }
