@@ -136,7 +136,6 @@ public class ii_sql2o_l
    connection_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
    if (SQL2_OFF == sql2_sw_sql)
    {
-    sql2_sw_sql = SQL2_ON;
     // Credentials are added only when the connection is opened. A reused connection keeps the user
     // it was opened with.
     connection_s = connection_s + "User ID="+sql2_user_id_s+";"+"Password="+passwd_si+";";
@@ -144,6 +143,7 @@ public class ii_sql2o_l
     Connection_n.ConnectionString = connection_s;
     exception_s = "Open()";
     Connection_n.Open();
+    sql2_sw_sql = SQL2_ON;
     exception_s = "CreateComand()";
     Command_n = Connection_n.CreateCommand();
     Command_n.CommandTimeout = sql2_z_n.timeout_sql;
@@ -435,8 +435,7 @@ public class ii_sql2o_l
 
   if (sql2_z_n.NOT_TRANSACTION == commit_ii)
    return 0;
-  // Transaction errors are swallowed, and the flag is cleared either way. So this method always
-  // returns 0, and the error branches of the callers are never taken.
+  // Transaction errors are reported through the return value, and the flag is cleared either way.
   if (1 == sql2_sw_transaction)
   {
    try
@@ -452,7 +451,16 @@ public class ii_sql2o_l
      Transaction_n.Rollback();
     }
    }
-   catch(Exception){}
+   catch(OracleException e)
+   {
+    sql_error(e);
+    rc = sql2_z_n.SW_ERROR;
+   }
+   catch(Exception e)
+   {
+    sql2_z_n.err_s = "transaction:" + sql2_z_n.message_s(e);
+    rc = sql2_z_n.SW_ERROR;
+   }
    sql2_sw_transaction = 0;
   }
 
