@@ -119,13 +119,13 @@ public class ii_sql2p_l
    connection_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
    if (SQL2_OFF == sql2_sw_sql)
    {
-    sql2_sw_sql = SQL2_ON;
     // Credentials are added only on open. A reused connection keeps its original user.
     connection_s = connection_s + "User ID="+sql2_user_id_s+";"+"Password="+passwd_si+";";
     exception_s = "ConnectionString";
     Connection_n.ConnectionString = connection_s;
     exception_s = "Open()";
     Connection_n.Open();
+    sql2_sw_sql = SQL2_ON;
     exception_s = "CreateComand()";
     Command_n = Connection_n.CreateCommand();
     Command_n.CommandTimeout = sql2_z_n.timeout_sql;
@@ -385,7 +385,7 @@ public class ii_sql2p_l
 
   if (sql2_z_n.NOT_TRANSACTION == commit_ii)
    return 0;
-  // Errors from Commit or Rollback are swallowed and the flag is still cleared, so this returns 0.
+  // Errors from Commit or Rollback are reported through err_s and the return value, and the flag is still cleared.
   if (1 == sql2_sw_transaction)
   {
    try
@@ -401,7 +401,11 @@ public class ii_sql2p_l
      Transaction_n.Rollback();
     }
    }
-   catch(Exception){}
+   catch(Exception e)
+   {
+    sql2_z_n.err_s = "transaction:" + sql2_z_n.message_s(e);
+    rc = sql2_z_n.SW_ERROR;
+   }
    sql2_sw_transaction = 0;
   }
 
