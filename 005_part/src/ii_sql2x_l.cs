@@ -103,8 +103,6 @@ public class ii_sql2x_l {
       // The connection opens lazily on the first call, or after a close. The password is added
       // only here and is not kept in the stored connection strings.
       if (SQL2_OFF == sql2_sw_sql) {
-        sql2_sw_sql   = SQL2_ON;
-
         string hant1_connection_s = hant1_connection2_s+
                                     "UID="+sql2_user_id_s+
                                    ";PWD="+passwd_si+";";
@@ -118,6 +116,7 @@ public class ii_sql2x_l {
         exception_s               = "CreateComand()";
         Command_n                 = Connection_n.CreateCommand();
         Command_n.CommandTimeout  = sql2_z_n.timeout_sql;
+        sql2_sw_sql   = SQL2_ON;
       }
 
       if (sql2_z_n.starts_with_b(command_si,"FILE")) {
@@ -321,8 +320,8 @@ public class ii_sql2x_l {
     sql2_z_n.db_error_s = sql2_z_n.db_c+sql2_z_n.substring_s(e_ni.Message,i,i2-i);
   }
  /// <summary>
- /// Does nothing if no transaction is open. Commit or rollback failures are swallowed, and the flag
- /// is cleared either way, so rc is always 0.
+ /// Does nothing if no transaction is open. A commit or rollback failure sets err_s and returns
+ /// SW_ERROR, and the flag is cleared either way.
  /// </summary>
  public int transaction(int commit_ii,string s_i) {
     int rc = 0;
@@ -339,7 +338,10 @@ public class ii_sql2x_l {
 
           Transaction_n.Rollback();
         }
-      } catch(Exception) {}
+      } catch(Exception ex) {
+        sql2_z_n.err_s = sql2_z_n.message_s(ex);
+        rc = sql2_z_n.SW_ERROR;
+      }
 
       sql2_sw_transaction = 0;
     }
