@@ -563,8 +563,15 @@ public partial class ii_program_l {
       else if(z_n.get_c(s_si,i)=='*') {
         i_ii*=i1_ii;
       }
-      else {
+      else if(i1_ii==0) {
+        z_n.err_s="zero divide ("+s_si+")";
+        return(false);
+      }
+      else if(z_n.get_c(s_si,i)=='/') {
         i_ii/=i1_ii;
+      }
+      else {
+        i_ii%=i1_ii;
       }
     }
     else {
