@@ -934,7 +934,6 @@ public partial class ii_program_l
   }
   z_mt_n.sql_n.sql_close_v(z_n.COMMIT, 1);
   if(z_n.sw_return_sql == 2){
-    z_n.sw_return_sql = 0;
   this.main_v(Keys.Enter, false, 0);
   }
 }
