@@ -12,8 +12,8 @@ public partial class ii_section_l
     {
         int i, j;
         object value_o;
-        // The continuation flag is cleared only for a fresh statement, not when set_bi is true.
-        if (!set_bi) sw_continue_b = false;
+        // The continuation flag is cleared at the start of every statement.
+        sw_continue_b = false;
         sw_error = z_n.SW_OFF;
         error_s = "";
         while (true)
@@ -202,7 +202,7 @@ public partial class ii_section_l
                             // becomes empty. The key recorded here is the one _REGISTRY_WRITE
                             // later writes into.
                             Microsoft.Win32.RegistryKey r_key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(w2_s_n.s);
-                            w3_s_n.s = z_n.registry_s = r_key.GetValue(w_s_n.s).ToString();
+                            w3_s_n.s = z_n.registry_s = r_key.GetValue(w_s_n.s, "").ToString();
                             if (w3_s_n.s == null)
                             {
                                 w3_s_n.s = z_n.registry_s = "";
