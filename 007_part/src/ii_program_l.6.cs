@@ -640,10 +640,9 @@ public partial class ii_program_l
                     case "_VERSION2": unicode_s = CoreUtil.to_string_s(ii_version_l.VERSION2); type_i = KIND_SQL_COLUMN; break;
                     case "_W": case "_WW": case "_WX": unicode_s = _pmx_s(s_name_s,
                                 CoreUtil.real_test_s, CoreUtil.inp_out_s, job_permission_s, job_part_s); type_i = KIND_STR; break;
-                    // Here real_test_s is passed first and the name second, unlike the other
-                    // _pmx_s calls. The I/O character is read from index 3.
+                    // The I/O character is read from index 3.
                     case "_W_I": case "_W_INP": case "_W_O": case "_W_OUT": unicode_s = _pmx_s(
-                                CoreUtil.real_test_s, s_name_s, CoreUtil.substring_s(s_name_s, 3, 1), job_permission_s, job_part_s); type_i = KIND_STR; break;
+                                s_name_s, CoreUtil.real_test_s, CoreUtil.substring_s(s_name_s, 3, 1), job_permission_s, job_part_s); type_i = KIND_STR; break;
                     case "_W_REAL": case "_W_TEST": unicode_s = _pmx_s(s_name_s,
                                 CoreUtil.substring_s(s_name_s, 3, 4), CoreUtil.inp_out_s, job_permission_s, job_part_s); type_i = KIND_STR; break;
                     case "_W_REAL_I": case "_W_REAL_INP": case "_W_REAL_O": case "_W_REAL_OUT":
@@ -1464,7 +1463,7 @@ public partial class ii_program_l
                 {
                     unicode_s = "";
                     i = CoreUtil.to_int(CoreUtil.substring_s(s_name_s, 14), '-', 0, 1);
-                    if (!CoreUtil.return_b)
+                    if (CoreUtil.return_b)
                         if (0 < i && null != CoreUtil.parameter_sx &&
                             i - 1 < CoreUtil.count(CoreUtil.parameter_sx)) unicode_s =
                                 CoreUtil.parameter_sx[i - 1];
