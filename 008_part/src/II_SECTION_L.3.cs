@@ -300,7 +300,7 @@ public partial class ii_section_l
                         try
                         {
                             RegistryKey rk = Registry.LocalMachine.OpenSubKey(w2_s_n.s);
-                            w3_s_n.s = helper.registry_s = rk.GetValue(textBuffer.s).ToString();
+                            w3_s_n.s = helper.registry_s = rk.GetValue(textBuffer.s)?.ToString();
                             if (w3_s_n.s == null)
                             {
                                 w3_s_n.s = helper.registry_s = "";
