@@ -1292,10 +1292,9 @@ public partial class ii_program_l {
                 case "_W_INP":
                 case "_W_O":
                 case "_W_OUT":
-                    // In this call the argument order differs from the neighbouring cases:
-                    // real_test_s comes first and the key second. Character 3 of the key ('I' or
-                    // 'O') is passed as the input/output mark.
-                    value_s = _pmx_s(Str.real_test_s, key_s, Str.substring_s(key_s, 3, 1), job_permission_s, job_part_s);
+                    // As in the neighbouring cases, the key comes first and real_test_s second.
+                    // Character 3 of the key ('I' or 'O') is passed as the input/output mark.
+                    value_s = _pmx_s(key_s, Str.real_test_s, Str.substring_s(key_s, 3, 1), job_permission_s, job_part_s);
                     level = level_text;
                     break;
                 case "_W_REAL":
@@ -2307,8 +2306,8 @@ public partial class ii_program_l {
                         value_s = (string) Str.get_n(sql0_a, i);
                     }
                     // Values are stored row by row, so the column position is (index % columns) +
-                    // 1. This fails with a division by zero if the column count is 0.
-                    i = 1 + i % sql_column_cnt_ix[0];
+                    // 1. When the column count is 0 no type is taken.
+                    i = sql_column_cnt_ix[0] != 0 ? 1 + i % sql_column_cnt_ix[0] : Str.count(data_a);
                     if (Str.count(data_a) > i) {
                         type_c_ni.c = Str.get_c(((ii_data_l) Str.get_n(data_a, i)).type1_s, 0);
                     }
