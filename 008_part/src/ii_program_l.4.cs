@@ -314,7 +314,9 @@ public bool compute_b( ResultBox i_ni, String s_si ) {
 		     if ( ( c = Tools.get_c( s_si,index_i )) == '+' ) { number1 = number1+number2; }
 		else if ( c                                == '-' ) { number1 = number1-number2; }
 		else if ( c                                == '*' ) { number1 = number1*number2; }
-		else                                               { number1 = number1/number2; }
+		else if ( number2                          == 0   ) { Tools.err_s = "zero divide (" + s_si + ")"; return false; }
+		else if ( c                                == '/' ) { number1 = number1/number2; }
+		else                                               { number1 = number1%number2; }
 	} else {
 		if ( ! get_data_b( num1_n, num2_n, s_si ) ) {
 			Tools.err_s = "not found (data name) (" + s_si + ") ";
@@ -341,9 +343,9 @@ public bool compute_b( ResultBox i_ni, String s_si ) {
 /// </summary>
 public int section( String kind_si,int cnt_ii) {
 	int i_i = 0;
-	save_now_kind_s = now_kind_s;
-	save_now_a = now_a;
-	save_now_cnt = now_cnt;
+	var own_kind_s = save_now_kind_s = now_kind_s;
+	var own_a = save_now_a = now_a;
+	var own_cnt = save_now_cnt = now_cnt;
 	now_kind_s = kind_si;
 	now_a = OtherItems;
 	now_cnt = cnt_ii;
@@ -360,9 +362,9 @@ public int section( String kind_si,int cnt_ii) {
 		modori_prog = Tools.prog_n.i;
 		modori_now_kind_s = kind_si;
 	}
-	now_kind_s = save_now_kind_s;
-	now_a = save_now_a;
-	now_cnt = save_now_cnt;
+	now_kind_s = own_kind_s;
+	now_a = own_a;
+	now_cnt = own_cnt;
 	return i_i;
 }
 
