@@ -197,7 +197,8 @@ public partial class ii_section_l {
     if (sw_data_b) {
       len_i  = 0;
       for (len_i = 0; len_i < z_n.count(data_a); len_i++) {
-        s2_s    = s2_s + "," + (string)z_n.get_n(data_a, len_i);
+        s2_s    = s2_s + s1_s + (string)z_n.get_n(data_a, len_i);
+        s1_s    = ",";
       }
     }
     s2_s   += ")";
