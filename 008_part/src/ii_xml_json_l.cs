@@ -112,8 +112,8 @@ public class ii_xml_json_l
                 if (xml_json_begin == 0)
                 {
                     //***********************
-                    if (cc == '"') { if (sw_quote == 2) { } else { sw_quote = (sw_quote==0 ? 1 : 0); } }
-                    else if (cc == '\'') { if (sw_quote == 1) { } else { sw_quote = (sw_quote==0 ? 2 : 0); } }
+                    if (VALUE2 == psw && cc == '"') { if (sw_quote == 2) { } else { sw_quote = (sw_quote==0 ? 1 : 0); } }
+                    else if (VALUE2 == psw && cc == '\'') { if (sw_quote == 1) { } else { sw_quote = (sw_quote==0 ? 2 : 0); } }
                     // Inside double quotes a single quote is plain text, and the other way round.
                     // Markup characters are only acted on outside both kinds of quote.
                     if (sw_quote == 0)
@@ -209,6 +209,11 @@ public class ii_xml_json_l
                                         now_level = level = 1;
                                         psw = KEY_CHK; 
                                     } 
+                                    else
+                                    {
+                                        psw = NOT;
+                                        now_level = -1;
+                                    }
                                     continue;
                                 }
                                 else if (VALUE2 == psw)
@@ -259,7 +264,7 @@ public class ii_xml_json_l
 
                     // Set after the quote test above, so the character following a backslash never
                     // toggles the quote state. An escaped quote stays inside its string.
-                    if (cc == '\\') {skip_qute = 1;}
+                    else if (cc == '\\') {skip_qute = 1;}
                     //***********************
                     if (sw_quote == 0)
                     {
