@@ -47,6 +47,11 @@ public class TextTests
         Assert.Equal(0, x_n.xml_json_run());
         Assert.Equal(1, x_n.xml_json);
         Assert.Equal("Taro", x_n.xml_json_data_a[0]);
+
+        // An apostrophe in text and a line break after an unrequested tag are plain text.
+        x_n = parse(z_n, "<LIST>\n<OTHER>\n<NAME>O'Brien</NAME>\n</OTHER></LIST>", 0, "W.NAME");
+        Assert.Equal(1, x_n.xml_json);
+        Assert.Equal("O'Brien", x_n.xml_json_data_a[0]);
     }
 
     [Fact]
@@ -56,6 +61,8 @@ public class TextTests
         ii_xml_json_l x_n = parse(z_n, "{\"name\": \"Ta\\\"ro\", \"age\": 20, \"list\": [1, 2]}", 1, "W.NAME", "W.AGE");
         Assert.Equal(1, x_n.xml_json);
         Assert.Equal(new object[] { "Ta\"ro", "20" }, x_n.xml_json_data_a.ToArray());
+        x_n = parse(z_n, "{\"name\": \"C:\\\\tmp\\\\\", \"age\": 20}", 1, "W.NAME", "W.AGE");
+        Assert.Equal(new object[] { "C:\\tmp\\", "20" }, x_n.xml_json_data_a.ToArray());
 
         ii_xml_json_l none_n = new ii_xml_json_l(z_n, "{}", 1);
         Assert.Equal(1, none_n.xml_json_run());

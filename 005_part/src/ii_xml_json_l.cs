@@ -115,10 +115,10 @@ public class ii_xml_json_l {
         //This Line do not anything
       } else {
         if (0 == xml_json_begin) {
-          // In XML mode only one kind of quote is open at a time. The other quote character inside
-          // it is plain text.
-          if ('"' == c)       { if (2 != sw_quote) sw_quote = (0 == sw_quote)? 1:0; }
-          else if ('\'' == c) { if (1 != sw_quote) sw_quote = (0 == sw_quote)? 2:0; }
+          // In XML mode quotes count only in an attribute value, and only one kind of quote is
+          // open at a time. The other quote character inside it is plain text.
+          if (VALUE2 == psw && '"' == c)       { if (2 != sw_quote) sw_quote = (0 == sw_quote)? 1:0; }
+          else if (VALUE2 == psw && '\'' == c) { if (1 != sw_quote) sw_quote = (0 == sw_quote)? 2:0; }
 
           if (0 == sw_quote) { 
             if (KEY_CHK == psw) {
@@ -173,7 +173,7 @@ public class ii_xml_json_l {
               } else if ('>' == c) {
                 if (KEY == psw) {
                            if (key_b()) { psw = KEY_CHK;     level = now_level = 1;
-                } continue;
+                } else { psw = NOT;           now_level = -1;        } continue;
                 }
                 else if (VALUE2 == psw) { value_b(name2_cnt); psw = VALUE;    continue; }
                 else if (KEY_END == psw) {
@@ -203,7 +203,7 @@ public class ii_xml_json_l {
           if      (1   == skip_qute) skip_qute = 0;
           else if ('"' == c) sw_quote = (0 == sw_quote)? 1:0;
 
-          if       ('\\'   == c) skip_qute = 1;
+          else if  ('\\'   == c) skip_qute = 1;
           if (0 == sw_quote) {
             if      ('{' == c || '[' == c) level++;
 
