@@ -37,6 +37,8 @@ public class BatchTests
         Assert.Equal(0, run_ii(root, Path.Combine(Root.dir, "examples", "COPYJOB.TXT"), out err));
         Assert.Equal("1,A1,APPLE,50\n2,B2,BANANA,150\n3,C3,\"CHERRY, RED\",300\nTOTAL,3,2\n",
                      File.ReadAllText(Path.Combine(root, "I", "TMP", "OUT.CSV")));
+        Assert.True(0 == job_i(root, "=SET{WFA=1.5};\n=COMPUTE{WFA+=2.25};\n=WRITE_OPEN{OUT,F.CSV,OT,U,UTF-8};\n=WRITE{OUT,WFA};\n=WRITE_CLOSE{OUT};\n", out err), err);
+        Assert.Equal("3.75\n", tmp_s(root, "F.CSV"));
     }
 
     [Fact]

@@ -67,9 +67,11 @@ public partial class ii_section_l // section
             if(c2 == 'F')
             {
                 dm1 = z_n.to_double_o(s1.s,1,0);
-                return 5;
             }
-            ddlm1 = z_n.to_decimal_d(s1.s,c2,z_n.decimal_d(0),1);
+            else
+            {
+                ddlm1 = z_n.to_decimal_d(s1.s,c2,z_n.decimal_d(0),1);
+            }
             if(z_n.return_b == false)
             {
                 return 5;
@@ -466,7 +468,7 @@ public partial class ii_section_l // section
                 }
             }
         drs_s = drs_s + " FROM " + opt2_si + " I WHERE NOT EXISTS(SELECT " + z_n.dot_string_s(ka_sx[0]) + " FROM " + opt1_si;
-            ws_s.s = (z_n.db_c != 'P' ? " O" : "") + " WHERE ";
+            ws_s.s = (z_n.equal_b(z_n.db_c,'P','F') == false ? " O" : "") + " WHERE ";
             for(int i = 0;i < z_n.count(ka_sx);++i)
             {
                 string s = ka_sx[i];
