@@ -25,8 +25,8 @@ public class SetupTests
         string name = "II_TEST_" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
         Assert.True(0 == file_job_i(root, "=SET{_SETUP='S1',_PASSWORD64_CHECK='" + new string('A', 64) + "'};\n=SET{_REGISTRY_WRITE='" + name
             + "'+'blue'};\n=SET{_REGISTRY=''+'" + name + "'};\n=WRITE_OPEN{OUT,S.CSV,OT,U,UTF-8};\n=WRITE{OUT,_SETUP,_REGISTRY,_PASSWORD64_CHECK};\n"
-            + "=WRITE_CLOSE{OUT};\n=SET{_SERVER_NAME='NEWHOST'};\n=WRITE_SYSTEM{" + new string('A', 64) + "};\n", out err), err);
-        Assert.Equal("S1,blue,NG\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "S.CSV")));
+            + "=SET{_REGISTRY=''+'" + name + "_NONE'};\n=WRITE{OUT,'[',_REGISTRY,']'};\n=WRITE_CLOSE{OUT};\n=SET{_SERVER_NAME='NEWHOST'};\n=WRITE_SYSTEM{" + new string('A', 64) + "};\n", out err), err);
+        Assert.Equal("S1,blue,NG\n[,,]\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "S.CSV")));
         Assert.Equal("", File.ReadAllText(Path.Combine(root, "I", "BIN", "NEWHOST_II.I")));
     }
 

@@ -262,9 +262,9 @@ public partial class ii_section_l
           case "_REGISTRY":
             try
             {
-              // w2 is the HKLM subkey and w_s_n the value name. A missing key or value throws here
-              // and is caught below, not by the null test.
-              w3_s_n.s = z_n.registry_s = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(w2_s_n.s).GetValue(w_s_n.s).ToString();
+              // w2 is the HKLM subkey and w_s_n the value name. A missing key throws here and is
+              // caught below; a missing value gives null, which the null test turns into empty.
+              w3_s_n.s = z_n.registry_s = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(w2_s_n.s).GetValue(w_s_n.s)?.ToString();
               if (w3_s_n.s == null)
                 w3_s_n.s = z_n.registry_s = "";
             }
