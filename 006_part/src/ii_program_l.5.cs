@@ -824,8 +824,8 @@ public partial class ii_program_l
 			// The value list is flat, row after row. The column is 1 + index % column count, and
 			// it is used only to report that column's type. With 3 columns, _SQL_VALUE_5 reads
 			// entry 4 and takes the type of column 2. Past the end, the value is empty and the
-			// undecremented number is used.
-			i = 1 + i % sql_column_cnt_ix[0];
+			// undecremented number is used. With no columns (no query yet) no type is taken.
+			i = 0 != sql_column_cnt_ix[0] ? 1 + i % sql_column_cnt_ix[0] : z_n.count(data_a);
 			if (z_n.count(data_a) > i) { type_c_ni.c = z_n.get_c(((ii_data_l )z_n.get_n(data_a, i)).type1_s, 0); }
 			stage = st_text; break;
 		}
@@ -961,7 +961,7 @@ public partial class ii_program_l
 						i = z_n.to_int(z_n.substring_s(key_s, 12), '-', 0, 1);
 						if (z_n.length(key_s) > 12 && z_n.return_b) { if (1 > i) { return set_data_err_b(s2_si); } } else { return set_data_err_b(s2_si); }
 						if (z_n.count(prog_n.sql0_a) >= i) { i = i - 1; value_s = (string )z_n.get_n(prog_n.sql0_a, i); }
-						i = 1 + i % prog_n.sql_column_cnt_ix[0];
+						i = 0 != prog_n.sql_column_cnt_ix[0] ? 1 + i % prog_n.sql_column_cnt_ix[0] : z_n.count(prog_n.data_a);
 						if (z_n.count(prog_n.data_a) > i) { type_c_ni.c = z_n.get_c(((ii_data_l )z_n.get_n(prog_n.data_a, i)).type1_s, 0); } break;
 					} else if (z_n.equal_b(key_s, "$_SQL_COUNT")) { value_s = "" + prog_n.sql_record_cnt_ix[0]; stage = st_number; break; } else if (z_n.equal_b(key_s, "$_SQL_COLUMN")) { value_s = "" + prog_n.sql_column_cnt_ix[0]; stage = st_number; break; } } break;
 			} return set_data_err_b(s2_si); } if (z_n.starts_with_b(key_s, "#")) { if (z_mt_n.program_c == 'T' && z_n.sw_cgi == 0) { z_n.err_s = "bad (data name time-job #..) (" + s2_si + ")"; return false; } find_name_i = i; bool found_b = find_name_b(key_s, z_n.common_a); i = find_name_i; item_n = find_name_data_n;
