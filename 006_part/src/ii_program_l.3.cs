@@ -359,7 +359,8 @@ public partial class ii_program_l
 				}
 				else
 				{
-					join_key_s+=z_n.trim_s(z_n.substring_s(z_n.prog_s_n.s,z_n.prog_n.i));
+					string line_key_s=z_n.trim_s(z_n.substring_s(z_n.prog_s_n.s,z_n.prog_n.i));
+					join_key_s+=(z_n.equal_b(join_key_s,"") || z_n.ends_with_b(join_key_s,",") || z_n.starts_with_b(line_key_s,",")?"":",")+line_key_s;
 					sx=z_n.split_sx(join_key_s,',');
 					if (z_n.count(sx)>z_n.count(join_key_my_a))
 					{
