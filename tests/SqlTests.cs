@@ -84,6 +84,14 @@ public class SqlTests
             q.sql_usr("INSERT INTO " + t + "(CODE,PRICE)VALUES('D4',40)", "DBO");
             q.sql_usr("DELETE FROM " + t + " WHERE CODE='A1'", "DBO");
             q.sql_usr("ROLLBACK TRANSACTION", "DBO");
+            if (db_c == 'P')
+            {
+                // A commit that the server refuses is an error.
+                q.sql_usr("ALTER TABLE " + t + " ADD UNIQUE (CODE) DEFERRABLE INITIALLY DEFERRED", "DBO");
+                q.sql_usr("BEGIN TRANSACTION", "DBO");
+                q.sql_usr("INSERT INTO " + t + "(CODE,PRICE)VALUES('B2',50)", "DBO");
+                Assert.NotEqual(0, q.sql_usr("COMMIT TRANSACTION", "DBO"));
+            }
 
             Assert.Equal(0, q.sql_usr("SELECT CODE,PRICE FROM " + t + " ORDER BY CODE", "DBO"));
             Assert.Equal("[A1][11.00][B2][21.00][C3][30.00]", rows_s(q.sql_a));
@@ -103,6 +111,14 @@ public class SqlTests
         Assert.Equal("NOT_EXIST", z_mt_n.z_n.db_i_error_s);
         Assert.Contains("NO_SUCH_TABLE", z_mt_n.z_n.err_s.ToUpper());
         Assert.Equal(sql_s, z_mt_n.z_n.err3_s);
+        z_mt_n.sql_n.sql_close_v(z_mt_n.z_n.COMMIT, 0);
+
+        // A connection that could not be opened is opened again on the next call.
+        string password_s = z_mt_n.z_n.password_real_s;
+        z_mt_n.z_n.password_real_s = "wrong";
+        Assert.NotEqual(0, z_mt_n.sql_n.sql_dbo_zzzz("SELECT 1"));
+        z_mt_n.z_n.password_real_s = password_s;
+        Assert.True(0 == z_mt_n.sql_n.sql_dbo_zzzz("SELECT 1"), z_mt_n.z_n.err_s);
         z_mt_n.sql_n.sql_close_v(z_mt_n.z_n.COMMIT, 0);
     }
 
