@@ -9,7 +9,7 @@ class ixroot_l
         int n;
 
         // Every argument after the first, quoted when needed, each followed by a space: {"x","a","b"} gives "a b ".
-        for (n=1; arg_sxi.Length > n; ++n) s_func=s_func + QuoteArg(arg_sxi[n]) + " ";
+        for (n=1; arg_sxi.Length > n; ++n) s_func=s_func + quote_s(arg_sxi[n]) + " ";
         System.Console.WriteLine("I?ROOT??.EXE " + ((arg_sxi.Length==0) ? "" : arg_sxi[0]) + " " + s_func);
         try
         {
@@ -24,20 +24,20 @@ class ixroot_l
 
     }
 
-    private static string QuoteArg(string a)
+    private static string quote_s(string arg_si)
     {
-        if (a.Length > 0 && a.IndexOfAny(new char[] {' ','\t','\n','\v','"'}) < 0) return a;
-        System.Text.StringBuilder b=new System.Text.StringBuilder("\"");
-        int bs=0;
-        foreach (char c in a)
+        if (arg_si.Length > 0 && arg_si.IndexOfAny(new char[] {' ','\t','\n','\v','"'}) < 0) return arg_si;
+        System.Text.StringBuilder quoted_n=new System.Text.StringBuilder("\"");
+        int backslash_i=0;
+        foreach (char c in arg_si)
         {
-            if (c=='\\') { ++bs; continue; }
-            if (c=='"') b.Append('\\', bs*2+1);
-            else b.Append('\\', bs);
-            bs=0;
-            b.Append(c);
+            if (c=='\\') { ++backslash_i; continue; }
+            if (c=='"') quoted_n.Append('\\', backslash_i*2+1);
+            else quoted_n.Append('\\', backslash_i);
+            backslash_i=0;
+            quoted_n.Append(c);
         }
-        b.Append('\\', bs*2).Append('"');
-        return b.ToString();
+        quoted_n.Append('\\', backslash_i*2).Append('"');
+        return quoted_n.ToString();
     }
 }
