@@ -7,7 +7,7 @@ public class LauncherTests
     // Runs the built launcher under Mono as a user runs it; returns its output lines.
     static string[] run_ixroot(string args)
     {
-        string exe = Path.Combine(Root.dir, "001_part", "bin", "Debug", "net48", "ixroot.exe");
+        string exe = Path.Combine(Root.dir, "ixroot", "bin", "Debug", "net48", "ixroot.exe");
         var psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true };
         using (var p = Process.Start(psi))
         {
