@@ -99,16 +99,16 @@ public class ii_sql2x_l {
         }
       }
 
-      string   hant1_connection2_s = sql2_connection1_s+sql2_restore_db_s+sql2_connection2_s;
+      string   connection2_s = sql2_connection1_s+sql2_restore_db_s+sql2_connection2_s;
       // The connection opens lazily on the first call, or after a close. The password is added
       // only here and is not kept in the stored connection strings.
       if (SQL2_OFF == sql2_sw_sql) {
-        string hant1_connection_s = hant1_connection2_s+
+        string connection_s = connection2_s+
                                     "UID="+sql2_user_id_s+
                                    ";PWD="+passwd_si+";";
         // exception_s names the current step so that a non-ODBC exception reports where it failed.
         exception_s               = "ConnectionString";
-        Connection_n.ConnectionString = hant1_connection_s;
+        Connection_n.ConnectionString = connection_s;
 
         exception_s               = "Open()";
         Connection_n.Open();
@@ -172,22 +172,22 @@ public class ii_sql2x_l {
       // Small state machine. 0 reads result set metadata, 1 fetches the next row, 2 fetches the
       // next column of the current row.
       int
-      hant1_sw               = 0,
-      hant1_sw_read          = 0,
-      hant1_sw_column_begin  = 1,
-      hant1_sw_column_end    = 2,
-      hant1_db_column_cnt_old= 0;
+      sw               = 0,
+      sw_read          = 0,
+      sw_column_begin  = 1,
+      sw_column_end    = 2,
+      db_column_cnt_old= 0;
 
       sql2_z_n.db_column_cnt = 0;
       do {
-        if (hant1_sw == hant1_sw_read) {
+        if (sw == sw_read) {
           sql2_z_n.db_column_cnt = DataReader_n.FieldCount;
           // Every result set of a multi-result batch must have as many columns as the first one.
           // Otherwise the call fails, because the flat output could no longer be split into rows.
-          if (0 == hant1_db_column_cnt_old) hant1_db_column_cnt_old = sql2_z_n.db_column_cnt;
+          if (0 == db_column_cnt_old) db_column_cnt_old = sql2_z_n.db_column_cnt;
           else
-            if (hant1_db_column_cnt_old != sql2_z_n.db_column_cnt) {
-            sql2_z_n.err_s = "column count error ("+hant1_db_column_cnt_old+"!="+sql2_z_n.db_column_cnt+")";
+            if (db_column_cnt_old != sql2_z_n.db_column_cnt) {
+            sql2_z_n.err_s = "column count error ("+db_column_cnt_old+"!="+sql2_z_n.db_column_cnt+")";
             return error(sql_si);
           }
 
@@ -203,7 +203,7 @@ public class ii_sql2x_l {
         }
 
         exception_s                  ="Read()";
-        if (hant1_sw <= hant1_sw_column_begin) {
+        if (sw <= sw_column_begin) {
           // A sql_limit of 0 means no limit. fin() resets the limit, so it applies to one call
           // only.
           if (0 != sql2_z_n.sql_limit && sql2_z_n.sql_limit <= sql2_z_n.db_record_cnt) return fin();
@@ -212,7 +212,7 @@ public class ii_sql2x_l {
           if (!read) {
             exception_s                =  "NextResult()";
             if (DataReader_n.NextResult()) {
-              hant1_sw               = hant1_sw_read;
+              sw               = sw_read;
               continue;
             }
 
@@ -225,26 +225,26 @@ public class ii_sql2x_l {
         }
 
         if (sql2_column >= sql2_z_n.db_column_cnt) {
-          hant1_sw = hant1_sw_column_begin;
+          sw = sw_column_begin;
           continue;
         }
 
-        string hant1_get_s;
-        if (DataReader_n.IsDBNull(sql2_column)) hant1_get_s = "";
+        string get_s;
+        if (DataReader_n.IsDBNull(sql2_column)) get_s = "";
         else
           if (-1 != sql2_z_n.index(dbtype_sx,sql2_z_n.upper_s(DataReader_n.GetDataTypeName(sql2_column)))) {
-          hant1_get_s    = sql2_z_n.date_time_s(DataReader_n.GetDateTime(sql2_column),0);
-          if (sql2_z_n.equal_b(sql2_z_n.upper_s(DataReader_n.GetDataTypeName(sql2_column)),"DATE")) hant1_get_s = sql2_z_n.substring_s(hant1_get_s,0,8);
+          get_s    = sql2_z_n.date_time_s(DataReader_n.GetDateTime(sql2_column),0);
+          if (sql2_z_n.equal_b(sql2_z_n.upper_s(DataReader_n.GetDataTypeName(sql2_column)),"DATE")) get_s = sql2_z_n.substring_s(get_s,0,8);
         }
         else {
-          hant1_get_s    = sql2_z_n.trim_end_s(DataReader_n.GetValue(sql2_column).ToString());
+          get_s    = sql2_z_n.trim_end_s(DataReader_n.GetValue(sql2_column).ToString());
           // Binary columns are written as the decimal value of each byte joined with no separator,
           // for example {1,255} becomes "1255".
-          if (sql2_z_n.equal_b(hant1_get_s,"System.Byte[]")) {
-            hant1_get_s      = "";
+          if (sql2_z_n.equal_b(get_s,"System.Byte[]")) {
+            get_s      = "";
             Byte[] get_xbyte = (Byte[])DataReader_n.GetValue(sql2_column);
             for(int i=0;i<sql2_z_n.length(get_xbyte);i++){
-              hant1_get_s   += sql2_z_n.to_string_s((int)get_xbyte[i]);
+              get_s   += sql2_z_n.to_string_s((int)get_xbyte[i]);
             }
           }
         }
@@ -252,13 +252,13 @@ public class ii_sql2x_l {
         sql2_column++;
         if (SQL2_OFF == sql2_sw_file) {
           // List mode adds every field flat, so callers rebuild rows using db_column_cnt.
-          sql2_z_n.add_v(data_ai,hant1_get_s);
-          hant1_sw        = hant1_sw_column_end;
+          sql2_z_n.add_v(data_ai,get_s);
+          sw        = sw_column_end;
           continue;
         }
 
         ii_zz_l zz       = new ii_zz_l();
-        sql2_out_s      += sql2_z_n.csv_out_s(zz,hant1_get_s,file_si);
+        sql2_out_s      += sql2_z_n.csv_out_s(zz,get_s,file_si);
         // zz.s, filled by csv_out_s, separates fields. The line is written only after the last
         // column.
         if (sql2_column != sql2_z_n.db_column_cnt) sql2_out_s += zz.s;
@@ -266,7 +266,7 @@ public class ii_sql2x_l {
           if (!sql2_write_n.write_b(sql2_out_s)) return error(sql_si);
         }
 
-        hant1_sw = hant1_sw_column_end;
+        sw = sw_column_end;
       } while(true);
     }
     catch(System.Data.Odbc.OdbcException odbcex) {
