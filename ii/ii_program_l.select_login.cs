@@ -257,20 +257,20 @@ public partial class ii_program_l
 				+ " AND SYSTEM_SECURITY_MARK IN('PERSON','ADMIN','GUEST') AND Z_CANCEL=' '" ) ) return false;
 			// Exactly one matching person row is required. No row or a duplicate person both fail.
 			if( 1 != z_n.db_record_cnt ) return false;
+			// The error count defaults to 5 when it cannot be parsed. A count above 4 refuses login
+			// before the password is checked, in CGI mode too. In a window a count of 5 or a
+			// 'LIMIT' status runs ZZZZ010121 for the person.
+			i = z_n.to_int( (string)z_n.get_n(z_mt_n.sql_n.sql_a,5), '+', 5, 0 );
 			if( 0==z_n.sw_cgi ){
 				display_v( z_n.equal_b( (string)z_n.get_n(z_mt_n.sql_n.sql_a,4), "LIMIT" ) ? "Change Password"
 					: !z_n.equal_b( (string)z_n.get_n(z_mt_n.sql_n.sql_a,4), "" ) ? "Person " + z_n.date_time_edit_s((string)z_n.get_n(z_mt_n.sql_n.sql_a,4),1)
 					: "", 2, 10+((ii_data_l)z_n.get_n(z_n.security_a,PASSWORD)).column+z_mt_n.txt_password_cnt,17, z_n.equal_b( (string)z_n.get_n(z_mt_n.sql_n.sql_a,4), "" ) ? 'N' : 'R' );
-				// The error count defaults to 5 when it cannot be parsed. A count of 5 or a
-				// 'LIMIT' status runs ZZZZ010121 for the person, and a count above 4 refuses login
-				// before the password is checked. In CGI mode this block is skipped and i stays 0.
-				i = z_n.to_int( (string)z_n.get_n(z_mt_n.sql_n.sql_a,5), '+', 5, 0 );
 				if( 5 == i || z_n.equal_b( (string)z_n.get_n(z_mt_n.sql_n.sql_a,4), "LIMIT" ) )
 					z_mt_n.process_i("ZZZZ010121","ZZZZZZ_ARG_PERSON="+z_n.arg_set_s(person_s),"REAL");
 				display_v( i>0 ? (string)z_n.get_n(z_mt_n.sql_n.sql_a,5)+"/5" : "", 2, 6
 					+((ii_data_l)z_n.get_n(z_n.security_a,PASSWORD)).column+z_mt_n.txt_password_cnt,3, i<5 ? 'N' : 'R' );
-				if(4<i) return false;
 			}
+			if(4<i) return false;
 			// Any non-blank status means the login is refused: not yet begun, ended, or 'LIMIT'.
 			// This holds even after the password process was started.
 			if( !z_n.equal_b( (string)z_n.get_n(z_mt_n.sql_n.sql_a,4), "" ) ) return false;
@@ -282,13 +282,13 @@ public partial class ii_program_l
 			while( z_n.length(ss)<16 ) ss += " ";
 			if(!z_n.equal_b( p_s, ss ) )
 			{
+				// The stored count only grows while it is below 5, but the shown value is
+				// always one more. For example, a stored 2 shows "3/5", and 5 is shown in red.
+				if( i<5 )
+					z_mt_n.sql_n.sql_dbo_zzzz( "UPDATE "+z_mt_n.sql_n.m_real_dbo_zzzzzz_s()
+						+ "_I_SECURITY_TABLE SET " + set_s + ",SYSTEM_ERROR_COUNT=SYSTEM_ERROR_COUNT+1"
+						+ " WHERE SYSTEM_PERSON=" +  z_mt_n.sql_char_s(person_s) );
 				if( 0==z_n.sw_cgi ){
-					// The stored count only grows while it is below 5, but the shown value is
-					// always one more. For example, a stored 2 shows "3/5", and 5 is shown in red.
-					if( i<5 )
-						z_mt_n.sql_n.sql_dbo_zzzz( "UPDATE "+z_mt_n.sql_n.m_real_dbo_zzzzzz_s()
-							+ "_I_SECURITY_TABLE SET " + set_s + ",SYSTEM_ERROR_COUNT=SYSTEM_ERROR_COUNT+1"
-							+ " WHERE SYSTEM_PERSON=" +  z_mt_n.sql_char_s(person_s) );
 					display_v( (++i)+"/5",
 						2, 6+((ii_data_l)z_n.get_n(z_n.security_a,PASSWORD)).column+z_mt_n.txt_password_cnt,3, i<5 ? 'N' : 'R' );
 				}

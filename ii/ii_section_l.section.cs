@@ -822,6 +822,8 @@ cmp_next_i = cmp_first_i;
 else
 {
 cmp_next_i = cmp_second_i;
+w1_s_n.s = w2_s_n.s;
+type_cx[0] = type_cx[1];
 }
 }
 
@@ -1692,9 +1694,9 @@ sw = LOOP;
 continue;
 }
 
-// The name must not contain the directory separator, which keeps the delete inside the temporary
-// path.
-if (z_n.index(opt1_s, z_n.dir_s) != -1)
+// The name must not contain the directory separator nor be "..", which keeps the delete inside the
+// temporary path.
+if (z_n.index(opt1_s, z_n.dir_s) != -1 || z_n.equal_b(opt1_s, ".."))
 {
 z_n.err_s = "bad dir char \"" + z_n.dir_s + "\"";
 rc = z_n.SW_ERROR;
@@ -1718,7 +1720,7 @@ sw = LOOP;
 continue;
 }
 
-if (z_n.index(opt1_s, z_n.dir_s) != -1)
+if (z_n.index(opt1_s, z_n.dir_s) != -1 || z_n.equal_b(opt1_s, ".."))
 {
 z_n.err_s = "bad file char \"" + z_n.dir_s + "\"";
 rc = z_n.SW_ERROR;
@@ -2009,6 +2011,12 @@ continue;
 
 read_n.read_close_v();
 
+// The password is padded to 64 characters before it is checked. The system file is created and
+// written only when the check returns "OK".
+opt1_s = z_n.pad_end_s(opt1_s, 64);
+
+if (z_n.equal_b(ii_password_l.pwd64_s(opt1_s, z_n), "OK"))
+{
 ii_write_l system_write_n = new ii_write_l(z_n);
 
 if (!system_write_n.open_b(z_n.server_file_path_s()
@@ -2022,12 +2030,6 @@ sw = CHECK_RC;
 continue;
 }
 
-// The password is padded to 64 characters before it is checked. The system file is written only
-// when the check returns "OK", but the file is opened, and so created or truncated, either way.
-opt1_s = z_n.pad_end_s(opt1_s, 64);
-
-if (z_n.equal_b(ii_password_l.pwd64_s(opt1_s, z_n), "OK"))
-{
 system_write_n.write_b(
   z_n.lang_s
   + "\t"
@@ -2036,9 +2038,9 @@ system_write_n.write_b(
   + "\t"
   + z_n.password_real_s + "\t" + z_n.password_test_s + "\t" + z_n.password_link_s + "\t"
   + ii_password_l.pwd32set_s(opt1_s, z_n));
+system_write_n.write_close_v();
 }
 
-system_write_n.write_close_v();
 sw = CHECK_RC;
 continue;
 
@@ -2659,6 +2661,8 @@ if (idx2 == 0 && z_n.get_c(opt1_sx[0], idx) == ' ')
 z_n.err_s = "find (parameter1) (' ')";
 rc = z_n.SW_ERROR;
 sw = CHECK_RC;
+sw_continue_b = true;
+break;
 }
 else
 {
@@ -2676,6 +2680,11 @@ idx2 = 0;
 }
 
 idx++;
+}
+
+if (sw_continue_b)
+{
+continue;
 }
 
 if (!z_n.equal_b(opt1_sx[1], "VIEW", "FUNC", "PROC", "TRIG",
@@ -2828,7 +2837,7 @@ object_s = "";
 
 // From the second parameter on, PUBLIC/LINK and the object kind can come in any order, and the
 // last one given wins. An unknown empty value only sets the message, while an unknown non-empty
-// value also sets rc.
+// value also sets rc and ends the command before the grant.
 for (idx = 1; idx < z_n.count(opt1_sx); idx++)
 {
 if (z_n.equal_b(opt1_sx[idx], "PUBLIC", "LINK"))
@@ -2850,11 +2859,17 @@ z_n.err_s = z_n.equal_err_s;
 if (!z_n.equal_b(opt1_sx[idx], ""))
 {
 rc = z_n.SW_ERROR;
+sw_continue_b = true;
 }
 
 sw = CHECK_RC;
 }
 }
+}
+
+if (sw_continue_b)
+{
+continue;
 }
 
 z_mt_n.sql_n.define_table_b(opt1_sx[0], usr_s);
@@ -2934,11 +2949,17 @@ z_n.err_s = z_n.equal_err_s;
 if (!z_n.equal_b(opt1_sx[idx], ""))
 {
 rc = z_n.SW_ERROR;
+sw_continue_b = true;
 }
 
 sw = CHECK_RC;
 }
 }
+}
+
+if (sw_continue_b)
+{
+continue;
 }
 
 z_mt_n.sql_n.define_table_b(opt1_sx[0], usr_s);
@@ -3210,8 +3231,7 @@ if (z_n.equal_b((string)z_n.get_n(z_mt_n.sql_n.table_a, idx),
 {
 columns_s += ((!z_n.equal_b(columns_s, "")) ? "," : "")
 + (string)z_n.get_n(z_mt_n.sql_n.table_a, idx);
-values_s += ",'" + (!z_n.equal_b(z_n.person_s, "") ? 
-              z_n.person_s : " ") + "'";
+values_s += "," + z_mt_n.sql_char_s(z_n.person_s);
 }
 else
 {
@@ -3220,8 +3240,7 @@ if (z_n.equal_b((string)z_n.get_n(z_mt_n.sql_n.table_a, idx),
 {
 columns_s += ((!z_n.equal_b(columns_s, "")) ? "," : "")
 + (string)z_n.get_n(z_mt_n.sql_n.table_a, idx);
-values_s += ",'" + (!z_n.equal_b(z_n.computer_s, "") ? 
-              z_n.computer_s : " ") + "'";
+values_s += "," + z_mt_n.sql_char_s(z_n.computer_s);
 }
 else
 {
@@ -3230,8 +3249,7 @@ if (z_n.equal_b((string)z_n.get_n(z_mt_n.sql_n.table_a, idx),
 {
 columns_s += ((!z_n.equal_b(columns_s, "")) ? "," : "")
 + (string)z_n.get_n(z_mt_n.sql_n.table_a, idx);
-values_s += ",'" + (!z_n.equal_b(z_n.job_s, "") ? 
-              z_n.job_s : " ") + "'";
+values_s += "," + z_mt_n.sql_char_s(z_n.job_s);
 }
 }
 }
@@ -3380,7 +3398,7 @@ sw = LOOP;
 continue;
 }
 
-if (z_n.equal_b(opt1_sx[1], ""))
+if (2 <= z_n.count(opt1_sx) && z_n.equal_b(opt1_sx[1], ""))
 {
 rc = z_n.SW_ERROR;
 sw = CHECK_RC;
@@ -6536,8 +6554,7 @@ if (z_n.equal_b((string)z_n.get_n(z_mt_n.sql_n.table_a, idx),
 {
 columns_s += ((!z_n.equal_b(columns_s, "")) ? "," : "")
 + (string)z_n.get_n(z_mt_n.sql_n.table_a, idx);
-values_s += ",'" + (!z_n.equal_b(z_n.person_s, "") ? 
-              z_n.person_s : " ") + "'";
+values_s += "," + z_mt_n.sql_char_s(z_n.person_s);
 }
 else
 {
@@ -6546,8 +6563,7 @@ if (z_n.equal_b((string)z_n.get_n(z_mt_n.sql_n.table_a, idx),
 {
 columns_s += ((!z_n.equal_b(columns_s, "")) ? "," : "")
 + (string)z_n.get_n(z_mt_n.sql_n.table_a, idx);
-values_s += ",'" + (!z_n.equal_b(z_n.computer_s, "") ? 
-              z_n.computer_s : " ") + "'";
+values_s += "," + z_mt_n.sql_char_s(z_n.computer_s);
 }
 else
 {
@@ -6556,8 +6572,7 @@ if (z_n.equal_b((string)z_n.get_n(z_mt_n.sql_n.table_a, idx),
 {
 columns_s += ((!z_n.equal_b(columns_s, "")) ? "," : "")
 + (string)z_n.get_n(z_mt_n.sql_n.table_a, idx);
-values_s += ",'" + (!z_n.equal_b(z_n.job_s, "") ? 
-              z_n.job_s : " ") + "'";
+values_s += "," + z_mt_n.sql_char_s(z_n.job_s);
 }
 }
 }

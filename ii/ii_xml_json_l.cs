@@ -239,6 +239,10 @@ public class ii_xml_json_l {
                 continue;
               } else if ('[' == c) {
                 if (VALUE == psw) { if (-1 == now_level) psw = NOT; }
+              } else if (']' == c) {
+                // After an array left uncollected its key's value ends at ',' or '}' as any
+                // other, so the next key of the object is read. Nothing is stored.
+                if (NOT == psw) { psw = VALUE; name_cnt = -1; }
               }
             }
 

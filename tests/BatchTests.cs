@@ -86,6 +86,42 @@ public class BatchTests
         Assert.False(File.Exists(Path.Combine(root, "I", "MOVED.CSV")));
         Assert.Equal(1, job_i(root, "=ZIP{NOPE};\n", out err));
         Assert.StartsWith("ZIP{", err.Split('\n')[0]);
+        Assert.Equal(1, job_i(root, "=ERASE_DIR{..};\n", out err));
+        Assert.Equal("bad dir char \"/\"", err.Split('\n')[0]);
+        Assert.True(File.Exists(Path.Combine(root, "I", "BIN", "LOCALHOST_II.I")));
+        Assert.Equal(1, job_i(root, "=READ_OPEN{IN};\n", out err));
+        Assert.Equal("file name not found", err.Split('\n')[0]);
+    }
+
+    [Fact]
+    public void an_if_chain_compares_the_last_right_operand_next_and_a_zero_divide_fails()
+    {
+        string root = make_root(null), err;
+        Assert.True(0 == job_i(root, "=SET{WA=5,WB=1,WC=3};\n=WRITE_OPEN{OUT,I.CSV,OT,U,UTF-8};\n=IF{WA<WB,<WC}WRITE{OUT,'TRUE'};\n=WRITE_CLOSE{OUT};\n", out err), err);
+        Assert.Equal("TRUE\n", tmp_s(root, "I.CSV"));
+        Assert.Equal(1, job_i(root, "=SET{WS='abcdef',WA=4,WZ=0};\n=SET{WR=WS[WA/WZ]};\n", out err));
+        Assert.Equal("zero divide (WA/WZ)", err.Split('\n')[0]);
+    }
+
+    // On the PostgreSQL set-up: the job's name goes quoted into the audit column, and a bad operand stops
+    // DROP_OBJECT and GRANT before they reach the database.
+    [Fact]
+    public void database_commands_quote_the_session_values_and_stop_at_a_bad_operand()
+    {
+        string root = make_root(null), err, code = "Q" + System.Guid.NewGuid().ToString("N").Substring(0, 8), view = "QV" + code;
+        string settings = Path.Combine(root, "I", "BIN", "LOCALHOST_II.I"), job = Path.Combine(root, "O'K.TXT");
+        File.WriteAllText(Path.Combine(root, "NOP.TXT"), "*\n");
+        File.WriteAllText(Path.Combine(root, "I", "TMP", "I.CSV"), code + ",quoted\n");
+        File.WriteAllText(job, "=INSERT_FILE{ITEM_TABLE,I.CSV,UTF-8,ITEM_CODE,ITEM_NAME};\n");
+        Assert.True(0 == run_ii(root, job, out err), err);
+        Assert.Equal("[O'K]", WindowTests.rows_s(settings, "SELECT Z_LAST_JOB FROM ITEM_TABLE WHERE ITEM_CODE='" + code + "'"));
+        WindowTests.rows_s(settings, "DELETE FROM ITEM_TABLE WHERE ITEM_CODE='" + code + "'");
+
+        Assert.Equal(1, job_i(root, "=SQL{CREATE VIEW " + view + " AS SELECT 1 AS A};\n=DROP_OBJECT{" + view + " CASCADE,VIEW};\n", out err));
+        Assert.Equal("find (parameter1) (' ')", err.Split('\n')[0]);
+        Assert.True(0 == job_i(root, "=SQL1{SELECT A FROM " + view + "};\n=DROP_OBJECT{" + view + ",VIEW};\n", out err), err);
+        Assert.Equal(1, job_i(root, "=GRANT{ITEM_TABLE,PUBLIC,BOGUS};\n", out err));
+        Assert.Equal("not equal (value)", err.Split('\n')[0]);
     }
 
     [Fact]

@@ -47,6 +47,11 @@ public class CgiTests
             page = page_s(settings, "", "person=" + person + "&password=other&code=B2");
             Assert.Contains("name=\"code\" value=\"B2\"", page);
             Assert.DoesNotContain("<p>", page);
+
+            // Five wrong passwords lock the person: the right one is refused after them.
+            for (int i = 1; i < 5; i++) page_s(settings, "", "person=" + person + "&password=other");
+            Assert.Equal("[5]", WindowTests.rows_s(settings, "SELECT SYSTEM_ERROR_COUNT FROM ZZZZZZ_I_SECURITY_TABLE WHERE SYSTEM_PERSON='" + person + "'"));
+            Assert.DoesNotContain("<p>", page_s(settings, "", "person=" + person + "&password=web+pw&code=B2"));
         }
         finally
         {

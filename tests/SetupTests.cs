@@ -27,7 +27,7 @@ public class SetupTests
             + "'+'blue'};\n=SET{_REGISTRY=''+'" + name + "'};\n=WRITE_OPEN{OUT,S.CSV,OT,U,UTF-8};\n=WRITE{OUT,_SETUP,_REGISTRY,_PASSWORD64_CHECK};\n"
             + "=SET{_REGISTRY=''+'" + name + "_NONE'};\n=WRITE{OUT,'[',_REGISTRY,']'};\n=WRITE_CLOSE{OUT};\n=SET{_SERVER_NAME='NEWHOST'};\n=WRITE_SYSTEM{" + new string('A', 64) + "};\n", out err), err);
         Assert.Equal("S1,blue,NG\n[,,]\n", File.ReadAllText(Path.Combine(root, "I", "TMP", "S.CSV")));
-        Assert.Equal("", File.ReadAllText(Path.Combine(root, "I", "BIN", "NEWHOST_II.I")));
+        Assert.False(File.Exists(Path.Combine(root, "I", "BIN", "NEWHOST_II.I")));
     }
 
     [Fact]

@@ -61,6 +61,8 @@ public class TextTests
         ii_xml_json_l x_n = parse(z_n, "{\"name\": \"Ta\\\"ro\", \"age\": 20, \"list\": [1, 2]}", 1, "W.NAME", "W.AGE");
         Assert.Equal(1, x_n.xml_json);
         Assert.Equal(new object[] { "Ta\"ro", "20" }, x_n.xml_json_data_a.ToArray());
+        x_n = parse(z_n, "{\"list\": [1, 2], \"name\": \"Taro\", \"age\": 20}", 1, "W.NAME", "W.AGE");
+        Assert.Equal(new object[] { "Taro", "20" }, x_n.xml_json_data_a.ToArray());
         x_n = parse(z_n, "{\"name\": \"C:\\\\tmp\\\\\", \"age\": 20}", 1, "W.NAME", "W.AGE");
         Assert.Equal(new object[] { "C:\\tmp\\", "20" }, x_n.xml_json_data_a.ToArray());
 

@@ -862,8 +862,8 @@ public partial class ii_program_l
 		DatabaseHostNode.sql_n.sql_close_v(RuntimeNode.COMMIT, 1);
 		if (2 == RuntimeNode.sw_return_sql)
 		{
-			RuntimeNode.sw_return_sql = 0;
-			// A value of 2 left by this call handles the pending return with a fresh Return call.
+			// A value of 2 left by this call handles the pending return with a fresh Return call,
+			// which clears it.
 			main_v(Keys.Return, false, 0);
 		}
 	} // main

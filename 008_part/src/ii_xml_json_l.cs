@@ -315,6 +315,12 @@ public class ii_xml_json_l
                                 // its elements are not taken as keys.
                                 psw = NOT;
                             }  
+                            else if (cc == ']' && NOT == psw)
+                            {
+                                // After the array its key's value ends as any other at ',' or '}',
+                                // so the next key of the object is read. Nothing is stored.
+                                psw = VALUE; name_cnt = -1;
+                            }
                         }
                         // Closing brackets lower the depth after the checks above. This lets a '}'
                         // at the matched depth still end the value.
